@@ -153,7 +153,7 @@ namespace BrariLio.Command
             catch (OverflowException e)
             {
                 // Only overflow is caught and logged; other parse errors propagate to the caller.
-                Debugger.ManageEvent("Caught exception " + e, DebugEvent.ERROR_EVENT, "PopulateService");
+                Debugger.ManageEvent("Caught exception " + e, DebugLevel.MANDATORY, "PopulateService");
             }
 
         }

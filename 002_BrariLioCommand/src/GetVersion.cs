@@ -74,7 +74,7 @@ namespace BrariLio.Command
             }
             catch (IndexOutOfRangeException)
             {
-                Debugger.ManageEvent("GetVersion command received a string too long", DebugEventArgs.ENUM_DebugEventsType.c_Information, "DecodeAns");
+                Debugger.ManageEvent("GetVersion command received a string too long", DebugLevel.INFO, "DecodeAns");
             }
         }
         /// <summary>

@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Timers;
-using BeltaDex.Command;
 
 
 namespace BrariLio

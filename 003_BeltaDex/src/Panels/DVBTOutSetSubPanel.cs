@@ -112,7 +112,7 @@ namespace BeltaDex.Panels
 				// null until one read succeeds.
 				if(!Command.ExecuteCommand(get_command))
 				{
-					Debugger.ManageEvent(get_command.Generated_error,(int)Debugger.Excep_level.DETAIL,"RefreshConfig", null);
+					Debugger.ManageEvent(get_command.Generated_error,DebugLevel.VERBOSE,"RefreshConfig", null);
 				}
 				else
 				{
@@ -181,7 +181,7 @@ namespace BeltaDex.Panels
 			// The form closes even if sending fails; the failure is only logged.
 			if(!SendConfig())
 			{
-				Debugger.ManageEvent(set_command.Generated_error,(int)Debugger.Excep_level.DETAIL,"OkClick", null);
+				Debugger.ManageEvent(set_command.Generated_error,DebugLevel.VERBOSE,"OkClick", null);
 			}
 			else
 			{
@@ -194,7 +194,7 @@ namespace BeltaDex.Panels
 		{
 			if(!SendConfig())
 			{
-				Debugger.ManageEvent(set_command.Generated_error,(int)Debugger.Excep_level.DETAIL,"ApplyClick", null);
+				Debugger.ManageEvent(set_command.Generated_error,DebugLevel.VERBOSE,"ApplyClick", null);
 			}
 			else
 			{

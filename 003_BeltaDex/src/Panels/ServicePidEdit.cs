@@ -195,7 +195,7 @@ namespace BeltaDex.Panels
 			if(!Command.ExecuteCommand(removeCmd))
 			{
 				PopupMessage msg=new PopupMessage(PopupMessage.popupMessages.ServiceNotRemoved);
-				Debugger.ManageEvent(removeCmd.Generated_error,(int)Debugger.Excep_level.DETAIL,"OkButtonPressed", null);
+				Debugger.ManageEvent(removeCmd.Generated_error,DebugLevel.VERBOSE,"OkButtonPressed", null);
 				msg.ShowDialog();
 				msg.Dispose();
 				return;

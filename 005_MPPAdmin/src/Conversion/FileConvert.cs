@@ -175,7 +175,7 @@ namespace MPPAdmin.Conversion
             }
             catch (Exception ex)
             {
-                Debugger.ManageEvent(ex.ToString(), (int)Debugger.debugLevel.DEBUG, "PdfToImgList", null);
+                Debugger.ManageEvent(ex.ToString(), DebugLevel.VERBOSE, "PdfToImgList", null);
             }
             MagickReadSettings settings = new MagickReadSettings();
             // Pages are rendered at 288 dpi, four times the 72 dpi default, so they stay sharp
@@ -379,7 +379,7 @@ namespace MPPAdmin.Conversion
             Console.WriteLine(output.Data);
             if (!String.IsNullOrEmpty(output.Data))
             {
-                Debugger.ManageEvent(output.Data, (int)Debugger.debugLevel.INFO, "ErrorDataHandle", null);
+                Debugger.ManageEvent(output.Data, DebugLevel.INFO, "ErrorDataHandle", null);
                 string data = output.Data;
                 if (data.Contains("frame="))
                 {

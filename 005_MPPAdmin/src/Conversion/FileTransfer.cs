@@ -58,7 +58,7 @@ namespace MPPAdmin.Conversion
                     lFileStartCmd.File_name = Path.GetFileName(fileName);
                     if (!Command.ExecuteCommand(lFileStartCmd))
                     {
-                        Debugger.ManageEvent(lFileStartCmd.Generated_error, (int)Debugger.debugLevel.DEBUG, "TransferStart", null);
+                        Debugger.ManageEvent(lFileStartCmd.Generated_error, DebugLevel.VERBOSE, "TransferStart", null);
                         // The third event argument is false only when the device answers with
                         // ERROR 31. Every other failure passes true.
                         bool error = !lFileStartCmd.Generated_error.Contains("ERROR 31");
@@ -84,7 +84,7 @@ namespace MPPAdmin.Conversion
                     lConfigFileStartCmd.Channel = channel.ToString();
                     if (!Command.ExecuteCommand(lConfigFileStartCmd))
                     {
-                        Debugger.ManageEvent(lConfigFileStartCmd.Generated_error, (int)Debugger.debugLevel.DEBUG, "TransferStart", null);
+                        Debugger.ManageEvent(lConfigFileStartCmd.Generated_error, DebugLevel.VERBOSE, "TransferStart", null);
                         FileTransferStatusEvent?.Invoke(100, false, true);
                         return false;
                     }
@@ -134,7 +134,7 @@ namespace MPPAdmin.Conversion
                 e.Result = Command.ExecuteCommand(lFileBlockCmd);
                 if (!(bool)e.Result)
                 {
-                    Debugger.ManageEvent(lFileBlockCmd.Generated_error, (int)Debugger.debugLevel.DEBUG, "TransferFile", null);
+                    Debugger.ManageEvent(lFileBlockCmd.Generated_error, DebugLevel.VERBOSE, "TransferFile", null);
                     return;
                 }
                 if (worker.CancellationPending)
@@ -149,7 +149,7 @@ namespace MPPAdmin.Conversion
                     e.Result = Command.ExecuteCommand(lFileStatusCmd);
                     if (!(bool)e.Result)
                     {
-                        Debugger.ManageEvent(lFileStatusCmd.Generated_error, (int)Debugger.debugLevel.DEBUG, "TransferFile", null);
+                        Debugger.ManageEvent(lFileStatusCmd.Generated_error, DebugLevel.VERBOSE, "TransferFile", null);
                         return;
                     }
                     worker.ReportProgress(Convert.ToInt32(lFileStatusCmd.Transfer_perc));
@@ -166,7 +166,7 @@ namespace MPPAdmin.Conversion
                 e.Result = Command.ExecuteCommand(lFileStatusCmd);
                 if (!(bool)e.Result)
                 {
-                    Debugger.ManageEvent(lFileStatusCmd.Generated_error, (int)Debugger.debugLevel.DEBUG, "TransferFile", null);
+                    Debugger.ManageEvent(lFileStatusCmd.Generated_error, DebugLevel.VERBOSE, "TransferFile", null);
                     return;
                 }
                 if (lFileStatusCmd.Transfer_perc == "100")
@@ -195,7 +195,7 @@ namespace MPPAdmin.Conversion
 
         private void ReportStatus(object sender, ProgressChangedEventArgs e)
         {
-            Debugger.ManageEvent(String.Format("Transfering file {0} - percentage is {1}", fileToTransfer, e.ProgressPercentage), (int)Debugger.debugLevel.INFO, "ReportStatus", null);
+            Debugger.ManageEvent(String.Format("Transfering file {0} - percentage is {1}", fileToTransfer, e.ProgressPercentage), DebugLevel.INFO, "ReportStatus", null);
             FileTransferStatusEvent?.Invoke(e.ProgressPercentage, true, true);
         }
 
@@ -227,7 +227,7 @@ namespace MPPAdmin.Conversion
                 e.Result = Command.ExecuteCommand(lFileBlockCmd);
                 if (!(bool)e.Result)
                 {
-                    Debugger.ManageEvent(lFileBlockCmd.Generated_error, (int)Debugger.debugLevel.DEBUG, "TransferConfigFile", null);
+                    Debugger.ManageEvent(lFileBlockCmd.Generated_error, DebugLevel.VERBOSE, "TransferConfigFile", null);
                     return;
                 }
                 byteCount += blockSize;
@@ -240,7 +240,7 @@ namespace MPPAdmin.Conversion
                 e.Result = Command.ExecuteCommand(lConfigFileStatusCmd);
                 if (!(bool)e.Result)
                 {
-                    Debugger.ManageEvent(lConfigFileStatusCmd.Generated_error, (int)Debugger.debugLevel.DEBUG, "TransferConfigFile", null);
+                    Debugger.ManageEvent(lConfigFileStatusCmd.Generated_error, DebugLevel.VERBOSE, "TransferConfigFile", null);
                     return;
                 }
                 if (lConfigFileStatusCmd.Transfer_perc == "100")
@@ -262,7 +262,7 @@ namespace MPPAdmin.Conversion
             }
             catch(Exception ex)
             {
-                Debugger.ManageEvent(ex.ToString(), (int)Debugger.debugLevel.DEBUG, "GetFileToTransfer", null);
+                Debugger.ManageEvent(ex.ToString(), DebugLevel.VERBOSE, "GetFileToTransfer", null);
                 return 0;
             }
             return fileBytes.Length;

@@ -2,27 +2,6 @@ using System;
 
 namespace BrariLio.Configuration
 {
-    public class PidDetail
-    {
-        string pid;
-        string ser_type;
-        string ser_name;
-        string pid_pmt;
-        string pid_pcr;
-        string pid_count;
-        byte imageIndex;
-
-
-        public string Pid { get => pid; set => pid = value; }
-        public string Ser_type { get => ser_type; set => ser_type = value; }
-        public string Ser_name { get => ser_name; set => ser_name = value; }
-        public string Pid_pmt { get => pid_pmt; set => pid_pmt = value; }
-        public string Pid_pcr { get => pid_pcr; set => pid_pcr = value; }
-        public string Pid_count { get => pid_count; set => pid_count = value; }
-        public byte ImageIndex { get => imageIndex; set => imageIndex = value; }
-    }
-
-
     public class InServiceDetail
     {
         /// <summary>

@@ -1,5 +1,4 @@
 using BrariLio.Debugging;
-using BeltaDex.Command;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
