@@ -10,6 +10,7 @@ using BeltaDex.Panels;
 using BeltaDex.Properties;
 using BeltaDex.Common;
 using BeltaDex.Utilities;
+using MPPAdmin.Components;
 using BeltaDex.Configuration;
 
 namespace BeltaDex
@@ -311,7 +312,7 @@ namespace BeltaDex
         /// <param name="camNum"></param>
         public void CamAllServicesClearHandler(byte camNum)
         {
-            BeltaDex.Utilities.PopupMessage popup = new Utilities.PopupMessage(true, null);
+            MPPAdmin.Components.PopupMessage popup = new MPPAdmin.Components.PopupMessage(true, null);
             popup.StartPosition = FormStartPosition.CenterScreen;
             popup.Show();
             popup.Update();
@@ -455,7 +456,7 @@ namespace BeltaDex
         /// <param name="action"></param>
         public void QuickActionHandler(ConfigTable.QuickAction action)
         {
-            BeltaDex.Utilities.PopupMessage popup = new Utilities.PopupMessage(true, null);
+            MPPAdmin.Components.PopupMessage popup = new MPPAdmin.Components.PopupMessage(true, null);
             popup.StartPosition = FormStartPosition.CenterScreen;
             popup.Show();
             popup.Update();

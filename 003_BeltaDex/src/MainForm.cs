@@ -11,6 +11,7 @@ using BeltaDex.Properties;
 using BeltaDex.TcpConnect;
 using BeltaDex.Testing;
 using BeltaDex.Utilities;
+using MPPAdmin.Components;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

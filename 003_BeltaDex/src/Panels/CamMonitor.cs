@@ -7,6 +7,7 @@ using BrariLio.Command;
 using BrariLio.Debugging;
 using BeltaDex.Configuration;
 using BeltaDex.Utilities;
+using MPPAdmin.Components;
 
 namespace BeltaDex.Panels
 {

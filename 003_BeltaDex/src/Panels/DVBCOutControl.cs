@@ -23,12 +23,12 @@ namespace BeltaDex.Panels
         private string mask;
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Panel panel1;
-        private BeltaDex.Utilities.CustomGroupBox customGroupBox3;
+        private MPPAdmin.Components.CustomGroupBox customGroupBox3;
         private System.Windows.Forms.Label attValue;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Label label6;
         private System.Windows.Forms.TrackBar attbar;
-        private BeltaDex.Utilities.CustomGroupBox customGroupBox1;
+        private MPPAdmin.Components.CustomGroupBox customGroupBox1;
         private BeltaDex.Utilities.CustomPanel customPanel1;
         private System.Windows.Forms.Button editButton;
         private System.Windows.Forms.Panel panel2;
@@ -167,12 +167,12 @@ namespace BeltaDex.Panels
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(DVBCOutControl));
             this.panel1 = new System.Windows.Forms.Panel();
-            this.customGroupBox3 = new BeltaDex.Utilities.CustomGroupBox();
+            this.customGroupBox3 = new MPPAdmin.Components.CustomGroupBox();
             this.attValue = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
             this.label6 = new System.Windows.Forms.Label();
             this.attbar = new System.Windows.Forms.TrackBar();
-            this.customGroupBox1 = new BeltaDex.Utilities.CustomGroupBox();
+            this.customGroupBox1 = new MPPAdmin.Components.CustomGroupBox();
             this.panelLabel = new System.Windows.Forms.Label();
             this.customPanel1 = new BeltaDex.Utilities.CustomPanel();
             this.editButton = new System.Windows.Forms.Button();

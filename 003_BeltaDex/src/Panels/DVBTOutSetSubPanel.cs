@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using BrariLio.Debugging;
 using BrariLio.Command;
-using BrariLio.Logger;
 using BeltaDex.Common;
 using BeltaDex.Configuration;
 

@@ -6,7 +6,6 @@ using BrariLio.Command;
 using BeltaDex.Properties;
 using BeltaDex.Configuration;
 using BeltaDex.Common;
-using BeltaDex.DeviceDriverInjection;
 
 namespace BeltaDex.Panels
 {

@@ -8,6 +8,7 @@ using BrariLio.Command;
 using BeltaDex.Properties;
 using BrariLio.TcpConnect;
 using BeltaDex.Utilities;
+using MPPAdmin.Components;
 using BeltaDex.Configuration;
 
 namespace BeltaDex.Panels

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using BeltaDex.Common;
 using BeltaDex.Configuration;
 using BeltaDex.Utilities;
+using MPPAdmin.Components;
 using BrariLio.Command;
 using BrariLio.Configuration;
 
@@ -49,7 +50,7 @@ namespace BeltaDex.Panels
             // Required for Windows Form Designer support
             //
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[(int)Configuration.Config.VendorCode].IcoName;
         
             myCh = ch;
             usbInUseFileList = new List<string>();

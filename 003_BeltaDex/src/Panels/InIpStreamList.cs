@@ -5,7 +5,7 @@ using BeltaDex.Configuration;
 using BeltaDex.Common;
 using BrariLio.Command;
 using BeltaDex.Utilities;
-using BrariLio.Parser;
+using MPPAdmin.Components;
 using BeltaDex.Properties;
 using BrariLio.Configuration;
 using Newtonsoft.Json.Linq;
@@ -56,7 +56,7 @@ namespace BeltaDex.Panels
 			//
 			InitializeComponent();
 
-			Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
+			Icon = ConfigTable.vendorList[Configuration.Config.VendorCode].IcoName;
 			this.StartPosition = FormStartPosition.CenterParent;
 
 			myCh = inCh;

@@ -123,7 +123,7 @@ namespace BeltaDex.Panels
 			groupBox1.SuspendLayout();
 			plsCode.BeginInit();
 			streamNum.BeginInit();
-			logoBox.BeginInit();
+			((System.ComponentModel.ISupportInitialize)logoBox).BeginInit();
 			SuspendLayout();
 			resources.ApplyResources(label, "label1");
 			label.Name = "label1";
@@ -206,7 +206,7 @@ namespace BeltaDex.Panels
 			groupBox1.PerformLayout();
 			plsCode.EndInit();
 			streamNum.EndInit();
-			logoBox.EndInit();
+			((System.ComponentModel.ISupportInitialize)logoBox).EndInit();
 			ResumeLayout(false);
 			PerformLayout();
 		}

@@ -32,7 +32,7 @@ namespace BeltaDex.Panels
 		{
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(InSetTer));
             this.panel1 = new System.Windows.Forms.Panel();
-            this.customGroupBox1 = new BeltaDex.Utilities.CustomGroupBox();
+            this.customGroupBox1 = new MPPAdmin.Components.CustomGroupBox();
             this.customPanelcs1 = new BeltaDex.Utilities.CustomPanel();
             this.label4 = new System.Windows.Forms.Label();
             this.panelMux = new System.Windows.Forms.Panel();
@@ -68,9 +68,9 @@ namespace BeltaDex.Panels
             this.label18 = new System.Windows.Forms.Label();
             this.label17 = new System.Windows.Forms.Label();
             this.label16 = new System.Windows.Forms.Label();
-            this.dnlBar = new BeltaDex.Utilities.ProgBar();
-            this.qualBar = new BeltaDex.Utilities.ProgBar();
-            this.levelBar = new BeltaDex.Utilities.ProgBar();
+            this.dnlBar = new MPPAdmin.Components.ProgBar();
+            this.qualBar = new MPPAdmin.Components.ProgBar();
+            this.levelBar = new MPPAdmin.Components.ProgBar();
             this.rateINvalue = new System.Windows.Forms.Label();
             this.txIdValue = new System.Windows.Forms.Label();
             this.netIdValue = new System.Windows.Forms.Label();
@@ -481,14 +481,14 @@ namespace BeltaDex.Panels
 		private Label label12;
 		private Label errorValues;
 		private Label freqLabel;
-		private Utilities.CustomGroupBox customGroupBox1;
+		private MPPAdmin.Components.CustomGroupBox customGroupBox1;
 		private Label dlStatusValue;
 		private Label label18;
 		private Label label17;
 		private Label label16;
-		private Utilities.ProgBar dnlBar;
-		private Utilities.ProgBar qualBar;
-		private Utilities.ProgBar levelBar;
+		private MPPAdmin.Components.ProgBar dnlBar;
+		private MPPAdmin.Components.ProgBar qualBar;
+		private MPPAdmin.Components.ProgBar levelBar;
 		private Label rateINvalue;
 		private Label txIdValue;
 		private Label netIdValue;

@@ -59,9 +59,9 @@ namespace BeltaDex.Panels
 
         public void Initialize(int numCh)
         {
-            statusCommand = new Command.DVBTGetInputStatus(numCh);
-            listStatusCommand = new Command.GetInputListStatus(numCh);
-            addSerCommand = new Command.SetServiceAdd();
+            statusCommand = new BrariLio.Command.DVBTGetInputStatus(numCh);
+            listStatusCommand = new BrariLio.Command.GetInputListStatus(numCh);
+            addSerCommand = new BrariLio.Command.SetServiceAdd();
             myCh = numCh;
 
             // Replaces the single character just before the first " -" with the 1-based channel
@@ -74,9 +74,9 @@ namespace BeltaDex.Panels
 
 		public void UpdateValues()
 		{
-            if (!Command.Command.ExecuteCommand((Command.Command)statusCommand))
+            if (!BrariLio.Command.Command.ExecuteCommand((BrariLio.Command.Command)statusCommand))
             {
-                ErrorManager.ErrorMgt(((Command.Command)statusCommand).Generated_error, "UpdateValues");
+                ErrorManager.ErrorMgt(((BrariLio.Command.Command)statusCommand).Generated_error, "UpdateValues");
                 // On failure nothing on the panel changes and the previous lock state stays
                 // displayed.
                 return;
@@ -87,9 +87,9 @@ namespace BeltaDex.Panels
             isLock = Convert.ToBoolean(Convert.ToInt32(statusCommand.Lock_tuner));
             LockFieldsUpdate();
 
-            if (!Command.Command.ExecuteCommand((Command.Command)listStatusCommand))
+            if (!BrariLio.Command.Command.ExecuteCommand((BrariLio.Command.Command)listStatusCommand))
             {
-                ErrorManager.ErrorMgt(((Command.Command)listStatusCommand).Generated_error, "UpdateValues");
+                ErrorManager.ErrorMgt(((BrariLio.Command.Command)listStatusCommand).Generated_error, "UpdateValues");
                 // Returning here skips the mux fields and leaves oldListStatus unchanged, so a
                 // move to or from state 2 is still detected on the next successful poll.
                 return;
@@ -344,7 +344,7 @@ namespace BeltaDex.Panels
 		[STAThread]
 		static void Main(string[] args)
 		{
-			TcpConnect.TcpCom tcpcom = new TcpConnect.TcpCom();
+			BrariLio.TcpConnect.TcpCom tcpcom = new BrariLio.TcpConnect.TcpCom();
 			if(tcpcom.Connect("192.168.1.79", 10000, false))
 			{
 				InSetTer panel = new InSetTer();

@@ -311,7 +311,7 @@ namespace BeltaDex.Panels
 			Label label3 = new Label();
 			groupBox1.SuspendLayout();
 			freqValue.BeginInit();
-			logoBox.BeginInit();
+			((System.ComponentModel.ISupportInitialize)logoBox).BeginInit();
 			SuspendLayout();
 			resources.ApplyResources(label, "label1");
 			label.Name = "label1";
@@ -422,7 +422,7 @@ namespace BeltaDex.Panels
 			groupBox1.ResumeLayout(false);
 			groupBox1.PerformLayout();
 			freqValue.EndInit();
-			logoBox.EndInit();
+			((System.ComponentModel.ISupportInitialize)logoBox).EndInit();
 			ResumeLayout(false);
 			PerformLayout();
 		}

@@ -14,6 +14,7 @@ using BrariLio.TcpConnect;
 using BeltaDex.Common;
 using BeltaDex.Configuration;
 using BeltaDex.Utilities;
+using MPPAdmin.Components;
 
 #endregion
 

@@ -20,10 +20,10 @@ namespace BeltaDex.Panels
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OutSetIP));
             this.mainPanel = new System.Windows.Forms.Panel();
-            this.plistGBox = new BeltaDex.Utilities.CustomGroupBox();
+            this.plistGBox = new MPPAdmin.Components.CustomGroupBox();
             this.plistBtn = new System.Windows.Forms.Button();
             this.label7 = new System.Windows.Forms.Label();
-            this.vlanGroupBox = new BeltaDex.Utilities.CustomGroupBox();
+            this.vlanGroupBox = new MPPAdmin.Components.CustomGroupBox();
             this.vlanDei = new System.Windows.Forms.ComboBox();
             this.label6 = new System.Windows.Forms.Label();
             this.vlanPrio = new System.Windows.Forms.ComboBox();
@@ -33,7 +33,7 @@ namespace BeltaDex.Panels
             this.vlanEnable = new System.Windows.Forms.CheckBox();
             this.vlanTag = new System.Windows.Forms.NumericUpDown();
             this.label5 = new System.Windows.Forms.Label();
-            this.sapGroupbox = new BeltaDex.Utilities.CustomGroupBox();
+            this.sapGroupbox = new MPPAdmin.Components.CustomGroupBox();
             this.sapButton = new System.Windows.Forms.Button();
             this.label181 = new System.Windows.Forms.Label();
             this.sapName = new System.Windows.Forms.TextBox();
@@ -75,10 +75,10 @@ namespace BeltaDex.Panels
             this.outSetIPChannel12 = new BeltaDex.Panels.OutSetIPChannel();
             this.chPanel13 = new System.Windows.Forms.Panel();
             this.outSetIPChannel13 = new BeltaDex.Panels.OutSetIPChannel();
-            this.chGBox = new BeltaDex.Utilities.CustomGroupBox();
+            this.chGBox = new MPPAdmin.Components.CustomGroupBox();
             this.streamNumber = new System.Windows.Forms.ComboBox();
             this.label2 = new System.Windows.Forms.Label();
-            this.infoGBox = new BeltaDex.Utilities.CustomGroupBox();
+            this.infoGBox = new MPPAdmin.Components.CustomGroupBox();
             this.label1 = new System.Windows.Forms.Label();
             this.infoPanel = new BeltaDex.Utilities.CustomPanel();
             this.speeedPanel = new System.Windows.Forms.Panel();
@@ -95,10 +95,10 @@ namespace BeltaDex.Panels
             this.ipResetButton = new System.Windows.Forms.Button();
             this.totIpOvLabel = new System.Windows.Forms.Label();
             this.totIpMedFifoLabel = new System.Windows.Forms.Label();
-            this.ipMedBar = new BeltaDex.Utilities.ProgBar();
+            this.ipMedBar = new MPPAdmin.Components.ProgBar();
             this.totIpFifoLabel = new System.Windows.Forms.Label();
             this.totIpMaxFifoLabel = new System.Windows.Forms.Label();
-            this.ipMaxBar = new BeltaDex.Utilities.ProgBar();
+            this.ipMaxBar = new MPPAdmin.Components.ProgBar();
             this.outLabel = new System.Windows.Forms.Label();
             this.panelLabel = new System.Windows.Forms.Label();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
@@ -803,10 +803,10 @@ namespace BeltaDex.Panels
         private System.Windows.Forms.Panel barPanel;
         private System.Windows.Forms.Label totIpOvLabel;
         private System.Windows.Forms.Label totIpMedFifoLabel;
-        private BeltaDex.Utilities.ProgBar ipMedBar;
+        private MPPAdmin.Components.ProgBar ipMedBar;
         private System.Windows.Forms.Label totIpFifoLabel;
         private System.Windows.Forms.Label totIpMaxFifoLabel;
-        private BeltaDex.Utilities.ProgBar ipMaxBar;
+        private MPPAdmin.Components.ProgBar ipMaxBar;
         private System.Windows.Forms.Panel speeedPanel;
         private System.Windows.Forms.Label ipSpeedLabel2;
         private System.Windows.Forms.Label ipSpeedLabel1;
@@ -815,15 +815,15 @@ namespace BeltaDex.Panels
         private System.Windows.Forms.Label ipMidSpeed;
         private System.Windows.Forms.Label outLabel;
         private System.Windows.Forms.Label panelLabel;
-        private BeltaDex.Utilities.CustomGroupBox infoGBox;
+        private MPPAdmin.Components.CustomGroupBox infoGBox;
         private System.Windows.Forms.Label label1;
         private BeltaDex.Utilities.CustomPanel infoPanel;
-        private BeltaDex.Utilities.CustomGroupBox chGBox;
+        private MPPAdmin.Components.CustomGroupBox chGBox;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.ComboBox streamNumber;
         private System.Windows.Forms.Panel ctrlPanel;
         private System.Windows.Forms.Label ipMaxSpeed;
-        private BeltaDex.Utilities.CustomGroupBox sapGroupbox;
+        private MPPAdmin.Components.CustomGroupBox sapGroupbox;
         private System.Windows.Forms.CheckBox sapEnable;
         private System.Windows.Forms.Label label179;
         private System.Windows.Forms.Label label181;
@@ -836,7 +836,7 @@ namespace BeltaDex.Panels
         private System.Windows.Forms.Label ipSpeedValueTot;
         private System.Windows.Forms.Label totIpOvCount;
         private System.Windows.Forms.PictureBox totIpFifoTellTale;
-        private BeltaDex.Utilities.CustomGroupBox vlanGroupBox;
+        private MPPAdmin.Components.CustomGroupBox vlanGroupBox;
         private System.Windows.Forms.Button vlanButton;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Label label4;
@@ -879,7 +879,7 @@ namespace BeltaDex.Panels
         private OutSetIPChannel outSetIPChannel12;
         private System.Windows.Forms.Panel chPanel13;
         private OutSetIPChannel outSetIPChannel13;
-        private BeltaDex.Utilities.CustomGroupBox plistGBox;
+        private MPPAdmin.Components.CustomGroupBox plistGBox;
         private System.Windows.Forms.Label label7;
         private System.Windows.Forms.Button plistBtn;
     }

@@ -9,6 +9,7 @@ using BeltaDex.Common;
 using BeltaDex.Configuration;
 using BeltaDex.Properties;
 using BeltaDex.Utilities;
+using MPPAdmin.Components;
 using System.Collections;
 
 namespace BeltaDex.Panels

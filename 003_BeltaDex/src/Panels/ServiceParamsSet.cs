@@ -9,6 +9,7 @@ using BeltaDex.Configuration;
 using BeltaDex.Properties;
 
 using BeltaDex.Utilities;
+using MPPAdmin.Components;
 
 using System;
 
@@ -188,7 +189,7 @@ namespace BeltaDex.Panels
             // On a failed read the method returns before any row or edit array is built.
             if (!Command.ExecuteCommand(getList))
             {
-                Debugger.ManageEvent(getList.Generated_error);
+                Debugger.ManageEvent(getList.Generated_error, 0);
                 return;
             }
 
@@ -630,7 +631,7 @@ namespace BeltaDex.Panels
 
                     if (!Command.ExecuteCommand(serMove))
                     {
-                        Debugger.ManageEvent(serMove.Generated_error);
+                        Debugger.ManageEvent(serMove.Generated_error, 0);
                         return;
                     }
 
@@ -663,7 +664,7 @@ namespace BeltaDex.Panels
 
                     if (!Command.ExecuteCommand(serMove))
                     {
-                        Debugger.ManageEvent(serMove.Generated_error);
+                        Debugger.ManageEvent(serMove.Generated_error, 0);
                         return;
                     }
 
@@ -765,7 +766,7 @@ namespace BeltaDex.Panels
 
                 if (!Command.ExecuteCommand(setLcnList))
                 {
-                    Debugger.ManageEvent(setLcnList.Generated_error);
+                    Debugger.ManageEvent(setLcnList.Generated_error, 0);
                     return;
                 }
             }
@@ -791,7 +792,7 @@ namespace BeltaDex.Panels
 
                 if (!Command.ExecuteCommand(setTableList))
                 {
-                    Debugger.ManageEvent(setTableList.Generated_error);
+                    Debugger.ManageEvent(setTableList.Generated_error, 0);
                     return;
                 }
             }
@@ -816,7 +817,7 @@ namespace BeltaDex.Panels
 
             if (!Command.ExecuteCommand(setDecrList))
             {
-                Debugger.ManageEvent(setDecrList.Generated_error);
+                Debugger.ManageEvent(setDecrList.Generated_error, 0);
                 return;
             }
 
@@ -834,7 +835,7 @@ namespace BeltaDex.Panels
 
                 if (!Command.ExecuteCommand(setRatingList))
                 {
-                    Debugger.ManageEvent(setRatingList.Generated_error);
+                    Debugger.ManageEvent(setRatingList.Generated_error, 0);
                     return;
                 }
             }
@@ -861,7 +862,7 @@ namespace BeltaDex.Panels
 
                         if (!Command.ExecuteCommand(setServiceName))
                         {
-                            Debugger.ManageEvent(setServiceName.Generated_error);
+                            Debugger.ManageEvent(setServiceName.Generated_error, 0);
                             return;
                         }
                     }
@@ -886,7 +887,7 @@ namespace BeltaDex.Panels
                         setProviderName.Provider_name = serProviderEditedIsDefaultList[i] ? ConfigTable.listLabelNull : trimmed;
                         if (!Command.ExecuteCommand(setProviderName))
                         {
-                            Debugger.ManageEvent(setProviderName.Generated_error);
+                            Debugger.ManageEvent(setProviderName.Generated_error, 0);
                             return;
                         }
                     }

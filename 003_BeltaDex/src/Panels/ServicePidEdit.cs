@@ -3,9 +3,9 @@ using System.Windows.Forms;
 using BrariLio.Debugging;
 using BrariLio.Command;
 using BrariLio.Configuration;
-using BrariLio.Logger;
 using BeltaDex.Configuration;
 using BeltaDex.Utilities;
+using MPPAdmin.Components;
 
 namespace BeltaDex.Panels
 {
@@ -56,7 +56,7 @@ namespace BeltaDex.Panels
 			InitializeComponent();	
 			
 						
-            this.Icon = ConfigTable.vendorList[((int)Config.VendorCode)].IcoName;			
+            this.Icon = ConfigTable.vendorList[((int)Configuration.Config.VendorCode)].IcoName;			
 			
 			myServiceinOut=serInOut;
 			myServiceInInput=serInInput;

@@ -3,12 +3,12 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using BrariLio.Debugging;
-using BrariLio.Device;
 using BrariLio.TcpConnect;
 using BeltaDex.Common;
 using BeltaDex.Configuration;
 using BeltaDex.Properties;
 using BeltaDex.Utilities;
+using MPPAdmin.Components;
 
 namespace BeltaDex.TcpConnect
 {

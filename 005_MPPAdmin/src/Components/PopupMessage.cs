@@ -12,9 +12,20 @@ namespace MPPAdmin.Components
          textMessage.Text = msg;
       }
 
+      /// <summary>
+      /// Predefined messages, chosen by number with PopupMessage(int).
+      /// </summary>
+      public enum popupMessages { CommandFailed, ServiceNotRemoved }
+      private static readonly String[] predefinedText = { "The command failed.", "The service could not be removed." };
+
       public PopupMessage(int select)
       {
          InitializeComponent();
+         textMessage.Text = predefinedText[select];
+      }
+
+      public PopupMessage(popupMessages select) : this((int)select)
+      {
       }
 
       public PopupMessage(bool wait, String message)
