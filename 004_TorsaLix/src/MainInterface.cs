@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
+using MPPAdmin.Components;
 using Newtonsoft.Json;
 using TorsaLix.Utilities;
 

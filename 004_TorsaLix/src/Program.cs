@@ -12,14 +12,14 @@ namespace TorsaLix
         /// The main entry point for the application.
         /// </summary>
         [STAThread]
-        static void Main()
+        static void Main(string[] args)
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             MainInterface mainInterface = new MainInterface();
-            // The panel is pointed at this fixed local network address; set it before the form is
-            // shown.
-            mainInterface.IPAddress = "192.168.1.61";
+            // The panel is pointed at this fixed local network address unless the command line
+            // names another; set it before the form is shown.
+            mainInterface.IPAddress = args.Length > 0 ? args[0] : "192.168.1.61";
             Form f = new Form()
             {
                 AutoSizeMode = AutoSizeMode.GrowOnly,

@@ -19,9 +19,9 @@ namespace TorsaLix
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SchedulerMenu));
             this.mainPanel = new System.Windows.Forms.Panel();
             this.label2 = new System.Windows.Forms.Label();
-            this.customGroupBox1 = new TorsaLix.Utilities.CustomGroupBox();
+            this.customGroupBox1 = new MPPAdmin.Components.CustomGroupBox();
             this.newSchedBtn = new System.Windows.Forms.Button();
-            this.customGroupBox3 = new TorsaLix.Utilities.CustomGroupBox();
+            this.customGroupBox3 = new MPPAdmin.Components.CustomGroupBox();
             this.duplicateSchedBtn = new System.Windows.Forms.Button();
             this.label4 = new System.Windows.Forms.Label();
             this.activeFlag = new System.Windows.Forms.CheckBox();
@@ -216,8 +216,8 @@ namespace TorsaLix
         private System.Windows.Forms.Panel mainPanel;
         private System.Windows.Forms.Button newSchedBtn;
         private System.Windows.Forms.Label label2;
-        private TorsaLix.Utilities.CustomGroupBox customGroupBox1;
-        private TorsaLix.Utilities.CustomGroupBox customGroupBox3;
+        private MPPAdmin.Components.CustomGroupBox customGroupBox1;
+        private MPPAdmin.Components.CustomGroupBox customGroupBox3;
         private System.Windows.Forms.Button renSchedBtn;
         private System.Windows.Forms.Label schedSaveTime;
         private System.Windows.Forms.Label label1;

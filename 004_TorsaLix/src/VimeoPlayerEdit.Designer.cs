@@ -34,7 +34,7 @@ namespace TorsaLix
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(vimeoPlayerEdit));
             this.mainPanel = new System.Windows.Forms.Panel();
             this.label1 = new System.Windows.Forms.Label();
-            this.customGroupBox = new TorsaLix.Utilities.CustomGroupBox();
+            this.customGroupBox = new MPPAdmin.Components.CustomGroupBox();
             this.label2 = new System.Windows.Forms.Label();
             this.label4 = new System.Windows.Forms.Label();
             this.formatCbox = new System.Windows.Forms.ComboBox();
@@ -192,7 +192,7 @@ namespace TorsaLix
         private System.Windows.Forms.PictureBox logoBox;
         private System.Windows.Forms.Button OkBtn;
         private System.Windows.Forms.Button CancBtn;
-        private TorsaLix.Utilities.CustomGroupBox customGroupBox;
+        private MPPAdmin.Components.CustomGroupBox customGroupBox;
         private System.Windows.Forms.Label lblDescription;
         private System.Windows.Forms.CheckBox chkMute;
         private System.Windows.Forms.CheckBox chkLoop;

@@ -36,7 +36,7 @@ namespace TorsaLix
             this.label1 = new System.Windows.Forms.Label();
             this.CancBtn = new System.Windows.Forms.Button();
             this.OkBtn = new System.Windows.Forms.Button();
-            this.customGroupBox1 = new TorsaLix.Utilities.CustomGroupBox();
+            this.customGroupBox1 = new MPPAdmin.Components.CustomGroupBox();
             this.label4 = new System.Windows.Forms.Label();
             this.autoHeightCBox = new System.Windows.Forms.CheckBox();
             this.lblDescription = new System.Windows.Forms.Label();
@@ -140,7 +140,7 @@ namespace TorsaLix
 
         private System.Windows.Forms.Panel mainPanel;
         private System.Windows.Forms.PictureBox logoBox;
-        private TorsaLix.Utilities.CustomGroupBox customGroupBox1;
+        private MPPAdmin.Components.CustomGroupBox customGroupBox1;
         private System.Windows.Forms.Button OkBtn;
         private System.Windows.Forms.Button CancBtn;
         private TorsaLix.CustomCityLoaction cityEdit;

@@ -34,7 +34,7 @@ namespace TorsaLix
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ytubePlayerEdit));
             mainPanel = new Panel();
             label1 = new Label();
-            customGroupBox = new Utilities.CustomGroupBox();
+            customGroupBox = new MPPAdmin.Components.CustomGroupBox();
             label2 = new Label();
             label4 = new Label();
             formatCbox = new ComboBox();
@@ -192,7 +192,7 @@ namespace TorsaLix
         private System.Windows.Forms.PictureBox logoBox;
         private System.Windows.Forms.Button OkBtn;
         private System.Windows.Forms.Button CancBtn;
-		private TorsaLix.Utilities.CustomGroupBox customGroupBox;
+		private MPPAdmin.Components.CustomGroupBox customGroupBox;
 		private System.Windows.Forms.TextBox txtLink;
         private System.Windows.Forms.Label lblDescription;
         private System.Windows.Forms.Label lblLink;

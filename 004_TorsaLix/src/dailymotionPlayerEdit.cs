@@ -1,3 +1,4 @@
+using MPPAdmin.Components;
 using TorsaLix.Utilities;
 using System;
 using System.Collections.Generic;

@@ -34,7 +34,7 @@ namespace TorsaLix
             this.CancBtn = new System.Windows.Forms.Button();
             this.mainPanel = new System.Windows.Forms.Panel();
             this.label1 = new System.Windows.Forms.Label();
-            this.customGroupBox = new TorsaLix.Utilities.CustomGroupBox();
+            this.customGroupBox = new MPPAdmin.Components.CustomGroupBox();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.cmdBackColor = new System.Windows.Forms.Button();
             this.lblRssFeedBackColor = new System.Windows.Forms.Label();
@@ -152,7 +152,7 @@ namespace TorsaLix
         private System.Windows.Forms.Button OkBtn;
         private System.Windows.Forms.Button CancBtn;
         private System.Windows.Forms.Panel mainPanel;
-        private TorsaLix.Utilities.CustomGroupBox customGroupBox;
+        private MPPAdmin.Components.CustomGroupBox customGroupBox;
         private CustomTextEditor textEdit;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.GroupBox groupBox1;

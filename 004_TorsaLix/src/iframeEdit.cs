@@ -18,7 +18,7 @@ namespace TorsaLix
         private PictureBox logoBox;
         private Button OkBtn;
         private Button CancBtn;
-        private Utilities.CustomGroupBox customGroupBox;
+        private MPPAdmin.Components.CustomGroupBox customGroupBox;
         private Label lblDescription;
         private Label lblLink;
         private Label lblScrool;
@@ -196,7 +196,7 @@ namespace TorsaLix
             var resources = new ComponentResourceManager(typeof(iframeEdit));
             this.mainPanel = new Panel();
             this.label2 = new Label();
-            this.customGroupBox = new Utilities.CustomGroupBox();
+            this.customGroupBox = new MPPAdmin.Components.CustomGroupBox();
             this.lblPixel = new Label();
             this.numPixel = new NumericUpDown();
             this.cmdBackColor = new Button();

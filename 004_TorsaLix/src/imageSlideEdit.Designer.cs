@@ -19,7 +19,7 @@ namespace TorsaLix
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(imageSlideEdit));
             this.mainPanel = new System.Windows.Forms.Panel();
             this.label2 = new System.Windows.Forms.Label();
-            this.customGroupBox = new TorsaLix.Utilities.CustomGroupBox();
+            this.customGroupBox = new MPPAdmin.Components.CustomGroupBox();
             this.cmdReorder = new System.Windows.Forms.Button();
             this.cmdChange = new System.Windows.Forms.Button();
             this.picPreview = new System.Windows.Forms.PictureBox();
@@ -310,7 +310,7 @@ namespace TorsaLix
         private System.Windows.Forms.PictureBox logoBox;
         private System.Windows.Forms.Button OkBtn;
         private System.Windows.Forms.Button CancBtn;
-        private TorsaLix.Utilities.CustomGroupBox customGroupBox;
+        private MPPAdmin.Components.CustomGroupBox customGroupBox;
         private System.Windows.Forms.PictureBox picSlide;
         private System.Windows.Forms.Button cmdPrev;
         private System.Windows.Forms.Button cmdNext;

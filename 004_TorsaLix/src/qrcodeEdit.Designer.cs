@@ -11,7 +11,7 @@ namespace TorsaLix
 		private System.Windows.Forms.PictureBox logoBox;
 		private System.Windows.Forms.Button OkBtn;
 		private System.Windows.Forms.Button CancBtn;
-		private TorsaLix.Utilities.CustomGroupBox customGroupBox;
+		private MPPAdmin.Components.CustomGroupBox customGroupBox;
 		private System.Windows.Forms.Label lblDescription;
 		private System.Windows.Forms.PictureBox picQRcode;
 		private System.Windows.Forms.RichTextBox txtQRcode;
@@ -46,7 +46,7 @@ namespace TorsaLix
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(qrcodeEdit));
 			this.mainPanel = new System.Windows.Forms.Panel();
 			this.label1 = new System.Windows.Forms.Label();
-			this.customGroupBox = new TorsaLix.Utilities.CustomGroupBox();
+			this.customGroupBox = new MPPAdmin.Components.CustomGroupBox();
 			this.cmdColorLight = new System.Windows.Forms.Button();
 			this.lblLight = new System.Windows.Forms.Label();
 			this.cmdColorDark = new System.Windows.Forms.Button();

@@ -23,7 +23,7 @@ namespace TorsaLix {
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( rssFeedEdit ) );
 			this.mainPanel = new System.Windows.Forms.Panel( );
 			this.label2 = new System.Windows.Forms.Label( );
-			this.customGroupBox = new TorsaLix.Utilities.CustomGroupBox( );
+			this.customGroupBox = new MPPAdmin.Components.CustomGroupBox( );
 			this.label6 = new System.Windows.Forms.Label( );
 			this.numLineClamp = new System.Windows.Forms.NumericUpDown( );
 			this.label4 = new System.Windows.Forms.Label( );
@@ -427,7 +427,7 @@ namespace TorsaLix {
 		private System.Windows.Forms.PictureBox logoBox;
 		private System.Windows.Forms.Button OkBtn;
 		private System.Windows.Forms.Button CancBtn;
-		private TorsaLix.Utilities.CustomGroupBox customGroupBox;
+		private MPPAdmin.Components.CustomGroupBox customGroupBox;
 		private System.Windows.Forms.Label lblRssFeedLink;
 		private System.Windows.Forms.TextBox txtRssFeedLink;
 		private System.Windows.Forms.Label lblRssFeedImage;

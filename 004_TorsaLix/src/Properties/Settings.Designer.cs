@@ -34,5 +34,37 @@ namespace TorsaLix.Properties
                 this["CustomColorList"] = value;
             }
         }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("22")]
+        public int SshPort
+        {
+            get { return ((int)(this["SshPort"])); }
+            set { this["SshPort"] = value; }
+        }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("player")]
+        public string SshUser
+        {
+            get { return ((string)(this["SshUser"])); }
+            set { this["SshUser"] = value; }
+        }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("player")]
+        public string SshPassword
+        {
+            get { return ((string)(this["SshPassword"])); }
+            set { this["SshPassword"] = value; }
+        }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("80")]
+        public int HttpPort
+        {
+            get { return ((int)(this["HttpPort"])); }
+            set { this["HttpPort"] = value; }
+        }
     }
 }
