@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using BrariLio;
 using BrariLio.Command;
 using BrariLio.Debugging;
-using BrariLio.Layering;
 using Newtonsoft.Json;
 using MPPAdmin.Common;
 using MPPAdmin.Conversion;

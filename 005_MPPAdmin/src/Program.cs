@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using BrariLio.Command;
 using BrariLio.Debugging;
 using MPPAdmin.Common;
-using MPPAdmin.Language;
 
 namespace MPPAdmin
 {

@@ -4,7 +4,6 @@ namespace MPPAdmin.Components {
 	using System.Linq;
 
 	using BrariLio.Command;
-	using BrariLio.Common;
 	using Common;
 	using System.Windows.Forms;
 	using System.Drawing;

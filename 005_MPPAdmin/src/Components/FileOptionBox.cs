@@ -1,3 +1,5 @@
+using MPPAdmin.Common;
+
 namespace MPPAdmin.Components {
 	using System;
 	using System.Collections.Generic;
@@ -6,7 +8,7 @@ namespace MPPAdmin.Components {
 	using System.IO;
 
 	using iText.Kernel.Pdf;
-	using MPPAdmin.Common;
+	using BrariLio.Command;
 	using MPPAdmin.Conversion;
 
 	/// <summary>

@@ -35,7 +35,7 @@ namespace MPPAdmin.Components.Files
             this.recoveryBtn = new System.Windows.Forms.Button();
             this.progPanel = new System.Windows.Forms.Panel();
             this.stateLabel = new System.Windows.Forms.Label();
-            this.progressBar = new MPPAdmin.ProgBar();
+            this.progressBar = new MPPAdmin.Components.ProgBar();
             this.addLinkBtn = new System.Windows.Forms.Button();
             this.addImageBtn = new System.Windows.Forms.Button();
             this.addPdfBtn = new System.Windows.Forms.Button();
