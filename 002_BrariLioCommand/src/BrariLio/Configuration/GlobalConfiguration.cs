@@ -15,6 +15,13 @@ namespace BrariLio.Configuration
         public const int tcpConnTimeout = 5000;
         public const int discoveryTimeout = 2000;
         /// <summary>
+        /// Where UdpBroadcastCom sends DISCOVERY and CONFIG and the local port it binds; settable so
+        /// that a unit on this machine (e.g. the device stand-in at 127.0.0.1) can be reached.
+        /// </summary>
+        public static string discoveryAddress = "255.255.255.255";
+        public static int discoveryRemotePort = discoveryPort;
+        public static int discoveryLocalPort = discoveryPort;
+        /// <summary>
         /// Not const, so the ping timeout in milliseconds can be changed at run time.
         /// </summary>
         public static int pingTimeout = 1500;

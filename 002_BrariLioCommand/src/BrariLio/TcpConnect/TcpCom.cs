@@ -135,8 +135,7 @@ namespace BrariLio.TcpConnect
                         myClient.Close();
 
                     isConnected = false;
-                    // Raising the event throws NullReferenceException if nobody subscribed.
-                    LostConnectionEvent();
+                    LostConnectionEvent?.Invoke();
                 }
             }
         }
@@ -179,7 +178,7 @@ namespace BrariLio.TcpConnect
                             myClient.Close();
 
                         isConnected = false;
-                        LostConnectionEvent();
+                        LostConnectionEvent?.Invoke();
                         return null;
                     }
 
@@ -196,7 +195,7 @@ namespace BrariLio.TcpConnect
                             myClient.Close();
 
                         isConnected = false;
-                        LostConnectionEvent();
+                        LostConnectionEvent?.Invoke();
                     }
                     else
                     {

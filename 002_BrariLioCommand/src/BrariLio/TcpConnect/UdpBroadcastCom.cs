@@ -1,3 +1,4 @@
+using BrariLio.Configuration;
 using BrariLio.Debugging;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,8 +26,8 @@ namespace BrariLio.TcpConnect
         {
             // Binds local port 9000 and keeps the client open for ListenToAnswer; call
             // TerminateConn afterwards, since SetRemoteIP binds the same port.
-            udp = new UdpClient(9000);
-            IPEndPoint ep = new IPEndPoint(IPAddress.Parse("255.255.255.255"), 9000);
+            udp = new UdpClient(Config.discoveryLocalPort);
+            IPEndPoint ep = new IPEndPoint(IPAddress.Parse(Config.discoveryAddress), Config.discoveryRemotePort);
             bufferIn = Encoding.ASCII.GetBytes("DISCOVERY");
 
             try
@@ -73,13 +74,13 @@ namespace BrariLio.TcpConnect
 
         public void SetRemoteIP(string mac, string address, string mask, string gateway)
         {
-            IPEndPoint ep = new IPEndPoint(IPAddress.Parse("255.255.255.255"), 9000);
+            IPEndPoint ep = new IPEndPoint(IPAddress.Parse(Config.discoveryAddress), Config.discoveryRemotePort);
             string msg = "CONFIG " + mac + ", " + address + ", " + mask + ", " + gateway;
             bufferIn = Encoding.ASCII.GetBytes(msg);
 
             // The client is disposed at the end of the using block, so TerminateConn after this
             // call acts on a disposed client.
-            using (udp = new UdpClient(9000))
+            using (udp = new UdpClient(Config.discoveryLocalPort))
             {
                 try
                 {
