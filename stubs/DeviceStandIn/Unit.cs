@@ -198,7 +198,8 @@ namespace DeviceStandIn
                     if (other != null) other[2] = p[1];
                     moved[2] = p[2];
                     return Ok;
-                // Files: blocks are Base64; a transfer ends when its length has arrived.
+                // Files: blocks and GETCONFIGFILE / GETTXTFILE data are Base64; a transfer ends when its
+                // length has arrived.
                 case "SENDFILESTART":
                     return Begin(p[0], Path.Combine(Dir(p[1]), p[2]));
                 case "SENDCONFIGFILESTART":
@@ -218,7 +219,7 @@ namespace DeviceStandIn
                 case "GETCONFIGFILE":
                     return Chunks(Convert.ToBase64String(File.ReadAllBytes(ConfigPath(p[0], p[1]))));
                 case "GETTXTFILE":
-                    return Chunks(File.ReadAllText(Path.Combine(Dir(p[1]), p[0])));
+                    return Chunks(Convert.ToBase64String(File.ReadAllBytes(Path.Combine(Dir(p[1]), p[0]))));
                 case "GETFILELIST":
                     return List(Files(p[0]).Select(f => new[] { Path.GetFileName(f), new FileInfo(f).Length.ToString() }));
                 case "GETFILEPLAYTIMELIST":
@@ -312,7 +313,7 @@ namespace DeviceStandIn
             return item.ToArray();
         }
 
-        string Dir(string type) => Path.Combine(folder, Row("_FILEDIR|" + type)?[1] ?? type);
+        string Dir(string type) => Path.Combine(folder, (Row("_FILEDIR|" + type)?[1] ?? type).TrimStart('/'));
 
         string ConfigPath(string type, string ch) => Path.Combine(folder, "config", type + "_" + ch);
 
