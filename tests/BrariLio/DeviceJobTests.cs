@@ -89,5 +89,36 @@ namespace Suite.Tests.BrariLio
             unit.Stop();
             Assert.False(Command.ExecuteCommand(new GetNetwork()));
         }
+
+        [Fact]
+        public void ConfigFileSentInBlocksComesBackAcrossReplyLines()
+        {
+            byte[] file = Enumerable.Range(0, 3000).Select(i => (byte)(i * 7)).ToArray();
+            Assert.True(Command.ExecuteCommand(new SendConfigFileStart { File_length = file.Length.ToString(), File_type = "0", Channel = "1" }));
+            foreach (byte[] block in new[] { file.Take(1024), file.Skip(1024) }.Select(b => b.ToArray()))
+                Assert.True(Command.ExecuteCommand(new SendConfigFileBlock { File_block = Convert.ToBase64String(block) }));
+            var status = new SendConfigFileStatus();
+            Assert.True(Command.ExecuteCommand(status));
+            Assert.Equal("100", status.Transfer_perc);
+
+            var get = new GetConfigFile { File_type = "0", Channel = "1" };
+            Assert.True(Command.ExecuteCommand(get));
+            Assert.Equal(file, Convert.FromBase64String(get.Data));
+        }
+
+        [Fact]
+        public void RelaySessionLogsInSelectsTheUnitAndReachesIt()
+        {
+            TcpCom.CloseConnection();
+            Assert.True(new TcpCom().Connect("127.0.0.1", unit.RelayPort));
+            Assert.False(Command.ExecuteCommand(new LoginManager { User = unit.User, Password = "wrong" }));
+            Assert.True(Command.ExecuteCommand(new LoginManager { User = unit.User, Password = unit.Password }));
+            var list = new ListDevice();
+            Assert.True(Command.ExecuteCommand(list));
+            Assert.True(Command.ExecuteCommand(new SelectDevice { Device_serial = list.Device_serial.Single() }));
+            var version = new DeviceGetVersion();
+            Assert.True(Command.ExecuteCommand(version));
+            Assert.Equal(new[] { "SN100001", "1.00" }, new[] { version.Device_serial, version.Device_id });
+        }
     }
 }
