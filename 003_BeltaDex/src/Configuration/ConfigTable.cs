@@ -65,18 +65,8 @@ namespace BeltaDex.Configuration
         /// Unit descriptions (Device info) by layout: the GETVERSION input codes and output codes
         /// joined; prodDescriptorString is parallel.
         /// </summary>
-        public static readonly string[] prodDescriptorCode =
-        {
-            "1111000065261",
-            "2222000065261",
-            "3000000000261",
-        };
-        public static readonly string[] prodDescriptorString =
-        {
-            "Inputs: 4 DVB-T/T2 - Outputs: 4 DVB-T channels, 16 IP streams",
-            "Inputs: 4 DVB-S/S2 - Outputs: 4 DVB-T channels, 16 IP streams",
-            "Inputs: 1 IP - Outputs: 16 IP streams",
-        };
+        public static readonly string[] prodDescriptorCode = { "12300000650" };
+        public static readonly string[] prodDescriptorString = { "Inputs: 1 DVB-T/T2, 1 DVB-S/S2, 1 IP - Output: 4 DVB-T channels" };
 
         /// <summary>
         /// Decrypt choice of a service: index 0 none, index n the CAM in slot n.
