@@ -26,7 +26,7 @@ namespace BeltaDex.Configuration
         /// <summary>
         /// First field of the GETVERSION reply of a unit this program manages.
         /// </summary>
-        public const string VERSION_VENDOR_ID = "DVBUNIT";
+        public const string VERSION_VENDOR_ID = "BRARILIO";
     }
 
     /// <summary>
