@@ -230,8 +230,8 @@ namespace TorsaLix
                     activeScheduler = "";
                 }
                 WriteChangesToActiveScheduler(activeScheduler);
+                SchedulerOpEvent("Delete", selectedSched);
             }
-            SchedulerOpEvent("Delete", selectedSched);
         }
 
         private void NewSchedHandler(object sender, EventArgs e)

@@ -129,6 +129,9 @@ namespace Suite.Tests.TorsaLix
                 Assert.True(File.Exists(player.Schedule("late_copy.json")));
 
                 InvokeClick(Find<PreviewIcon>(mi, "late_copy"));
+                AnswerBox("No");
+                Click(mi, "delSchedBtn");
+                Assert.True(File.Exists(player.Schedule("late_copy.json")));
                 AnswerBox("Yes");
                 Click(mi, "delSchedBtn");
                 Assert.False(File.Exists(player.Schedule("late_copy.json")));

@@ -111,6 +111,6 @@ namespace Suite.Tests.TorsaLix
         }
     }
 
-    [CollectionDefinition("TorsaLix player")]
+    [CollectionDefinition("TorsaLix player", DisableParallelization = true)]
     public class PlayerCollection : ICollectionFixture<PlayerStandIn> { }
 }
