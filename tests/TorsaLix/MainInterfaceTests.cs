@@ -42,6 +42,8 @@ namespace Suite.Tests.TorsaLix
             {
                 Assert.Single(mi.Controls.Find("lobby", true));
                 Assert.Single(mi.Controls.Find("week", true));
+                Assert.True(File.Exists(Path.Combine(Config.specificFolder, "lobby.json")));
+                Assert.StartsWith(Path.GetTempPath(), Config.specificFolder);
             }
         }
 

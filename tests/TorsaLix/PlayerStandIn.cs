@@ -17,6 +17,7 @@ namespace Suite.Tests.TorsaLix
     {
         public readonly int SshPort = FreePort(), HttpPort = FreePort();
         public readonly string Www;
+        private readonly string configHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
 
         public PlayerStandIn()
         {
@@ -24,6 +25,8 @@ namespace Suite.Tests.TorsaLix
             Directory.CreateDirectory(Www + "/player/config/campaign");
             Directory.CreateDirectory(Www + "/player/config/scheduler");
             Script("start");
+            // the program's local copies (ApplicationData/Garnovik) go to a folder of this run
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "torsalix-" + SshPort));
             global::TorsaLix.Config.ipAddress = "127.0.0.1";
             object settings = typeof(global::TorsaLix.Config).Assembly.GetType("TorsaLix.Properties.Settings").GetProperty("Default").GetValue(null);
             settings.GetType().GetProperty("SshPort").SetValue(settings, SshPort);
@@ -44,6 +47,7 @@ namespace Suite.Tests.TorsaLix
         {
             Script("stop");
             Directory.Delete("/srv/torsalix-player/" + SshPort, true);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configHome);
         }
 
         private void Script(string cmd)
