@@ -8,11 +8,13 @@
 //   - the unit's UDP discovery (default port 9000): "DISCOVERY" and "CONFIG mac, ip, mask, gw".
 // Everything listens on 127.0.0.1 only. Usage:
 //   mono DeviceStandIn.exe [--product 1.00] [--port 10000] [--relay-port 1978] [--udp-port 9000]
-//                          [--folder DIR] [--user manager] [--password manager]
+//                          [--folder DIR] [--user manager] [--password manager] [--parent PID]
 // A port of 0 turns that listener off. --folder holds the files sent to the unit (default: a
-// folder in the temp directory). It prints "Listening" once every listener is open.
+// folder in the temp directory). With --parent it ends when that process does (the test helper
+// passes its own). It prints "Listening" once every listener is open.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -53,6 +55,8 @@ namespace DeviceStandIn
                 var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, udpPort));
                 threads.Add(new Thread(() => Discovery(udp)));
             }
+            if (opt.TryGetValue("parent", out string parent))
+                threads.Add(new Thread(() => { Process.GetProcessById(int.Parse(parent)).WaitForExit(); Environment.Exit(0); }));
             threads.ForEach(t => t.Start());
             Console.WriteLine("Listening: product " + opt["product"] + ", port " + opt["port"] + ", relay port " + opt["relay-port"] + ", UDP port " + opt["udp-port"] + ", folder " + opt["folder"]);
             threads.ForEach(t => t.Join());

@@ -9,8 +9,9 @@
 // - Runs `mono DeviceStandIn.exe` from the test output folder on free loopback ports and returns
 //   once it listens. Folder: where the unit keeps the files sent to it (a new temp folder unless one
 //   is given; the helper deletes only a folder it made).
-// - Stop() ends the process (a test of a lost link); Start() starts it again on the same ports and
-//   folder, from its initial state (Data/<product>.txt) and with the files left in the folder.
+// - Stop() ends the process (a test of a lost link; it also ends with the test process); Start()
+//   starts it again on the same ports and folder, from its initial state (Data/<product>.txt) and
+//   with the files left in the folder.
 // - BrariLio's TcpCom is static (one socket per process): every test class that uses TcpCom or
 //   Command.ExecuteCommand must be in the xunit collection "Device" ([Collection("Device")]), so that
 //   those tests never run in parallel.
@@ -60,7 +61,7 @@ namespace Suite.Tests.Support
         public void Start()
         {
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceStandIn.exe");
-            string args = $"--product {Product} --port {Port} --relay-port {RelayPort} --udp-port {UdpPort} --folder \"{Folder}\" --user {User} --password {Password}";
+            string args = $"--product {Product} --port {Port} --relay-port {RelayPort} --udp-port {UdpPort} --folder \"{Folder}\" --user {User} --password {Password} --parent {Process.GetCurrentProcess().Id}";
             bool mono = Type.GetType("Mono.Runtime") != null;
             process = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, mono ? $"\"{exe}\" {args}" : args)
             {
