@@ -56,10 +56,26 @@ namespace DeviceStandIn
                 threads.Add(new Thread(() => Discovery(udp)));
             }
             if (opt.TryGetValue("parent", out string parent))
-                threads.Add(new Thread(() => { Process.GetProcessById(int.Parse(parent)).WaitForExit(); Environment.Exit(0); }));
+                threads.Add(new Thread(() => WatchParent(int.Parse(parent))));
             threads.ForEach(t => t.Start());
             Console.WriteLine("Listening: product " + opt["product"] + ", port " + opt["port"] + ", relay port " + opt["relay-port"] + ", UDP port " + opt["udp-port"] + ", folder " + opt["folder"]);
             threads.ForEach(t => t.Join());
+        }
+
+        static void WatchParent(int pid)
+        {
+            try
+            {
+                while (true)
+                {
+                    Thread.Sleep(1000);
+                    Process.GetProcessById(pid).Dispose();
+                }
+            }
+            catch (ArgumentException)
+            {
+                Environment.Exit(0);
+            }
         }
 
         static void Accept(TcpListener listener, bool relay)
