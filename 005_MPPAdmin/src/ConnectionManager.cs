@@ -15,9 +15,20 @@ namespace MPPAdmin
         private Timer refreshTimer;
         private MainInterface mainUi;
 
+        /// <summary>
+        /// address may name a port ("address:port"), else the device's port is used. False when
+        /// the device cannot be reached: the user is told and the control stays empty.
+        /// </summary>
         public bool RunProgram(string address, MainInterface ui)
         {
-            if (!new TcpCom().Connect(address, BrariLio.Configuration.Config.defTcpPort))
+            int port = BrariLio.Configuration.Config.defTcpPort, given;
+            string[] parts = address.Split(':');
+            if (parts.Length == 2 && int.TryParse(parts[1], out given))
+            {
+                address = parts[0];
+                port = given;
+            }
+            if (!new TcpCom().Connect(address, port))
             {
                 MessageBox.Show(string.Format(Properties.Resources.ConnectionFailedMsg, address), Properties.Resources.CaptionWarning);
                 return false;

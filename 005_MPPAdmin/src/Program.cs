@@ -13,7 +13,7 @@ namespace MPPAdmin
         /// Der Haupteinstiegspunkt für die Anwendung.
         /// </summary>
         [STAThread]
-        static void Main()
+        static void Main(string[] args)
         {
             // Visual styles must be enabled before the first control is created, so this stays
             // ahead of the MainInterface construction.
@@ -31,8 +31,9 @@ namespace MPPAdmin
 
             // run connection wizard
             ConnectionManager connection = new ConnectionManager();
-            // The main control is handed to the connection manager before the window exists.
-            connection.RunProgram("192.168.1.75", uci);
+            // The main control is handed to the connection manager before the window exists. The
+            // command line may name another address (address[:port]).
+            connection.RunProgram(args.Length > 0 ? args[0] : "192.168.1.75", uci);
 
             // start main window
             Form frame = new Form()
