@@ -33,19 +33,19 @@ namespace MPPAdmin.Tabs
             for (int ch = 0; ch < Config.channelCount; ch++)
             {
                 int channel = ch;
-                details[ch] = new ProgramDetail() { Location = new Point(0, 0) };
+                details[ch] = new ProgramDetail();
                 editButtons[ch] = new Button()
                 {
                     Name = "editBtn" + ch,
                     Text = "Edit",
                     Size = new Size(60, 28),
-                    Location = new Point(details[ch].Width + 6, (details[ch].Height - 28) / 2)
+                    Location = new Point(details[ch].Width - 70, (details[ch].Height - 28) / 2),
+                    Anchor = AnchorStyles.Right
                 };
                 editButtons[ch].Click += (s, e) => newProgSetEvent?.Invoke(channel);
-                RoundedPanel row = new RoundedPanel() { Size = new Size(details[ch].Width + 72, details[ch].Height) };
-                row.Controls.Add(details[ch]);
-                row.Controls.Add(editButtons[ch]);
-                layout.Controls.Add(row);
+                details[ch].Controls.Add(editButtons[ch]);
+                editButtons[ch].BringToFront();
+                layout.Controls.Add(details[ch]);
             }
             UpdateChannelRef();
         }
