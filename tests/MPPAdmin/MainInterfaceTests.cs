@@ -76,19 +76,24 @@ namespace Suite.Tests.MPPAdmin
         }
 
         [Fact]
-        public void ProgramEditorSendsTheChannelsProgram()
+        public void ProgramEditorSendsTheChannelsProgramAndScheduler()
         {
             Find<Button>(ui, "editBtn1").PerformClick();
             ProgSetSubTab editor = Field<ProgSetSubTab>(ui, "progSetCtrl");
             Find<CheckBox>(editor, "enableBox").Checked = true;
             Find<TextBox>(editor, "nameBox").Text = "News";
             editor.GetType().GetMethod("SetLcn", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { 7 });
+            Find<RadioButton>(editor, "mode2").Checked = true;
+            Field<DataGridView[]>(editor, "dayGrids")[0].Rows.Add("08:00", "12:00", "/video/demo.ts");
             Find<Button>(editor, "okBtn").PerformClick();
 
             Assert.True(Pump(() => Text(Detail(1), "progInfo") == "LCN 7 - News"));
+            Assert.Equal("End", Text(Detail(1), "timeLabel"));
             Assert.True(editor.IsDisposed);
             InConfig held = Common.GetInConfigFile(1);
-            Assert.Equal(new object[] { 1, 7, "News", 0, 1 }, new object[] { held.enable, held.lcn, held.name, held.mode, held.program });
+            Assert.Equal(new object[] { 1, 7, "News", 1, 1 }, new object[] { held.enable, held.lcn, held.name, held.mode, held.program });
+            SchedulerEvent ev = Common.GetSchedulerConfigFile(1).days[0].Single();
+            Assert.Equal(new[] { "08:00", "12:00", "/video/demo.ts" }, new[] { ev.start, ev.end, ev.source });
         }
 
         [Fact]

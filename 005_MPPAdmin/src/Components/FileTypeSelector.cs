@@ -28,7 +28,7 @@ namespace MPPAdmin.Components
 
         public FileTypeSelector()
         {
-            FlowLayoutPanel layout = new FlowLayoutPanel() { Dock = DockStyle.Fill, WrapContents = false };
+            TableLayoutPanel layout = new TableLayoutPanel() { Dock = DockStyle.Fill, ColumnCount = typeName.Length, RowCount = 1 };
             for (int i = 0; i < typeName.Length; i++)
             {
                 int type = i;
@@ -37,9 +37,9 @@ namespace MPPAdmin.Components
                     Appearance = Appearance.Button,
                     Text = typeName[i],
                     Image = Properties.Resources.ResourceManager.GetObject(FileList.iconName[i]) as Image,
-                    ImageAlign = ContentAlignment.MiddleLeft,
-                    TextAlign = ContentAlignment.MiddleRight,
-                    Size = new Size(90, 32),
+                    TextImageRelation = TextImageRelation.ImageBeforeText,
+                    Dock = DockStyle.Fill,
+                    Margin = new Padding(1),
                     Checked = i == 0
                 };
                 buttons[i].CheckedChanged += (s, e) =>
@@ -49,7 +49,8 @@ namespace MPPAdmin.Components
                     currValue = type;
                     NewFileTypeSelectEvent?.Invoke(type);
                 };
-                layout.Controls.Add(buttons[i]);
+                layout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f / typeName.Length));
+                layout.Controls.Add(buttons[i], i, 0);
             }
             Controls.Add(layout);
         }

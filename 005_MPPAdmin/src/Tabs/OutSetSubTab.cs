@@ -38,8 +38,8 @@ namespace MPPAdmin.Tabs
             settingsGrid.Columns.Add("name", "Setting");
             settingsGrid.Columns.Add("value", "Value");
             settingsGrid.Columns["name"].ReadOnly = true;
-            Button saveBtn = new Button() { Name = "saveBtn", Text = "Save", Size = new Size(80, 28), Anchor = AnchorStyles.Top | AnchorStyles.Right, Location = new Point(Width - 180, 8) };
-            Button exitBtn = new Button() { Name = "exitBtn", Text = "Cancel", Size = new Size(80, 28), Anchor = AnchorStyles.Top | AnchorStyles.Right, Location = new Point(Width - 90, 8) };
+            Button saveBtn = new Button() { Name = "saveBtn", Text = "Save", Size = new Size(80, 28), Location = new Point(180, 8) };
+            Button exitBtn = new Button() { Name = "exitBtn", Text = "Cancel", Size = new Size(80, 28), Location = new Point(270, 8) };
             saveBtn.Click += SaveBtn_Click;
             exitBtn.Click += (s, e) => ExitEvent?.Invoke();
             Controls.AddRange(new Control[] { typeLabel, typeBox, settingsGrid, saveBtn, exitBtn });

@@ -45,11 +45,11 @@ namespace MPPAdmin.Tabs
             lcnBtn = new Button() { Name = "lcnBtn", Location = new Point(160, 8), Size = new Size(70, 26) };
             lcnBtn.Click += LcnBtn_Click;
             Label nameLabel = new Label() { Text = "Name", Location = new Point(250, 14), AutoSize = true };
-            nameBox = new TextBox() { Name = "nameBox", Location = new Point(300, 10), Size = new Size(220, 24) };
+            nameBox = new TextBox() { Name = "nameBox", Location = new Point(300, 10), Size = new Size(230, 24) };
             Controls.AddRange(new Control[] { enableBox, lcnLabel, lcnBtn, nameLabel, nameBox });
             for (int i = 0; i < modeName.Length; i++)
             {
-                modeRadio[i] = new RadioButton() { Name = "mode" + i, Text = modeName[i], Location = new Point(10 + i * 110, 44), AutoSize = true };
+                modeRadio[i] = new RadioButton() { Name = "mode" + i, Text = modeName[i], Location = new Point(10 + i * 110, 46), AutoSize = true };
                 modeRadio[i].CheckedChanged += (s, e) => ShowMode();
                 Controls.Add(modeRadio[i]);
             }
@@ -67,8 +67,8 @@ namespace MPPAdmin.Tabs
                 schedPanel.Controls.Add(dayLabel);
                 schedPanel.Controls.Add(dayGrids[day]);
             }
-            Button okBtn = new Button() { Name = "okBtn", Text = "OK", Size = new Size(80, 28), Anchor = AnchorStyles.Top | AnchorStyles.Right, Location = new Point(Width - 180, 8) };
-            Button cancBtn = new Button() { Name = "cancBtn", Text = "Cancel", Size = new Size(80, 28), Anchor = AnchorStyles.Top | AnchorStyles.Right, Location = new Point(Width - 90, 8) };
+            Button okBtn = new Button() { Name = "okBtn", Text = "OK", Size = new Size(80, 28), Location = new Point(360, 40) };
+            Button cancBtn = new Button() { Name = "cancBtn", Text = "Cancel", Size = new Size(80, 28), Location = new Point(450, 40) };
             okBtn.Click += OkBtn_Click;
             cancBtn.Click += (s, e) => CancExitEvent?.Invoke();
             Controls.AddRange(new Control[] { fileSelector, plistCombo, schedPanel, okBtn, cancBtn });
