@@ -94,6 +94,7 @@ namespace DeviceStandIn
         static void Serve(TcpClient client, bool relay)
         {
             bool logged = false, selected = false;
+            unit.NewSession();
             using (client)
             using (var reader = new StreamReader(client.GetStream(), Encoding.ASCII))
             {

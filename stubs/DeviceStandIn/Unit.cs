@@ -57,6 +57,12 @@ namespace DeviceStandIn
 
         public string Serial => Row("VERSION")[4];
 
+        /// <summary>A new connection: a password set on the unit is asked for again (VERIFYPASSWORD).</summary>
+        public void NewSession()
+        {
+            lock (this) passwordValid = false;
+        }
+
         public string[] Row(string key) => rows.TryGetValue(key, out string[] r) ? r : null;
 
         /// <summary>Splits "NAME p0, p1" into the name and its trimmed parameters.</summary>

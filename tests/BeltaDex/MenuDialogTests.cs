@@ -135,5 +135,51 @@ namespace Suite.Tests.BeltaDex
                 UdpConfig.discoveryRemotePort = UdpConfig.discoveryLocalPort = UdpConfig.discoveryPort;
             }
         }
+    
+
+        [Fact]
+        public void APasswordOnceSetIsAskedForAndOnlyTheRightOneUnlocks()
+        {
+            Assert.Equal("0", Run(new GetPasswordStatus()).Pw_enable);
+            using (var form = new PwFormNoPw())
+            {
+                form.Show();
+                Find<TextBox>(form, "newPwBox").Text = "abc";
+                Find<TextBox>(form, "confirmPwBox").Text = "abd";
+                Answer("OK");
+                Click(form, "okButton");
+                Assert.Equal("0", Run(new GetPasswordStatus()).Pw_enable);
+                Find<TextBox>(form, "confirmPwBox").Text = "abc";
+                Click(form, "okButton");
+                Assert.True(form.IsDisposed);
+            }
+
+            TcpCom.CloseConnection();
+            Assert.True(new TcpCom().Connect("127.0.0.1", unit.Port));
+            GetPasswordStatus status = Run(new GetPasswordStatus());
+            Assert.Equal("1, 0", status.Pw_enable + ", " + status.Pw_valid);
+            using (var form = new PwFormPwOff())
+            {
+                form.Show();
+                Find<TextBox>(form, "pwBox").Text = "wrong";
+                Find<TextBox>(form, "codeBox").Text = "123456";
+                Answer("OK", "OK");
+                Click(form, "okButton");
+                Click(form, "restoreButton");
+                Assert.False(Run(new GetPasswordStatus()).Pw_flag);
+                Find<TextBox>(form, "pwBox").Text = "abc";
+                Click(form, "okButton");
+                Assert.True(form.IsDisposed);
+            }
+            Assert.True(Run(new GetPasswordStatus()).Pw_flag);
+            using (var form = new PwFormPwOn())
+            {
+                form.Show();
+                Answer("Yes");
+                Click(form, "disableButton");
+            }
+            Assert.Equal("0", Run(new GetPasswordStatus()).Pw_enable);
+            Assert.Equal(4, boxes.Count);
+        }
     }
 }
