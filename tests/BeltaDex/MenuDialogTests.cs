@@ -181,5 +181,72 @@ namespace Suite.Tests.BeltaDex
             Assert.Equal("0", Run(new GetPasswordStatus()).Pw_enable);
             Assert.Equal(4, boxes.Count);
         }
+    
+
+        [Fact]
+        public void SettingsDialogsSendWhatIsEdited()
+        {
+            using (var form = new AdvancedSettings_3x(3, true, true))
+            {
+                form.Show();
+                Find<ComboBox>(form, "lnbCombo").SelectedIndex = 1;
+                Find<ComboBox>(form, "rtcCombo").SelectedIndex = 3;
+                Click(form, "okButton");
+            }
+            Assert.Equal("1, 2", Run(new GetConfig()).GetXmlString());
+            using (var form = new DeviceDescr("1.00"))
+            {
+                form.Show();
+                Find<TextBox>(form, "descrBox").Text = "Head end";
+                Click(form, "okButton");
+            }
+            Assert.Equal("Head end", Run(new GetDescription()).Description);
+            using (var form = new CloudSettings())
+            {
+                form.Show();
+                Assert.Equal("1978", Find<NumericUpDown>(form, "portBox").Value.ToString());
+                Find<TextBox>(form, "serverBox").Text = "127.0.0.1";
+                Find<NumericUpDown>(form, "portBox").Value = 2000;
+                Click(form, "okButton");
+            }
+            GetServer server = Run(new GetServer());
+            Assert.Equal("127.0.0.1:2000", server.Server_address + ":" + server.Server_port);
+        }
+
+        [Fact]
+        public void LogShowsTheUnitsEntriesAndClearsThem()
+        {
+            using (var form = new LogDisplay())
+            {
+                form.ProvideInfo("SN100001");
+                form.Show();
+                ListBox list = Find<ListBox>(form, "logList");
+                Assert.Contains("power on", (string)list.Items[0]);
+                Answer("Yes");
+                Click(form, "clearButton");
+                Assert.Empty(list.Items);
+            }
+            Assert.Equal(0, Run(new GetLogger()).EntryNum);
+        }
+
+        [Fact]
+        public void ClockIsSetFromThisMachineAndItsNtpClientConfigured()
+        {
+            using (var form = new ClockSync(true))
+            {
+                form.Show();
+                Assert.EndsWith("01/01/2024 12:00:00", Find<Label>(form, "unitClockLabel").Text);
+                Click(form, "syncButton");
+                Find<CheckBox>(form, "ntpCheck").Checked = true;
+                Find<TextBox>(form, "ntpServerBox").Text = "127.0.0.1";
+                Click(form, "ntpSetButton");
+            }
+            GetClock clock = Run(new GetClock());
+            var unitTime = new DateTime(int.Parse(clock.Year), int.Parse(clock.Month), int.Parse(clock.Day), int.Parse(clock.Hours), int.Parse(clock.Minutes), int.Parse(clock.Seconds));
+            Assert.InRange((DateTime.Now - unitTime).TotalSeconds, 0, 60);
+            Assert.Equal(TimeZoneInfo.Local.BaseUtcOffset.TotalHours.ToString(), Run(new GetClockTimeOffset()).Time_zone);
+            GetNtpClient ntp = Run(new GetNtpClient());
+            Assert.Equal("1, 127.0.0.1, 3600", ntp.Enable + ", " + ntp.Server_address + ", " + ntp.Interval);
+        }
     }
 }
