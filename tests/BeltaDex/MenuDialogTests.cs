@@ -248,5 +248,28 @@ namespace Suite.Tests.BeltaDex
             GetNtpClient ntp = Run(new GetNtpClient());
             Assert.Equal("1, 127.0.0.1, 3600", ntp.Enable + ", " + ntp.Server_address + ", " + ntp.Interval);
         }
+    
+
+        [Fact]
+        public void FirmwareFileArrivesWhole()
+        {
+            byte[] firmware = new byte[50000];
+            new Random(3).NextBytes(firmware);
+            string file = Path.GetTempFileName();
+            File.WriteAllBytes(file, firmware);
+            try
+            {
+                using (var form = new global::BeltaDex.FwUpgrade.FwMain())
+                {
+                    form.Show();
+                    Find<TextBox>(form, "fileBox").Text = file;
+                    Answer("OK");
+                    Click(form, "startButton");
+                    Assert.True(form.IsDisposed);
+                }
+                Assert.Equal(firmware, File.ReadAllBytes(Path.Combine(unit.Folder, "upgrade.bin")));
+            }
+            finally { File.Delete(file); }
+        }
     }
 }
