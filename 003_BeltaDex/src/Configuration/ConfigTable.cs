@@ -134,7 +134,9 @@ namespace BeltaDex.Configuration
         // Terrestrial input and output. Band labels start with their width in MHz, which the
         // channel plans and the frequency calculations read.
         public static readonly string[] terInBand = { "6 MHz", "7 MHz", "8 MHz" };
-        public static readonly string[] terOutBand = { "6 MHz", "7 MHz", "8 MHz" };
+        // Output band code of DVB-T GETOUTPUT / SETOUTPUT: 0 is 8 MHz, in the order of the channel
+        // picker's bands (OutChSelector).
+        public static readonly string[] terOutBand = { "8 MHz", "7 MHz", "6 MHz" };
         /// <summary>
         /// GETINPUTSTATUS demod_mode; 2 is DVB-T2.
         /// </summary>

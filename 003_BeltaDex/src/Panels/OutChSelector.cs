@@ -324,9 +324,9 @@ namespace BeltaDex.Panels
 		/// <param name="band">The channel's band frequency</param>
 		private void UpdateTableLabel(int startFreq, string band)
 		{
-			// "N0" inserts the current culture's group separator. With '.' as separator, 474000
-			// and "8" give "474.000,8".
-			var indexList = SearchItem(startFreq.ToString("N0") + "," + band.Substring(0, 1));
+			// The table's form, MHz with three decimals and '.' in any culture: 474000 and "8"
+			// give "474.000,8".
+			var indexList = SearchItem((startFreq / 1000m).ToString("0.000", System.Globalization.CultureInfo.InvariantCulture) + "," + band.Substring(0, 1));
             if (!string.IsNullOrEmpty(indexList[0])) {
                 currRegion = Convert.ToInt32(indexList[0].Substring(1));
 				currIndex =	Convert.ToInt32(indexList[1].Substring(1)) - 1;
