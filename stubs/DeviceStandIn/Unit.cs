@@ -293,6 +293,9 @@ namespace DeviceStandIn
         List<string> AddService(string[] p)
         {
             int n = N(p);
+            // RESTORESERVICEADD brings the GETSERVICELIST layout: the name, rating and provider
+            // come after, with their own RESTORE…LIST.
+            if (p.Length == 7 + n) p = p.Concat(new[] { "(null)", "0", "(null)" }).ToArray();
             string[] input = In(p[1], p[3]);
             if (p.Length != 10 + n || input == null || p.Skip(7).Take(n).Any(pid => PidIndex(input, pid) < 0))
                 return Err(2);

@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using BeltaDex;
+using BeltaDex.BackupRestore;
 using BeltaDex.Panels;
 using BrariLio.Command;
 using BrariLio.TcpConnect;
@@ -270,6 +272,56 @@ namespace Suite.Tests.BeltaDex
                 Assert.Equal(firmware, File.ReadAllBytes(Path.Combine(unit.Folder, "upgrade.bin")));
             }
             finally { File.Delete(file); }
+        }
+    
+
+        /// <summary>Saves the unit's configuration with WriteConfXml, as MainForm opens it for this unit.</summary>
+        string SaveConfiguration(GetVersion version)
+        {
+            byte[] outType = version.Output_type.Select(x => (byte)(Convert.ToUInt16(x) & 15)).ToArray();
+            byte[] chPerOut = version.Output_type.Select(x => (byte)(Convert.ToUInt16(x) >> 4)).ToArray();
+            byte numCam = (byte)version.Cam.Sum(x => ((Convert.ToByte(x) & 15) == 1 ? 1 : 0) + ((Convert.ToByte(x) >> 4) == 1 ? 1 : 0));
+            string file = Path.GetTempFileName();
+            using (var form = new WriteConfXml())
+            {
+                form.Initialize(version.Input_type, version.Output_type, outType, chPerOut, numCam, SwEnableActivateFeature.EnableParental,
+                    SwEnableActivateFeature.EnableCustomSerId, SwEnableActivateFeature.EnableForceTableVer, SwEnableActivateFeature.EnableProviderName);
+                form.Show();
+                Find<TextBox>(form, "fileBox").Text = file;
+                Answer("OK");
+                Click(form, "saveButton");
+            }
+            string saved = File.ReadAllText(file);
+            File.Delete(file);
+            return saved;
+        }
+
+        [Fact]
+        public void SavedConfigurationLoadsIntoAResetUnitAndGivesItBack()
+        {
+            GetVersion version = Run(new GetVersion());
+            SwEnableActivateFeature.SetSwFunctions(version);
+            Run(new SetServiceRemove { Ch = "0", Pos = "1" });
+            Run(new SetServiceLcnList { Ch = "0", Lcn_number = "1", Lcn_list = new[] { "9" } });
+            Run(new SetNit { Ch = "0", Orig_net_id = "8916", Transport_id = "7", Net_id = "8916", Private_data_spec = "0", Net_name = "Head end" });
+            string saved = SaveConfiguration(version);
+            Assert.Contains("<Nit>0, 8916, 7, 8916, 0, Head end</Nit>", saved);
+
+            Run(new ResetDefault());
+            Assert.NotEqual(saved, SaveConfiguration(version));
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, saved);
+            using (var form = new ReadConfXml(SwEnableActivateFeature.EnableParental, SwEnableActivateFeature.EnableCustomSerId,
+                SwEnableActivateFeature.EnableForceTableVer, SwEnableActivateFeature.EnableProviderName, SwEnableActivateFeature.EnableDcssOpt))
+            {
+                form.Show();
+                Find<TextBox>(form, "fileBox").Text = file;
+                Answer("OK");
+                Click(form, "loadButton");
+                Assert.True(form.OperationResult);
+            }
+            File.Delete(file);
+            Assert.Equal(saved, SaveConfiguration(version));
         }
     }
 }
