@@ -15,17 +15,16 @@ using Xunit;
 namespace Suite.Tests.BeltaDex
 {
     /// <summary>
-    /// 003's output settings columns against the device stand-in: each panel is created,
+    /// Runs a test of 003's output panels against the device stand-in: each panel is created,
     /// initialised and hosted as MainForm does, and driven through its controls.
     /// </summary>
-    [Collection("Device")]
-    public class OutputPanelTests : IDisposable
+    public abstract class OutputTestBase : IDisposable
     {
-        DeviceStandInProcess unit;
-        readonly Form host = new Form { Width = 900, Height = 700 };
+        protected DeviceStandInProcess unit;
+        protected readonly Form host = new Form { Width = 900, Height = 700 };
 
         /// <summary>Starts the unit of product, connects, and sets the release's features as MainForm does.</summary>
-        internal void Connect(string product)
+        protected void Connect(string product)
         {
             unit = new DeviceStandInProcess(product);
             Assert.True(new TcpCom().Connect("127.0.0.1", unit.Port));
@@ -34,7 +33,7 @@ namespace Suite.Tests.BeltaDex
             SwEnableActivateFeature.SetSwFunctions(version);
         }
 
-        T Host<T>(T panel) where T : Control
+        protected T Host<T>(T panel) where T : Control
         {
             host.Controls.Add(panel);
             host.Show();
@@ -50,26 +49,17 @@ namespace Suite.Tests.BeltaDex
             Dialogs.Failure = null;
             Assert.Null(failure);
         }
+    }
 
+    /// <summary>The RF, IP and ASI settings columns of the output settings tab.</summary>
+    [Collection("Device")]
+    public class OutputPanelTests : OutputTestBase
+    {
         static string[] Output(int ch, int n)
         {
             var get = new DVBTGetOutput(ch);
             Assert.True(Command.ExecuteCommand(get));
             return get.GetXmlString().Split(',').Select(x => x.Trim()).Take(n).ToArray();
-        }
-
-        /// <summary>In the channel picker: the first region's channel named channel, count channels on.</summary>
-        static void PickChannel(string channel, int count)
-        {
-            Dialogs.On<OutChSelector>(f =>
-            {
-                Dialogs.Find<ListView>(f, "regionList").Items[0].Selected = true;
-                ListView list = Dialogs.Find<ListView>(f, "channelList");
-                list.Items.Cast<ListViewItem>().First(x => x.SubItems[1].Text == channel).Selected = true;
-                Dialogs.Raise(list, "OnClick");
-                Dialogs.Find<ComboBox>(f, "chComboBox").SelectedIndex = count;
-                Dialogs.Find<Button>(f, "sendButton").PerformClick();
-            });
         }
 
         [Fact]
@@ -87,7 +77,7 @@ namespace Suite.Tests.BeltaDex
             // 522 MHz is channel 27 of the plan: the channels are named after it.
             Assert.Equal(new[] { "27", "28", "29", "30" }, labels.Last());
 
-            PickChannel("21", 2);
+            Dialogs.PickChannel("21", 2);
             Dialogs.Find<Button>(rf, "chButton").PerformClick();
             Assert.Equal(new[] { "0", "474000", "3" }, Output(0, 3));
             Assert.Equal(new[] { "21", "22", null, null }, labels.Last());
@@ -125,7 +115,7 @@ namespace Suite.Tests.BeltaDex
                 Dialogs.Find<Button>(f, "okButton").PerformClick();
             });
             Dialogs.Find<Button>(rf, "editButton").PerformClick();
-            PickChannel("30", 4);
+            Dialogs.PickChannel("30", 4);
             Dialogs.Find<Button>(rf, "chButton").PerformClick();
 
             var get = new DVBCGetOutput(0);
@@ -272,6 +262,20 @@ namespace Suite.Tests.BeltaDex
                 catch (Exception ex) { Failure = Failure ?? ex; f.Close(); }
             };
             timer.Start();
+        }
+
+        /// <summary>In the channel picker: the first region's channel named channel, count channels on.</summary>
+        public static void PickChannel(string channel, int count)
+        {
+            On<OutChSelector>(f =>
+            {
+                Find<ListView>(f, "regionList").Items[0].Selected = true;
+                ListView list = Find<ListView>(f, "channelList");
+                list.Items.Cast<ListViewItem>().First(x => x.SubItems[1].Text == channel).Selected = true;
+                Raise(list, "OnClick");
+                Find<ComboBox>(f, "chComboBox").SelectedIndex = count;
+                Find<Button>(f, "sendButton").PerformClick();
+            });
         }
 
         /// <summary>Answers the next message box with the button of that text ("OK", "Cancel").</summary>
