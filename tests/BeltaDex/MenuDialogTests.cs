@@ -323,5 +323,32 @@ namespace Suite.Tests.BeltaDex
             File.Delete(file);
             Assert.Equal(saved, SaveConfiguration(version));
         }
+    
+
+        [Fact]
+        public void ReportWritesTheUnitsIdentityAndConfigurationToTheFileNamed()
+        {
+            GetVersion version = Run(new GetVersion());
+            string file = Path.Combine(unit.Folder, "report.txt"), offered = null;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm");
+                if (dialog == null) return;
+                timer.Dispose();
+                ComboBox name = dialog.Controls.OfType<ComboBox>().First(c => c.Text.EndsWith(".txt"));
+                offered = name.Text;
+                name.Text = file;
+                dialog.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+            };
+            timer.Start();
+            new global::BeltaDex.GenerateReport.GenerateReport(version.Input_type, version.Output_type, 2, version.Serial, version.Hw_version, version.Sw_version, version.Vendor, true);
+            Assert.Equal("Report_SN100001.txt", offered);
+            string report = File.ReadAllText(file);
+            Assert.Contains("Serial: SN100001", report);
+            Assert.Contains("Output channel 1 (type 1): 0, 522000", report);
+            Assert.Contains("Service 1: SID 102, Sport Two, LCN 2", report);
+            Assert.Contains("CAM 2: 1, 0", report);
+        }
     }
 }
