@@ -23,7 +23,7 @@ namespace DeviceStandIn
         static readonly string[] Settable = { "ACCOUNT", "CLOCK", "CLOCKTIMEOFFSET", "CONFIG", "DESCRIPTION", "FLEXCAM", "INPUT", "MULTISTREAM",
             "MUTINGAUDIO", "MUTINGINPUT", "MUTINGOUTPUT", "MUTINGURL", "NIT", "NTPCLIENT", "OUTPUT", "OUTPUTMODE", "OUTPUTOVERRIDE", "OUTPUTVLAN",
             "PROGRAM", "SAPSERVER", "SERVER", "SERVICEBEFOREAFTERTEXT", "T2MI", "TABLEVERSION" };
-        static readonly string[] Actions = { "GETIDENTIFY", "RELOAD", "SCREENSHOT", "RESETFLEXCAM", "RESETOUTPUTMEASURE", "SETMUTINGRESETSENDLOOP", "SETMUTINGSIGNAL", "SETSERVICEEND" };
+        static readonly string[] Actions = { "GETIDENTIFY", "RELOAD", "SCREENSHOT", "RESETOUTPUTMEASURE", "SETMUTINGRESETSENDLOOP", "SETMUTINGSIGNAL", "SETSERVICEEND" };
         // Output-service field that each SET…/GET…LIST command of the service lists changes or reads
         // (index in the SETSERVICEADD layout; from 7 on, after the PIDs).
         static readonly Dictionary<string, int> ServiceField = new Dictionary<string, int> { { "SERVICELCN", 4 }, { "SERVICETABLE", 4 },
@@ -32,6 +32,7 @@ namespace DeviceStandIn
         readonly string product, dataDir, folder;
         Dictionary<string, string[]> rows, initial;
         List<string[]> inServices, outServices, logger;
+        Dictionary<string, CamMmi> mmi;
         string password;
         bool passwordValid;
         MemoryStream upload;
@@ -80,6 +81,7 @@ namespace DeviceStandIn
             inServices = new List<string[]>();
             outServices = new List<string[]>();
             logger = new List<string[]>();
+            mmi = new Dictionary<string, CamMmi>();
             password = "";
             passwordValid = false;
             upload = null;
@@ -170,12 +172,24 @@ namespace DeviceStandIn
                     foreach (string k in rows.Keys.Where(k => k.StartsWith("MUTINGAUDIO|")).ToList())
                         Store("MUTINGAUDIO", new[] { rows[k][0], p[0] });
                     return Ok;
+                // The CAM in a slot (FLEXCAMSTATUS cam_status 1): its menu (CamMmi.cs); a reset clears
+                // its overflow counter and closes its menu.
                 case "OPENFLEXCAMDISPLAY":
-                    Store("FLEXCAMDISPLAY", initial["FLEXCAMDISPLAY|" + p[0]]);
+                    if (Row("FLEXCAMSTATUS|" + p[0])[1] != "1") return Err(3);
+                    Mmi(p[0]).Open();
                     return Ok;
+                case "GETFLEXCAMDISPLAY":
+                    return Reply(Mmi(p[0]).Display());
                 case "SETFLEXCAMDISPLAY":
+                    return Mmi(p[0]).Answer(p) ? Ok : Err(3);
                 case "CLOSEFLEXCAMDISPLAY":
-                    Store("FLEXCAMDISPLAY", new[] { p[0], "0" });
+                    Mmi(p[0]).Close();
+                    return Ok;
+                case "RESETFLEXCAM":
+                    string[] cam = (string[])Row("FLEXCAMSTATUS|" + p[0]).Clone();
+                    cam[13] = "0";
+                    Store("FLEXCAMSTATUS", cam);
+                    Mmi(p[0]).Close();
                     return Ok;
                 case "CLRLOGGER":
                     logger.Clear();
@@ -275,6 +289,15 @@ namespace DeviceStandIn
             if (p.Length == 0) return Err(2);
             Store(key, p);
             return Ok;
+        }
+
+        CamMmi Mmi(string slot)
+        {
+            if (!mmi.ContainsKey(slot))
+                mmi[slot] = new CamMmi(slot, () => Row("FLEXCAMSTATUS|" + slot)[11], () =>
+                    (Row("FLEXCAMDETAIL|" + slot) ?? new[] { slot, "0" }).Skip(2).Select(id => "CA system 0x" + int.Parse(id).ToString("X4"))
+                    .Concat(new[] { "Services decrypted " + outServices.Count(s => s[5] == (int.Parse(slot) + 1).ToString()) }));
+            return mmi[slot];
         }
 
         // Output services are kept in the SETSERVICEADD layout: ch, ch_source, pos, service_id,
