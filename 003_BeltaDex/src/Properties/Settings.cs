@@ -50,5 +50,16 @@ namespace BeltaDex.Properties
             get { return (string)this["CloudAddress"]; }
             set { this["CloudAddress"] = value; }
         }
+
+        /// <summary>
+        /// Where the software check (UtilityMethods.CheckNewSwVer) reads the newest release.
+        /// </summary>
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://update.vendor.example/BeltaDex/release.txt")]
+        public string SwCheckAddress
+        {
+            get { return (string)this["SwCheckAddress"]; }
+            set { this["SwCheckAddress"] = value; }
+        }
     }
 }

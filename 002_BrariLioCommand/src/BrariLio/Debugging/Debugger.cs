@@ -49,12 +49,12 @@ namespace BrariLio.Debugging
         }
 
         /// <summary>
-        /// Level 0 is an error; larger numbers are less severe. The monitor argument hides the
-        /// static field, so mode 2 shows output only when a caller passes one with a Visible
-        /// property.
+        /// Level 0 is an error; larger numbers are less severe. Without a monitor argument, mode 2
+        /// writes to the one MonitorDisplay set, while it is Visible.
         /// </summary>
         public static void ManageEvent(string message, int level, [CallerMemberName] string memberName = "", object monitor = null)
         {
+            monitor = monitor ?? Debugger.monitor;
             switch (debug_type)
             {
                 case 0: PrintScreen(memberName + ": " + message, level); break;
