@@ -38,8 +38,10 @@ namespace Suite.Tests.BeltaDex
     }
 
     /// <summary>
-    /// The Info menu's dialogs, created as MainForm creates them.
+    /// The Info menu's dialogs, created as MainForm creates them; in the "Device" collection so
+    /// that no other test's forms run beside them.
     /// </summary>
+    [Collection("Device")]
     public class InfoMenuTests
     {
         [Fact]
