@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -15,33 +14,46 @@ using Res = global::BeltaDex.Properties.Resources;
 namespace Suite.Tests.BeltaDex
 {
     /// <summary>
-    /// The service list of an output channel (OutStatus) on the broadcast unit 1.00: channel 0
-    /// holds services 101 (LCN 1) and 102 (LCN 2), channel 1 service 201 (LCN 3, CAM 1). The
-    /// panels are created as MainForm creates them; their events are answered as EventManager
-    /// answers them.
+    /// The service lists of the broadcast unit 1.00's output (OutStatus, one per channel, created
+    /// and wired to EventManager as MainForm does): channel 0 holds services 101 (LCN 1) and 102
+    /// (LCN 2), channel 1 service 201 (LCN 3, CAM 1).
     /// </summary>
     [Collection("Device")]
     public class OutputServiceTests : OutputTestBase
     {
-        // The LCNs of every output, "channel,lcn", as EventManager.InitLists collects them.
-        readonly List<string> lcnList = new List<string> { "0,1", "0,2", "1,3" };
+        readonly EventManager events = new EventManager();
+        readonly OutStatus[] outStatus = new OutStatus[4];
+        readonly InputPage input = new InputPage();
         readonly List<string> messages = new List<string>();
 
         public OutputServiceTests()
         {
             Connect("1.00");
-        }
-
-        OutStatus Status(byte ch)
-        {
-            var status = new OutStatus();
-            status.Initialize(ch, 0, 1, new byte[] { 4, 0 }, 2, lcnList);
-            status.SetPrivilege(true);
-            Host(status);
-            var refresh = new BitArray(22, true);
-            status.UpdateValues(ref refresh);
-            Assert.False(refresh[ch]);
-            return status;
+            var inputTabs = new TabControl();
+            var page = new TabPage { Name = "0" };
+            page.Controls.Add(input);
+            inputTabs.TabPages.Add(page);
+            var enable = new bool[outStatus.Length];
+            var cams = new CamSetStatus[0];
+            for (byte ch = 0; ch < outStatus.Length; ch++)
+            {
+                OutStatus status = outStatus[ch] = new OutStatus();
+                status.Initialize(ch, 0, 1, new byte[] { 4, 0 }, 2, events.LcnList);
+                status.serList.DroppedService += events.DropServiceHandler;
+                status.UpdateInList += events.OutListChangeHandler;
+                status.UpdateLcnValues += events.OutListLcnChangeHandler;
+                status.UpdateDecrValues += events.OutListDecrChangeHandler;
+                status.RequestInServiceInfo += events.InServiceRequestHandler;
+                status.SetPrivilege(true);
+                Host(status);
+            }
+            TabControl tabs = inputTabs;
+            OutStatus[] statuses = outStatus;
+            events.Initialize(ref tabs, ref statuses, ref enable, ref cams, 2);
+            events.InitLists();
+            Assert.Equal(new[] { "0,1", "0,2", "1,3" }, events.LcnList);
+            Assert.Equal(new[] { 3, 1 }, new[] { events.NumOutSer, events.NumOutSerDecr });
+            input.Updates.Clear();
         }
 
         static OutServiceDetail[] OutList(int ch)
@@ -51,7 +63,7 @@ namespace Suite.Tests.BeltaDex
             return list.ServiceNum == 0 ? new OutServiceDetail[0] : list.ServiceCluster;
         }
 
-        static InServiceDetail InService(string input, string sid)
+        internal static InServiceDetail InService(string input, string sid)
         {
             var list = new GetInputList(int.Parse(input));
             Assert.True(Command.ExecuteCommand(list));
@@ -72,18 +84,8 @@ namespace Suite.Tests.BeltaDex
         [Fact]
         public void DroppedServiceIsAddedWithinItsLimits()
         {
-            OutStatus status = Status(1);
+            OutStatus status = outStatus[1];
             InServiceDetail radio = InService("0", "103");
-            string added = null;
-            // EventManager.DropServiceHandler: the AddService dialog for the dragged service.
-            status.serList.DroppedService += (ch, type) =>
-            {
-                var dialog = new AddService(ch, 2, radio, lcnList, type, SwEnableActivateFeature.EnableParental,
-                    SwEnableActivateFeature.EnableCustomSerId, SwEnableActivateFeature.EnableProviderName);
-                dialog.InServiceAdded += (s, t) => added = s;
-                dialog.ShowDialog();
-                dialog.Dispose();
-            };
             Dialogs.On<AddService>(f =>
             {
                 ListView pids = Dialogs.Find<ListView>(f, "pidList");
@@ -99,25 +101,25 @@ namespace Suite.Tests.BeltaDex
                 Dialogs.Find<TextBox>(f, "nameBox").Text = "Radio 3";
                 Dialogs.Find<Button>(f, "okButton").PerformClick();
             });
+            // The input list's DraggedServiceEvent, then the drop on channel 1's list.
+            events.DragServiceHandler(radio);
             typeof(ListView).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(status.serList, new object[] { new DragEventArgs(new DataObject(radio), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
 
             Assert.Equal(new[] { Res.AddServiceNoPiDs, Res.OutListSetLcnListDuplicate }, messages);
-            Assert.Equal("1,0,103,7,2", added);
             OutServiceDetail ser = OutList(1)[1];
             Assert.Equal(new[] { "103", "Radio 3", "7", "2", "1" }, new[] { ser.Sid_orig, ser.Ser_name, ser.Lcn_table, ser.Ser_decr, ser.Pid_count });
             Assert.Equal(new[] { "1,201,3,1", "0,103,7,2" }, status.serList.IdList);
             Assert.Equal(16 - 2, status.AvailablePos);   // 16 positions a channel
+            Assert.Equal(new[] { "0,103,7,2:1" }, input.Updates);
+            Assert.Contains("1,7", events.LcnList);
+            Assert.Equal(new[] { 4, 2 }, new[] { events.NumOutSer, events.NumOutSerDecr });
         }
 
         [Fact]
         public void ServiceIsMovedRenamedAndItsParametersSet()
         {
-            OutStatus status = Status(0);
-            var lcnEvents = new List<string[]>();
-            var decrEvents = new List<string[]>();
-            status.UpdateLcnValues += (s, c) => lcnEvents.Add(s);
-            status.UpdateDecrValues += (s, c) => decrEvents.Add(s);
+            OutStatus status = outStatus[0];
             Dialogs.On<ServiceParamsSet>(f =>
             {
                 // Sport Two moves up (the unsent edits are lost, as the message says).
@@ -145,17 +147,14 @@ namespace Suite.Tests.BeltaDex
             OutServiceDetail[] list = OutList(0);
             Assert.Equal(new[] { "102", "Sport HD", "5", "0", "3" }, new[] { list[0].Sid_orig, list[0].Ser_name, list[0].Lcn_table, list[0].Ser_decr, list[0].Rating });
             Assert.Equal(new[] { "101", "1", "1" }, new[] { list[1].Sid_orig, list[1].Lcn_table, list[1].Ser_decr });
-            Assert.Equal(new[] { "0,102,5,0", "0,101,1,1" }, lcnEvents.Single());
-            Assert.Equal(lcnEvents.Single(), decrEvents.Single());
             Assert.Equal("Sport HD", status.serList.Items[0].SubItems[1].Text);
+            Assert.Equal(new[] { "1,3", "0,5", "0,1" }, events.LcnList);
+            Assert.Equal(2, events.NumOutSerDecr);
         }
 
         [Fact]
         public void ServicePidsAreEdited()
         {
-            OutStatus status = Status(0);
-            // EventManager.InServiceRequestHandler: "input,sid,channel" answered with the input's service.
-            status.RequestInServiceInfo += s => status.CollectInServiceInfo(InService(s.Split(',')[0], s.Split(',')[1]));
             Dialogs.On<ServiceParamsSet>(f =>
             {
                 Dialogs.On<ServicePidEdit>(p =>
@@ -167,7 +166,7 @@ namespace Suite.Tests.BeltaDex
                 Dialogs.Find<Button>(f, "pidB_0").PerformClick();
                 Dialogs.Find<Button>(f, "cancButton").PerformClick();
             });
-            Dialogs.Find<Button>(status, "editButton").PerformClick();
+            Dialogs.Find<Button>(outStatus[0], "editButton").PerformClick();
 
             OutServiceDetail news = OutList(0)[0];
             Assert.Equal(new[] { "101", "1" }, new[] { news.Sid_orig, news.Lcn_table });
@@ -177,84 +176,83 @@ namespace Suite.Tests.BeltaDex
         [Fact]
         public void SelectedServiceIsRemoved()
         {
-            OutStatus status = Status(1);
-            string[] removed = null;
-            status.UpdateInList += (s, action) => removed = action == 0 ? s : null;
-            status.UpdateLcnValues += (s, c) => Assert.Null(s);
-            status.serList.Items[0].Selected = true;
+            OutStatus status = outStatus[0];
+            status.serList.Items[1].Selected = true;
             Dialogs.Answer("OK");
             Dialogs.Find<Button>(status, "removeButton").PerformClick();
 
-            Assert.Equal(new[] { "1,201,3,1" }, removed);
-            Assert.Empty(OutList(1));
-            Assert.Empty(status.serList.Items);
+            Assert.Equal(new[] { "101" }, OutList(0).Select(x => x.Sid_orig));
+            Assert.Single(status.serList.Items);
+            Assert.Equal(new[] { "0,102,2,0:0" }, input.Updates);
+            Assert.Equal(new[] { "1,3", "0,1" }, events.LcnList);
+            Assert.Equal(2, events.NumOutSer);
         }
 
         [Fact]
         public void QuickActionsClearLcnsThenServices()
         {
-            OutStatus[] outputs = { Status(0), Status(1) };
-            var removed = new List<string>();
-            foreach (OutStatus o in outputs)
-                o.UpdateInList += (s, action) => removed.AddRange(s);
-            var panel = new QuickActionsPanel(new byte[] { 1, 0 }, 2);
-            var actions = new List<ConfigTable.QuickAction>();
-            // EventManager.QuickActionHandler: service and LCN actions go to every OutStatus.
-            panel.QuickActionEvent += a => { actions.Add(a); foreach (OutStatus o in outputs) o.QuickActions(a); };
-            panel.Show();
-            Dialogs.Answer("OK");
-            Dialogs.Find<Button>(panel, "delLcnButton").PerformClick();
-            Assert.Equal(new[] { "0", "0" }, OutList(0).Select(x => x.Lcn_table));
-            Assert.Equal("0", OutList(1)[0].Lcn_table);
-
-            panel = new QuickActionsPanel(new byte[] { 1, 0 }, 2);
-            panel.QuickActionEvent += a => { actions.Add(a); foreach (OutStatus o in outputs) o.QuickActions(a); };
-            panel.Show();
-            Dialogs.Answer("OK");
-            Dialogs.Find<Button>(panel, "delSerButton").PerformClick();
+            foreach (string button in new[] { "delLcnButton", "delSerButton" })
+            {
+                var panel = new QuickActionsPanel(new byte[] { 1, 0 }, 2);
+                panel.QuickActionEvent += events.QuickActionHandler;
+                panel.Show();
+                Dialogs.Answer("OK");
+                Dialogs.Find<Button>(panel, button).PerformClick();
+                if (button == "delLcnButton")
+                {
+                    Assert.Equal(new[] { "0", "0", "0" }, OutList(0).Concat(OutList(1)).Select(x => x.Lcn_table));
+                    Assert.Empty(events.LcnList);
+                }
+            }
             Assert.Empty(OutList(0));
             Assert.Empty(OutList(1));
-            Assert.Equal(new[] { "0,101,0,0", "0,102,0,0", "1,201,0,1" }, removed);
-            Assert.Equal("DelAllLcns DelAllSer", string.Join(" ", actions));
+            Assert.Equal(new[] { "0,101,0,0:0", "0,102,0,0:0" }, input.Updates);   // 201 is input 1's
+            Assert.Equal(new[] { 0, 0 }, new[] { events.NumOutSer, events.NumOutSerDecr });
 
             // An IP-only unit without CAMs has neither LCNs nor CAM lists to clear.
-            panel = new QuickActionsPanel(new byte[] { 5, 0 }, 0);
-            Assert.False(Dialogs.Find<Button>(panel, "delLcnButton").Enabled || Dialogs.Find<Button>(panel, "delCamButton").Enabled);
-            panel.Dispose();
+            var ipOnly = new QuickActionsPanel(new byte[] { 5, 0 }, 0);
+            Assert.False(Dialogs.Find<Button>(ipOnly, "delLcnButton").Enabled || Dialogs.Find<Button>(ipOnly, "delCamButton").Enabled);
+            ipOnly.Dispose();
         }
 
         [Fact]
         public void ChannelsFollowTheOutputSettings()
         {
-            OutStatus first = Status(0), last = Status(3);
             var rf = Host(new OutSetRF());
             rf.Initialize(0, 4, 0, 1, 1, SwEnableActivateFeature.EnableDvbcOut);
             rf.SetPrivilege(true);
-            // EventManager.OutSetChangeHandler: every OutStatus hears every output.
-            rf.OutChFreqVariation += (o, f) => { first.UpdateChannelRef(o, f); last.UpdateChannelRef(o, f); };
-            rf.OutChNumberVariation += t => { };
+            rf.OutChFreqVariation += events.OutSetChangeHandler;
+            rf.OutChNumberVariation += events.OutChNumChangeHandler;
             rf.UpdateValues(null);
-            Assert.Equal("30", Dialogs.Find<Label>(last, "refLabel").Text);
-            Assert.True(last.Enabled);
+            Assert.Equal("30", Dialogs.Find<Label>(outStatus[3], "refLabel").Text);
+            Assert.True(outStatus[3].Enabled);
 
             Dialogs.PickChannel("21", 2);
             Dialogs.Find<Button>(rf, "chButton").PerformClick();
-            Assert.Equal("21", Dialogs.Find<Label>(first, "refLabel").Text);
-            Assert.Equal("MUTE", Dialogs.Find<Label>(last, "refLabel").Text);
-            Assert.False(last.Enabled);
+            Assert.Equal("21", Dialogs.Find<Label>(outStatus[0], "refLabel").Text);
+            Assert.Equal("MUTE", Dialogs.Find<Label>(outStatus[3], "refLabel").Text);
+            Assert.False(outStatus[3].Enabled);
         }
 
         [Fact]
         public void CamClearsDecryptionOfItsServices()
         {
-            OutStatus status = Status(1);
-            var decr = new List<string[]>();
-            status.UpdateDecrValues += (s, c) => decr.Add(s);
-            status.ChangeAllServicesDecrypt(1);
-            Assert.Empty(decr);
-            status.ChangeAllServicesDecrypt(0);
-            Assert.Equal(new[] { "1,201,3,0" }, decr.Single());
+            events.CamAllServicesClearHandler(0);
             Assert.Equal("0", OutList(1)[0].Ser_decr);
+            Assert.Equal(0, events.NumOutSerDecr);
         }
+    }
+
+    /// <summary>
+    /// An input tab as EventManager reaches it by reflection (InSetTer, InSetSat and InSetIp of
+    /// the input panels): the input's services from the unit, and what it is told of the outputs.
+    /// </summary>
+    public class InputPage : UserControl
+    {
+        public readonly List<string> Updates = new List<string>();
+
+        public void UpdateInfoList(string[] service, byte action) => Updates.Add(string.Join(",", service) + ":" + action);
+
+        public InServiceDetail RetrieveService(string sid) => OutputServiceTests.InService("0", sid);
     }
 }
