@@ -116,13 +116,18 @@ namespace DeviceStandIn
             return lines;
         }
 
-        /// <summary>Answers one command line (a "BRIDGE " prefix reaches the same unit).</summary>
+        /// <summary>Answers one command line (a "BRIDGE " prefix reaches the same unit, whose IP input
+        /// board has its own network: BRIDGE GET/SETNETWORK is its NETWORKSLAVE row).</summary>
         public List<string> Handle(string line)
         {
             lock (this)
             {
                 string[] p = Params(line, out string name);
-                if (name == "BRIDGE") p = Params(line.Trim().Substring(7), out name);
+                if (name == "BRIDGE")
+                {
+                    p = Params(line.Trim().Substring(7), out name);
+                    if (name.EndsWith("NETWORK")) name += "SLAVE";
+                }
                 try
                 {
                     return Run(name, p) ?? Err(1);
@@ -288,6 +293,7 @@ namespace DeviceStandIn
             if (!Settable.Contains(key) || Row(key) == null) return null;
             if (p.Length == 0) return Err(2);
             Store(key, p);
+            if (key == "INPUT") Tune(p);
             return Ok;
         }
 
@@ -298,6 +304,20 @@ namespace DeviceStandIn
                     (Row("FLEXCAMDETAIL|" + slot) ?? new[] { slot, "0" }).Skip(2).Select(id => "CA system 0x" + int.Parse(id).ToString("X4"))
                     .Concat(new[] { "Services decrypted " + outServices.Count(s => s[5] == (int.Parse(slot) + 1).ToString()) }));
             return mmi[slot];
+        }
+
+        // A tuner set by SETINPUT reports itself locked there: terrestrial GETINPUTSTATUS gives the
+        // new frequency and band, satellite the new IF frequency and symbol rate.
+        void Tune(string[] p)
+        {
+            string type = Row("VERSION")[5 + int.Parse(p[0])];
+            int at = type == "1" || type == "5" ? 2 : type == "2" || type == "4" || type == "7" ? 3 : -1;
+            string[] status = (string[])Row("INPUTSTATUS|" + p[0])?.Clone();
+            if (at < 0 || status == null) return;
+            status[1] = "1";
+            status[at] = p[1];
+            status[at + 1] = p[2];
+            Store("INPUTSTATUS", status);
         }
 
         // Output services are kept in the SETSERVICEADD layout: ch, ch_source, pos, service_id,

@@ -148,5 +148,14 @@ namespace BeltaDex.Configuration
         public static readonly string[] terInGuard = { "1/32", "1/16", "1/8", "1/4", "1/128", "19/128", "19/256" };
         public static readonly string[] terInSpectrum = { "Normal", "Inverted" };
         public static readonly string[] terInEcho = { "Absent", "Present" };
+
+        // Satellite input (InSetSat, InSatTuneSet): GETINPUTSTATUS / GETINPUT codes index these.
+        public static readonly string[] satInLnbStatus = { "OK", "ERROR" };
+        public static readonly string[] satInStandard = { "N/A", "DVB-S", "DVB-S2" };
+        public static readonly string[] satInFec = { "1/2", "2/3", "3/4", "5/6", "7/8", "3/5", "4/5", "8/9", "9/10" };
+        public static readonly string[] satInModulation = { "QPSK", "8PSK", "16APSK", "32APSK" };
+        public static readonly string[] satInRollOff = { "0.35", "0.25", "0.20" };
+        public static readonly string[] satInPolarization = { "Vertical (13 V)", "Horizontal (18 V)" };
+        public static readonly string[] satInBand = { "Low (0 kHz)", "High (22 kHz)" };
     }
 }
