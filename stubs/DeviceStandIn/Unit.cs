@@ -150,6 +150,10 @@ namespace DeviceStandIn
                 case "MONITOR":
                     return Reply(Row("MONITOR"));
                 case "RESETDEFAULT":
+                    // the session's cookie is no setting: it stays
+                    string[] session = Row("COOKIE");
+                    Reset();
+                    return Run("SETCOOKIE", session);
                 case "REBOOT":
                     Reset();
                     return Ok;

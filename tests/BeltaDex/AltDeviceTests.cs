@@ -60,12 +60,18 @@ namespace Suite.Tests.BeltaDex
         /// <summary>Runs the thread job that SetThreadJob names, as MainForm does, with a form whose cookie is this session's.</summary>
         public MainForm StartJob()
         {
-            host = new MainForm { MyCookie = Cookie };
+            // MainForm's cookie of this session; isClosing, so that the job's end (ThreadExitMethod)
+            // leaves this form, which is not shown, alone
+            host = new MainForm { ThreadContinue = true };
+            typeof(MainForm).GetField("myCookie", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(host, Cookie);
+            typeof(MainForm).GetField("isClosing", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(host, true);
             MethodInfo method = Alt.GetType().GetMethod(Alt.SetThreadJob(Summary));
             job = new Thread(() => method.Invoke(Alt, new object[] { host }));
             job.Start();
             return host;
         }
+
+        public bool Exited => job != null && !job.IsAlive;
 
         /// <summary>Another client connects and sets its own cookie.</summary>
         public void TakeOver()
@@ -130,6 +136,8 @@ namespace Suite.Tests.BeltaDex
             }
             Alt.DisposeInterface();
             frame.Dispose();
+            if (host != null)
+                TcpCom.LostConnectionEvent -= (TcpCom.TcpNotify)Delegate.CreateDelegate(typeof(TcpCom.TcpNotify), host, "TcpConnEventHandler");
             TcpCom.CloseConnection();
             Unit.Dispose();
             if (failure != null) throw failure;
@@ -162,7 +170,7 @@ namespace Suite.Tests.BeltaDex
             MainForm host = u.StartJob();
             Assert.True(AltUnit.Pump(() => AltUnit.Text(u.Summary, "tempLabel").Contains("45")));
             u.TakeOver();
-            Assert.True(AltUnit.Pump(() => host.Exited));
+            Assert.True(AltUnit.Pump(() => u.Exited));
             Assert.True(host.ForceExit);
         }
 
@@ -239,7 +247,7 @@ namespace Suite.Tests.BeltaDex
             MainForm host = u.StartJob();
             Assert.True(AltUnit.Pump(() => AltUnit.Text(u.Summary, "tempLabel").Contains("45")));
             u.TakeOver();
-            Assert.True(AltUnit.Pump(() => host.Exited));
+            Assert.True(AltUnit.Pump(() => u.Exited));
             Assert.True(host.ForceExit);
         }
 
@@ -329,7 +337,7 @@ namespace Suite.Tests.BeltaDex
             Assert.True(AltUnit.Pump(() => status.Items.Count == 4));
             Assert.Equal(new[] { "Input: 0 (after polarity: 0)", "10.10.0.80: 0", "http://10.10.0.80/mute: 0", "http://10.10.0.80/unmute: 0" }, status.Items.Cast<string>());
             u.TakeOver();
-            Assert.True(AltUnit.Pump(() => host.Exited));
+            Assert.True(AltUnit.Pump(() => u.Exited));
             Assert.True(host.ForceExit);
         }
 

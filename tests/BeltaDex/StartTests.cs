@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
+using System.Diagnostics;
 using System.Linq;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using BeltaDex.Configuration;
@@ -12,25 +15,27 @@ using BrariLio.Command;
 using BrariLio.TcpConnect;
 using Suite.Tests.Support;
 using Xunit;
+using MainForm = global::BeltaDex.MainForm;
 using UdpConfig = BrariLio.Configuration.Config;
 using Timer = System.Windows.Forms.Timer;
 
 namespace Suite.Tests.BeltaDex
 {
     /// <summary>
-    /// 003's start against the stand-in's broadcast unit: the connection dialog (TcpManager) as
-    /// MainForm shows it, with discovery, a typed address and the relay server, and the telltales.
-    /// The dialogs it opens are driven while their modal loops run.
+    /// 003 from its start against the stand-in's broadcast unit: MainForm shown as Program runs it,
+    /// its connection dialog (TcpManager) driven while its modal loop runs, then the main window,
+    /// its menus and its polling thread.
     /// </summary>
-    [Collection("Device")]
-    public class StartTests : IDisposable
+    public abstract class StartHarness : IDisposable
     {
-        readonly DeviceStandInProcess unit = new DeviceStandInProcess();
-        readonly List<string> messages = new List<string>();
-        int newConnections;
+        protected readonly DeviceStandInProcess unit;
+        protected readonly List<string> messages = new List<string>();
+        protected MainForm form;
+        Exception failure;
 
-        public StartTests()
+        protected StartHarness(string product)
         {
+            unit = new DeviceStandInProcess(product);
             TcpManager.DevicePort = unit.Port;
             UdpConfig.discoveryAddress = "127.0.0.1";
             UdpConfig.discoveryRemotePort = unit.UdpPort;
@@ -39,40 +44,71 @@ namespace Suite.Tests.BeltaDex
 
         public void Dispose()
         {
+            if (form != null)
+            {
+                // as MainFormClosing, without the 1 s wait: the thread ends and leaves the form alone
+                Set("isClosing", true);
+                form.ThreadContinue = false;
+                Thread thread = Get<Thread>("SecondaryThread");
+                Pump(() => thread == null || !thread.IsAlive);
+                Get<TcpManager>("tcpConnMgr").Dispose();
+                form.Dispose();
+                TcpCom.LostConnectionEvent -= (TcpCom.TcpNotify)Delegate.CreateDelegate(typeof(TcpCom.TcpNotify), form, "TcpConnEventHandler");
+            }
             try { TcpCom.CloseConnection(); } catch (Exception) { }
             TcpManager.DevicePort = UdpConfig.defTcpPort;
             UdpConfig.discoveryAddress = "255.255.255.255";
             UdpConfig.discoveryRemotePort = UdpConfig.discoveryLocalPort = UdpConfig.discoveryPort;
             unit.Dispose();
+            if (failure != null) throw new Exception("a step failed", failure);
+        }
+
+        protected T Get<T>(string field) => (T)typeof(MainForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+        protected void Set(string field, object value) => typeof(MainForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, value);
+
+        protected static T Find<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).First();
+
+        protected static void Click(Control root, string button) => Find<Button>(root, button).PerformClick();
+
+        protected static bool Pump(Func<bool> done, int ms = 20000)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!done() && sw.ElapsedMilliseconds < ms)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return done();
         }
 
         /// <summary>
-        /// Runs the steps in order while modal loops run: each waits for a visible form of the type
-        /// named, then acts on it (an action may open the next modal loop).
+        /// Runs the steps in order: each waits for a visible form of the type named (a message box
+        /// is "MessageBoxForm", a PopupMessage one with its OK button), then acts on it.
         /// </summary>
-        void Steps(params (string form, Action<Form> act)[] steps)
+        protected void Steps(params (string form, Action<Form> act)[] steps)
         {
             var queue = new Queue<(string form, Action<Form> act)>(steps);
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
                 if (queue.Count == 0) { timer.Dispose(); return; }
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == queue.Peek().form);
-                if (form == null) return;
+                Form found = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == queue.Peek().form
+                    && (f.GetType().Name != "PopupMessage" || Find<Button>(f, "okButton").Visible));
+                if (found == null) return;
                 Action<Form> act = queue.Dequeue().act;
                 // posted, so that a modal loop it opens does not hold this tick (Mono runs no tick inside another)
-                form.BeginInvoke(new Action(() =>
+                found.BeginInvoke(new Action(() =>
                 {
                     try
                     {
-                        act(form);
+                        act(found);
                     }
                     catch (Exception ex)
                     {
-                        // a failed step ends every modal loop; Show rethrows it
                         failure = failure ?? ex;
                         queue.Clear();
-                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).Reverse().ToList())
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !(f is MainForm)).Reverse().ToList())
                             f.Close();
                     }
                 }));
@@ -80,82 +116,103 @@ namespace Suite.Tests.BeltaDex
             timer.Start();
         }
 
-        Exception failure;
-
-        void Show(Form dialog)
+        protected bool StepsDone(Func<bool> done)
         {
-            dialog.ShowDialog();
-            if (failure != null) throw new Exception("step failed", failure);
+            bool ok = Pump(() => done() || failure != null);
+            if (failure != null) throw new Exception("a step failed", failure);
+            return ok;
         }
 
-        static T Find<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).Single();
+        /// <summary>Closes a PopupMessage or answers a message box, keeping its text.</summary>
+        protected (string, Action<Form>) Popup() => ("PopupMessage", f => { messages.Add(Find<Control>(f, "textMessage").Text); Click(f, "okButton"); });
 
-        static void Click(Control root, string button) => Find<Button>(root, button).PerformClick();
-
-        /// <summary>Closes a PopupMessage, keeping its text.</summary>
-        (string, Action<Form>) Popup() => ("PopupMessage", f => { messages.Add(Find<Control>(f, "textMessage").Text); Click(f, "okButton"); });
-
-        TcpManager NewManager()
+        protected (string, Action<Form>) Answer(string button) => ("MessageBoxForm", f =>
         {
-            var manager = new TcpManager();
-            manager.newConnectionEvent += () => newConnections++;
-            return manager;
+            messages.Add(string.Join(" ", f.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
+                .Where(x => x.FieldType == typeof(string)).Select(x => x.GetValue(f))));
+            f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+        });
+
+        protected static (string, Action<Form>) Type(string address) => ("TcpManager", f => { Find<TextBox>(f, "addrBox").Text = address; Click(f, "connButton"); });
+
+        protected TabControl InputTabs => Get<TabControl>("inputTabGroup");
+
+        protected TabControl OutputTabs => Get<TabControl>("outputTabGroup");
+
+        protected TcpManager Manager => Get<TcpManager>("tcpConnMgr");
+
+        /// <summary>MainForm as Program runs it; the steps drive the connection dialog it opens at load.</summary>
+        protected void Start(params (string, Action<Form>)[] steps)
+        {
+            form = new MainForm();
+            Steps(steps);
+            form.Show();
         }
 
-        static string UnitSerial()
+        protected bool Built() => InputTabs.TabCount == 3 && Get<Thread>("SecondaryThread")?.IsAlive == true;
+
+        protected void Menu(string item) => Get<ToolStripMenuItem>(item).PerformClick();
+
+        protected static string Description()
         {
-            var version = new GetVersion();
-            Assert.True(Command.ExecuteCommand(version), version.Generated_error);
-            return version.Serial;
+            var get = new GetDescription();
+            Assert.True(Command.ExecuteCommand(get), get.Generated_error);
+            return get.Description;
         }
+
+    }
+
+    [Collection("Device")]
+    public class StartTests : StartHarness
+    {
+        public StartTests() : base("1.00") { }
 
         [Fact]
-        public void ADiscoveredUnitIsListedAndConnected()
+        public void ADiscoveredUnitOpensTheWindowOfItsLayoutAndItsStatus()
         {
-            // the unit is given this machine's address first (its UDP CONFIG)
+            // the unit is first given this machine's address (its UDP CONFIG)
             var udp = new UdpBroadcastCom();
             udp.Discovery();
             string mac = udp.ListenToAnswer().Single().Split(',')[0];
             udp.TerminateConn();
             udp.SetRemoteIP(mac, "127.0.0.1", "255.0.0.0", "127.0.0.2");
 
-            using (TcpManager manager = NewManager())
+            Start(("TcpManager", f =>
             {
-                Steps(("TcpManager", f =>
-                {
-                    ListView list = Find<ListView>(f, "deviceList");
-                    Assert.Equal(new[] { "127.0.0.1", "1.00", "SN100001" }, list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(x => x.Text));
-                    list.Items[0].Selected = true;
-                    Click(f, "connButton");
-                }));
-                Show(manager);
-                Assert.Equal(1, newConnections);
-                Assert.True(manager.IsConnected && !manager.IsRemoteConnection);
-                Assert.Equal("127.0.0.1", manager.IpAddress);
-                Assert.Single(manager.AllDeviceList);
-                Assert.Equal("SN100001", UnitSerial());
-            }
+                ListView list = Find<ListView>(f, "deviceList");
+                Assert.Equal(new[] { "127.0.0.1", "1.00", "SN100001" }, list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(x => x.Text));
+                list.Items[0].Selected = true;
+                Click(f, "connButton");
+            }));
+            Assert.True(StepsDone(Built));
+            Assert.True(Manager.IsConnected && !Manager.IsRemoteConnection);
+            Assert.Equal("127.0.0.1", Manager.IpAddress);
+            // inputs terrestrial, satellite, IP; one DVB-T output of 4 channels; 2 CAM slots
+            Assert.Equal(new[] { typeof(InSetTer), typeof(InSetSat), typeof(InSetIp) }, InputTabs.TabPages.Cast<TabPage>().Select(p => p.Controls[0].GetType()));
+            Assert.Equal(new[] { Resources.labelOutStatusPage + " 1", Resources.labelCamSetPage, Resources.labelOutSetPage }, OutputTabs.TabPages.Cast<TabPage>().Select(p => p.Text));
+            Assert.Equal(4, OutputTabs.TabPages[0].Controls[0].Controls.OfType<OutStatus>().Count());
+            Assert.Equal(2, OutputTabs.TabPages[1].Controls[0].Controls.OfType<CamSetStatus>().Count());
+            Assert.IsType<OutSetRF>(OutputTabs.TabPages[2].Controls[0].Controls[0]);
+            // the stand-in's status: input 1 locked, channel 1 on air, CAM 1 ready, no CAM 2, 45 °C
+            Assert.True(Pump(() => Find<Label>(form, "IN1").BackColor == ConfigTable.systemColorGreen));
+            Assert.Equal(new[] { ConfigTable.systemColorRed, ConfigTable.systemColorGreen, ConfigTable.systemColorRed, ConfigTable.systemColorGreen, ConfigTable.systemColorGray },
+                new[] { "IN2", "OUT1", "OUT3", "CAM1", "CAM2" }.Select(n => Find<Label>(form, n).BackColor));
+            Assert.Contains("45", Find<Label>(form, "tempLabel").Text);
+            Assert.Contains("SN100001", Find<Label>(form, "serLabel").Text);
         }
 
         [Fact]
         public void ATypedAddressConnectsAndOneThatIsWrongOrSilentIsRefused()
         {
-            int port = unit.Port;
-            using (TcpManager manager = NewManager())
-            {
-                Steps(("TcpManager", f => { Find<TextBox>(f, "addrBox").Text = "127.0.0.300"; Click(f, "connButton"); }), Popup(),
-                      ("TcpManager", f => { unit.Stop(); Find<TextBox>(f, "addrBox").Text = "127.0.0.1"; Click(f, "connButton"); }), Popup(),
-                      ("TcpManager", f => { unit.Start(); Click(f, "connButton"); }));
-                Show(manager);
-                Assert.Equal(new[] { Resources.msgAddressNotValid, "No answer from 127.0.0.1." }, messages);
-                Assert.Equal(1, newConnections);
-                Assert.True(manager.IsConnected);
-                Assert.Equal("SN100001", UnitSerial());
-            }
+            Start(Type("127.0.0.300"), Popup(),
+                  ("TcpManager", f => { unit.Stop(); Type("127.0.0.1").Item2(f); }), Popup(),
+                  ("TcpManager", f => { unit.Start(); Click(f, "connButton"); }));
+            Assert.True(StepsDone(Built));
+            Assert.Equal(new[] { Resources.msgAddressNotValid, "No answer from 127.0.0.1." }, messages);
         }
 
         [Fact]
-        public void TheRelayServerLogsInListsAndSelectsTheUnit()
+        public void TheRelayServerLogsInListsSelectsAndSwitchesTheUnit()
         {
             string server = Settings.Default.CloudAddress, user = Settings.Default.CloudUsername, password = Settings.Default.CloudPassword;
             Settings.Default.CloudAddress = "127.0.0.1:" + unit.RelayPort;
@@ -163,23 +220,25 @@ namespace Suite.Tests.BeltaDex
             Settings.Default.CloudPassword = unit.Password;
             try
             {
-                using (TcpManager manager = NewManager())
+                Action<Form> select = f =>
                 {
-                    Steps(("TcpManager", f => Click(f, "remoteButton")),
-                          ("ServerLogin", f => Click(f, "connButton")),
-                          ("RemoteConnect", f =>
-                          {
-                              ListView list = Find<ListView>(f, "deviceList");
-                              Assert.Equal("SN100001", list.Items[0].SubItems[2].Text);
-                              list.Items[0].Selected = true;
-                              Click(f, "selectButton");
-                          }));
-                    Show(manager);
-                    Assert.Equal(1, newConnections);
-                    Assert.True(manager.IsConnected && manager.IsRemoteConnection);
-                    Assert.Contains(manager.AllDeviceList, d => d != null && d.Contains("SN100001"));
-                    Assert.Equal("SN100001", UnitSerial());
-                }
+                    ListView list = Find<ListView>(f, "deviceList");
+                    ListViewItem item = list.Items.Cast<ListViewItem>().Single(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(x => x.Text == "SN100001"));
+                    item.Selected = true;
+                    Click(f, "selectButton");
+                };
+                Start(("TcpManager", f => Click(f, "remoteButton")), ("ServerLogin", f => Click(f, "connButton")), ("RemoteConnect", select));
+                Assert.True(StepsDone(Built));
+                Assert.True(Manager.IsRemoteConnection);
+                Assert.Equal(Resources.msgRemoteMode, Find<Label>(form, "ipLabel").Text);
+                Assert.False(Find<Button>(form, "identifyButton").Enabled);
+
+                // Device > Switch: the unit is selected again on the server and the window rebuilt
+                InSetTer[] before = Get<InSetTer[]>("inSetTer");
+                Steps(("RemoteDeviceSelect", select));
+                Menu("switchSubMenuItem");
+                Assert.True(StepsDone(() => Get<InSetTer[]>("inSetTer") != before && Built()));
+                Assert.True(Manager.IsRemoteConnection);
             }
             finally
             {
@@ -191,26 +250,143 @@ namespace Suite.Tests.BeltaDex
         }
 
         [Fact]
-        public void TelltalesFollowTheGlobalStatus()
+        public void AnotherClientTakingOverClosesThisSessionWithItsMessage()
         {
-            Assert.True(new TcpCom().Connect("127.0.0.1", unit.Port));
-            var status = new GetGlobalStatus();
-            Assert.True(Command.ExecuteCommand(status));
-            using (var form = new Form())
+            Start(Type("127.0.0.1"));
+            Assert.True(StepsDone(Built));
+            Steps(Answer("OK"));
+            using (var other = new TcpClient("127.0.0.1", unit.Port))
             {
-                var panel = new TelltalePanel { Dock = DockStyle.Fill };
-                form.Controls.Add(panel);
-                panel.Initialize(3, 4, 2);
-                form.Show();
-                // from the polling thread, as MainForm calls it; channels 3 and 4 disabled
-                var thread = new Thread(() => panel.UpdateValues(status, new[] { true, true, false, false }, 5, 1));
-                thread.Start();
-                while (thread.IsAlive) Application.DoEvents();
-                Color[] lamps = new[] { "IN1", "IN2", "OUT1", "OUT2", "OUT3", "CAM1", "CAM2" }.Select(n => Find<Label>(panel, n).BackColor).ToArray();
-                Assert.Equal(new[] { ConfigTable.systemColorGreen, ConfigTable.systemColorRed, ConfigTable.systemColorGreen, ConfigTable.systemColorRed,
-                    ConfigTable.systemColorGray, ConfigTable.systemColorGreen, ConfigTable.systemColorGray }, lamps);
-                Assert.Equal("Services: 5 - " + Resources.stringDecode + ": 1", Find<Label>(panel, "serLabel").Text);
+                byte[] msg = Encoding.ASCII.GetBytes("SETCOOKIE 999\r\n");
+                other.GetStream().Write(msg, 0, msg.Length);
+                other.GetStream().Read(new byte[64], 0, 64);
             }
+            Assert.True(StepsDone(() => messages.Count == 1));
+            Assert.Contains(Resources.msgConnAbortedNewUser, messages[0]);
+            Assert.Equal(0, InputTabs.TabCount);
+            Assert.False(Manager.IsConnected);
+        }
+
+        [Fact]
+        public void ALostLinkBringsBackTheConnectionDialog()
+        {
+            Start(Type("127.0.0.1"));
+            Assert.True(StepsDone(Built));
+            unit.Stop();
+            Assert.True(Pump(() => Manager.Visible));
+            Assert.Equal(0, InputTabs.TabCount);
+            unit.Start();
+            Click(Manager, "connButton");
+            Assert.True(Pump(Built));
+        }
+
+        [Fact]
+        public void IdentifyFactoryResetRebootAndExit()
+        {
+            Start(Type("127.0.0.1"));
+            Assert.True(StepsDone(Built));
+            Click(form, "identifyButton");
+
+            // factory reset, once confirmed, gives back the unit's first settings (polling paused
+            // meanwhile, as MainForm pauses it, so that this test's commands do not cross its own)
+            Set("suspendRefresh", true);
+            Thread.Sleep(700);
+            string initial = Description();
+            var set = new SetDescription { Description = "Rack 2" };
+            Assert.True(Command.ExecuteCommand(set));
+            Steps(Answer("No"));
+            Menu("factorySubMenuItem");
+            Assert.Equal("Rack 2", Description());
+            Steps(Answer("Yes"));
+            Menu("factorySubMenuItem");
+            Assert.Equal(initial, Description());
+
+            // exit asks first (Yes ends the process)
+            Steps(Answer("No"));
+            Menu("exitSubMenuItem");
+            Assert.False(form.IsDisposed);
+
+            // the unit restarts on reboot and drops the link: the connection dialog comes back
+            Set("suspendRefresh", false);
+            Steps(Answer("Yes"));
+            Menu("rebootSubMenuItem");
+            Assert.True(StepsDone(() => Manager.Visible));
+            string[] asked = { Resources.msgConfirmReset, Resources.msgConfirmReset, Resources.msgConfirmExit, Resources.msgConfirmOperation };
+            Assert.Equal(asked.Length, messages.Count);
+            Assert.All(asked.Zip(messages, (a, m) => m.Contains(a)), Assert.True);
+        }
+
+        [Fact]
+        public void EveryMenuAndButtonOpensItsWindow()
+        {
+            string swCheck = Settings.Default.SwCheckAddress;
+            Settings.Default.SwCheckAddress = "http://127.0.0.1:1/release.txt";
+            try
+            {
+                Start(Type("127.0.0.1"));
+                Assert.True(StepsDone(Built));
+                var opened = new List<string>();
+                foreach (var (item, window) in new[] {
+                    ("deviceSubMenuItem", "DeviceInfoPanel"), ("switchSubMenuItem", "LocalDeviceSelect"), ("hourSubMenuItem", "ClockSync"),
+                    ("saveSubMenuItem", "WriteConfXml"), ("loadSubMenuItem", "ReadConfXml"), ("reportSubMenuItem", "DialogForm"),
+                    ("netSubMenuItem", "IPSettingsPanel"), ("advSubMenuItem", "AdvancedSettings_3x"), ("logSubMenuItem", "LogDisplay"),
+                    ("fwSubMenuItem", "FwMain"), ("pwSubMenuItem", "PwFormNoPw"), ("cloudSubMenuItem", "CloudSettings"),
+                    ("langSubMenuItem", "LangSelect"), ("aboutSubMenuItem", "AboutForm"), ("swCheckSubMenuItem", "NewSwVerInfo"),
+                    ("quickBtn", "QuickActionsPanel"), ("lockImg", "PwFormNoPw") })
+                {
+                    Steps((window, f => { opened.Add(f.GetType().Name); f.Close(); }));
+                    if (item.EndsWith("Btn") || item.EndsWith("Img"))
+                        Click(form, item);
+                    else
+                        Menu(item);
+                    Assert.True(StepsDone(() => opened.Count > 0 && opened.Last() == window), item);
+                }
+
+                // the factory menu's key sequence asks TestPw, which lets no password pass
+                Steps(("TestPw", f => { Find<TextBox>(f, "pwBox").Text = "1234"; Click(f, "okButton"); opened.Add("TestPw"); }));
+                MethodInfo keyDown = typeof(MainForm).GetMethod("MainFormKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
+                foreach (char key in "CALVOBEX")
+                    keyDown.Invoke(form, new object[] { form, new KeyEventArgs(Keys.Control | (Keys)key) });
+                Assert.True(StepsDone(() => opened.Last() == "TestPw"));
+                Assert.False(Get<ToolStripMenuItem>("factoryMenuItem").Visible);
+            }
+            finally
+            {
+                Settings.Default.SwCheckAddress = swCheck;
+            }
+        }
+
+        [Fact]
+        public void AUnitOfAnotherVendorIsRefusedWithItsMessage()
+        {
+            Config.VendorCode = (byte)vendor.LORVIRIX;
+            try
+            {
+                Start(Type("127.0.0.1"), Popup());
+                Assert.True(StepsDone(() => messages.Count == 1 && Manager.Visible));
+                Assert.Equal(Resources.msgVendorNotMatch, messages[0]);
+                Assert.Equal(0, InputTabs.TabCount);
+            }
+            finally
+            {
+                Config.VendorCode = (byte)vendor.GENERIC;
+            }
+        }
+    }
+
+    [Collection("Device")]
+    public class StartOtherUnitTests : StartHarness
+    {
+        public StartOtherUnitTests() : base("6.00") { }
+
+        [Fact]
+        public void AMediaPlayerOpensItsOwnWindowAndStatusPanel()
+        {
+            Start(Type("127.0.0.1"));
+            Assert.True(StepsDone(() => Get<Thread>("SecondaryThread")?.IsAlive == true));
+            Assert.Contains(Get<TableLayoutPanel>("mainLayout").Controls.Cast<Control>(), c => c is global::MPPAdmin.MainInterface);
+            Assert.IsType<global::MPPAdmin.Components.MPPStatPanel>(Get<Panel>("tellTaleLayout").Controls[0]);
+            Assert.False(Get<TableLayoutPanel>("centralAreaLayout").Visible);
         }
     }
 }

@@ -34,7 +34,7 @@ namespace BeltaDex.Panels
             inLamp = AddLamps("IN ", numIn);
             outLamp = AddLamps("OUT ", numOutStatus);
             camLamp = AddLamps("CAM ", numCam);
-            serLabel = new Label { AutoSize = true, Name = "serLabel", Margin = new Padding(12, 6, 3, 3) };
+            serLabel = new Label { AutoSize = true, Name = "serCountLabel", Margin = new Padding(12, 6, 3, 3) };
             layout.Controls.Add(serLabel);
         }
 

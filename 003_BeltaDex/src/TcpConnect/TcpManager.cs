@@ -178,8 +178,9 @@ namespace BeltaDex.TcpConnect
             }
             else if (newConnection)
             {
+                // Posted, so that it runs once the dialog's own modal loop has ended.
                 newConnection = false;
-                newConnectionEvent?.Invoke();
+                BeginInvoke(new Action(() => newConnectionEvent?.Invoke()));
             }
         }
 
