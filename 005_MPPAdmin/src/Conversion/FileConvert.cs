@@ -84,6 +84,7 @@ namespace MPPAdmin.Conversion
 
         public FileConvert()
         {
+            MagickNativeLinux.Load();
             progress = 0;
             genPhase = 0;
             expectedFrames = 1;
@@ -240,7 +241,8 @@ namespace MPPAdmin.Conversion
 
             using (MagickImageCollection images = new MagickImageCollection())
             {
-                foreach(string file in Directory.GetFiles(srcImgPath))
+                // sorted: the numbered names give the order (Linux lists a folder unsorted)
+                foreach(string file in Directory.GetFiles(srcImgPath).OrderBy(f => f))
                 {
                     images.Add(file);
                 }
@@ -281,7 +283,7 @@ namespace MPPAdmin.Conversion
                 convAudio = "-c:a:0 mp2 -ac 2 -ab 192k -ar 48000";
             }
 
-            string[] listImg = Directory.GetFiles(imgPath);
+            string[] listImg = Directory.GetFiles(imgPath).OrderBy(f => f).ToArray();
             if (effect == 0)
             {
                 // Each image lasts duration seconds. For example, a duration of 5 gives an input

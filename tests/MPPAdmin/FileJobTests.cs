@@ -1,0 +1,265 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using BrariLio.TcpConnect;
+using MPPAdmin;
+using MPPAdmin.Common;
+using MPPAdmin.Components;
+using MPPAdmin.Components.Files;
+using MPPAdmin.Tabs;
+using Suite.Tests.Support;
+using Xunit;
+using static Suite.Tests.MPPAdmin.MainInterfaceTests;
+
+namespace Suite.Tests.MPPAdmin
+{
+    /// <summary>
+    /// The Files tab's jobs as the user runs them: FileLoad's buttons, the file dialog, FileOptionBox,
+    /// FileConvert (ffmpeg under Dependencies, Ghostscript) and the upload into the media player
+    /// stand-in. Media are made here with ffmpeg and ghostscript; local folders go to a folder of the
+    /// test (XDG_CONFIG_HOME).
+    /// </summary>
+    [Collection("Device")]
+    public class FileJobTests : IDisposable
+    {
+        readonly string media = Path.Combine(Path.GetTempPath(), "mpp-media-" + Guid.NewGuid().ToString("N"));
+        readonly string configHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        readonly string cwd = Environment.CurrentDirectory;
+        readonly DeviceStandInProcess unit = new DeviceStandInProcess("6.00");
+        readonly Dialogs dialogs = new Dialogs();
+        MainInterface ui;
+        Form frame;
+
+        public FileJobTests()
+        {
+            Directory.CreateDirectory(media);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(media, "config"));
+            // FileConvert runs <current folder>\Dependencies\ffmpeg.exe, which the build puts beside the exe
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            Start();
+        }
+
+        void Start()
+        {
+            ui = new MainInterface();
+            new ConnectionManager().RunProgram("127.0.0.1:" + unit.Port, ui);
+            frame = new Form() { Width = 1292, Height = 720, Controls = { ui } };
+            frame.Show();
+        }
+
+        public void Dispose()
+        {
+            dialogs.Dispose();
+            frame.Dispose();
+            TcpCom.CloseConnection();
+            unit.Dispose();
+            Environment.CurrentDirectory = cwd;
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configHome);
+            Directory.Delete(media, true);
+        }
+
+        string Make(string name, string program, string args)
+        {
+            string path = Path.Combine(media, name);
+            using (Process p = Process.Start(new ProcessStartInfo(program, args.Replace("OUT", "\"" + path + "\"")) { UseShellExecute = false, RedirectStandardError = true }))
+            {
+                p.StandardError.ReadToEnd();
+                p.WaitForExit();
+            }
+            Assert.True(File.Exists(path), name);
+            return path;
+        }
+
+        string Video(string name = "clip.mp4") => Make(name, "ffmpeg", "-v error -f lavfi -i testsrc=duration=2:size=320x240:rate=25 -f lavfi -i sine=duration=2 -pix_fmt yuv420p -shortest -y OUT");
+
+        FileLoad Load => Field<FileLoad>(Field<FileTab>(ui, "fileControl"), "fileLoad");
+
+        string OnUnit(int type, string name) => Path.Combine(unit.Folder, Config.fileTypeDirectory[type].TrimStart('/'), name);
+
+        /// <summary>clicks one of FileLoad's buttons and waits until the upload has ended</summary>
+        void Click(string button)
+        {
+            Field<OpenFileDialog>(Load, "fileDialog").InitialDirectory = Dialogs.EmptyFolder;
+            Field<Button>(Load, button).PerformClick();
+            Assert.True(Pump(() => Field<Button>(Load, "addVideoBtn").Enabled && !Field<ProgBar>(Load, "progressBar").Visible, 120000));
+            Assert.Empty(dialogs.Errors);
+        }
+
+        [Fact]
+        public void AddVideoConvertsAndUploadsIt()
+        {
+            string clip = Video();
+            dialogs.Expect<Form>(f => dialogs.PickFiles(f, clip));
+            dialogs.Expect<FileOptionBox>(box =>
+            {
+                Field<TextBox>(box, "nameBox").Text = "intro";
+                Field<ComboBox>(box, "videoQualBox").SelectedIndex = 0;
+                Field<Button>(box, "OkButton").PerformClick();
+            });
+            Click("addVideoBtn");
+
+            Assert.True(File.Exists(OnUnit(0, "intro.ts")));
+            Assert.Equal("00:00:02", Common.GetFilePlaytime("intro.ts", 0));
+            Assert.Contains("intro.ts", Field<FileTab>(ui, "fileControl").FullFileList[0]);
+        }
+
+        [Fact]
+        public void AddPdfMakesAVideoOfItsPagesWithAudio()
+        {
+            string pdf = Make("doc.pdf", "gs", "-q -sDEVICE=pdfwrite -o OUT -c \"/Helvetica findfont 60 scalefont setfont 3 { 100 400 moveto (Page) show showpage } repeat\"");
+            string tone = Make("tone.wav", "ffmpeg", "-v error -f lavfi -i sine=duration=1 -y OUT");
+            dialogs.Expect<Form>(f => dialogs.PickFiles(f, pdf));
+            dialogs.Expect<FileOptionBox>(box =>
+            {
+                Assert.Equal(3, Field<NumericUpDown>(box, "pdfNumPages").Value);
+                Field<NumericUpDown>(box, "pdfNumPages").Value = 2;
+                Field<NumericUpDown>(box, "pdfDuration").Value = 2;
+                Field<ComboBox>(box, "pdfTrBox").SelectedIndex = 3;
+                Field<OpenFileDialog>(box, "fileDialog").InitialDirectory = Dialogs.EmptyFolder;
+                dialogs.Expect<Form>(f => dialogs.PickFiles(f, tone));
+                Field<CheckBox>(box, "addAudioPdf").Checked = true;
+                Field<Button>(box, "OkButton").PerformClick();
+            });
+            Click("addPdfBtn");
+
+            Assert.True(File.Exists(OnUnit(1, "doc.ts")));
+            Assert.Equal("00:00:03", Common.GetFilePlaytime("doc.ts", 1));
+        }
+
+        [Fact]
+        public void AddImagesMakesASlideshowInTheOrderChosen()
+        {
+            string[] images = new[] { "red", "green", "blue" }.Select(c => Make(c + ".png", "ffmpeg", "-v error -f lavfi -i color=" + c + ":size=320x240 -frames:v 1 -y OUT")).ToArray();
+            string tone = Make("tone.wav", "ffmpeg", "-v error -f lavfi -i sine=duration=1 -y OUT");
+            dialogs.Expect<Form>(f => dialogs.PickFiles(f, images));
+            dialogs.Expect<FileListReorder>(r =>
+            {
+                // blue dragged onto the upper half of red: blue, red, green
+                    ListView list = Field<ListView>(r, "fileListView");
+                Mouse(r, "listView1_MouseDown", list.Items[2].Bounds.Location);
+                Mouse(r, "listView1_MouseUp", list.Items[0].Bounds.Location);
+                Field<Button>(r, "okBtn").PerformClick();
+            });
+            dialogs.Expect<FileOptionBox>(box =>
+            {
+                Field<TextBox>(box, "nameBox").Text = "show";
+                Field<NumericUpDown>(box, "imgDuration").Value = 2;
+                Field<ComboBox>(box, "imageTrBox").SelectedIndex = 1;
+                Field<OpenFileDialog>(box, "fileDialog").InitialDirectory = Dialogs.EmptyFolder;
+                dialogs.Expect<Form>(f => dialogs.PickFiles(f, tone));
+                Field<CheckBox>(box, "checkBox1").Checked = true;
+                Field<Button>(box, "OkButton").PerformClick();
+            });
+            Click("addImageBtn");
+
+            string show = OnUnit(2, "show.ts");
+            Assert.Equal("00:00:04", Common.GetFilePlaytime("show.ts", 2));
+            Assert.Equal(new[] { "blue", "red", "green" }, new[] { 0.5, 2.0, 3.7 }.Select(t => ColourAt(show, t)));
+        }
+
+        [Fact]
+        public void AddLinkSendsItsText()
+        {
+            dialogs.Expect<FileOptionBox>(box =>
+            {
+                Assert.False(Field<Button>(box, "OkButton").Enabled);
+                Field<TextBox>(box, "nameBox").Text = "news";
+                Field<TextBox>(box, "linkBox").Text = "http://example.com/feed";
+                Field<Button>(box, "OkButton").PerformClick();
+            });
+            Click("addLinkBtn");
+
+            Assert.Equal("http://example.com/feed", File.ReadAllText(OnUnit(3, "news.txt")));
+        }
+
+        static void Mouse(Control c, string handler, System.Drawing.Point at) =>
+            c.GetType().GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(c, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, at.X + 2, at.Y + 1, 0) });
+
+        /// <summary>the main colour at the middle of a video's frame at that second</summary>
+        string ColourAt(string video, double seconds)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("ffmpeg", $"-v error -ss {seconds.ToString(System.Globalization.CultureInfo.InvariantCulture)} -i \"{video}\" -frames:v 1 -vf crop=8:8,scale=1:1 -f rawvideo -pix_fmt rgb24 -")
+            { UseShellExecute = false, RedirectStandardOutput = true };
+            byte[] rgb = new byte[3];
+            using (Process p = Process.Start(start))
+            {
+                p.StandardOutput.BaseStream.Read(rgb, 0, 3);
+                p.WaitForExit();
+            }
+            return new[] { "red", "green", "blue" }[Array.IndexOf(rgb, rgb.Max())];
+        }
+    }
+
+    /// <summary>
+    /// Answers the modal dialogs a click opens, in order: each expected answer is given to the next
+    /// dialog of its type that shows (Mono's file dialog is a plain Form).
+    /// </summary>
+    sealed class Dialogs : IDisposable
+    {
+        readonly Queue<KeyValuePair<Type, Action<Form>>> answers = new Queue<KeyValuePair<Type, Action<Form>>>();
+        readonly Timer timer = new Timer() { Interval = 200 };
+        readonly Dictionary<Form, Stopwatch> shown = new Dictionary<Form, Stopwatch>();
+
+        /// <summary>answers that threw, and dialogs that nothing answered (closed after 20 s)</summary>
+        public List<string> Errors { get; } = new List<string>();
+
+        public Dialogs()
+        {
+            timer.Tick += Tick;
+            timer.Start();
+        }
+
+        public void Expect<T>(Action<T> answer) where T : Form =>
+            answers.Enqueue(new KeyValuePair<Type, Action<Form>>(typeof(T), f => answer((T)f)));
+
+        void Tick(object sender, EventArgs e)
+        {
+            Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && (!shown.ContainsKey(f) || shown[f].IsRunning));
+            if (top == null)
+                return;
+            if (!shown.ContainsKey(top))
+                shown[top] = Stopwatch.StartNew();
+            if (answers.Count == 0 || !answers.Peek().Key.IsInstanceOfType(top))
+            {
+                if (shown[top].ElapsedMilliseconds < 20000)
+                    return;
+                Errors.Add("unanswered " + top.GetType().Name + ": " + Text(top));
+                shown[top].Stop();
+                top.Close();
+                return;
+            }
+            shown[top].Stop();
+            Action<Form> answer = answers.Dequeue().Value;
+            // out of the timer's tick, which Mono does not enter again while a dialog of the answer runs
+            top.BeginInvoke((Action)(() =>
+            {
+                    try { answer(top); }
+                catch (Exception ex) { Errors.Add(ex.ToString()); top.Close(); }
+            }));
+        }
+
+        /// <summary>a message box's text (Mono keeps it in the form's own fields)</summary>
+        public static string Text(Form box) => string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
+
+        /// <summary>
+        /// where the file dialogs open: Mono's dialog makes thumbnails of the images of the folder it
+        /// shows, and its Open then waits for them for ever
+        /// </summary>
+        public static readonly string EmptyFolder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "mpp-dialog-folder")).FullName;
+
+        /// <summary>Mono's open-file dialog: the names typed into its file name box, then Open</summary>
+        public void PickFiles(Form dialog, params string[] files)
+        {
+            dialog.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text =
+                string.Join(" ", files.Select(f => "\"" + f + "\""));
+            dialog.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+        }
+
+        public void Dispose() => timer.Dispose();
+    }
+}
