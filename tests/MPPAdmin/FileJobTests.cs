@@ -175,6 +175,87 @@ namespace Suite.Tests.MPPAdmin
             Assert.Equal("http://example.com/feed", File.ReadAllText(OnUnit(3, "news.txt")));
         }
 
+        [Fact]
+        public void DefaultScreenReplacesTheUnitsScreenFile()
+        {
+            string screen = Path.Combine(unit.Folder, "screen");
+            Directory.CreateDirectory(screen);
+            File.WriteAllText(Path.Combine(screen, Config.defaultScreenFilename), "old screen");
+            string clip = Video("welcome.mp4");
+            dialogs.Expect<DefaultFileOptionBox>(box => ((Button)box.Controls["type0"]).PerformClick());
+            dialogs.Expect<Form>(f => dialogs.PickFiles(f, clip));
+            dialogs.Expect<FileOptionBox>(box =>
+            {
+                Assert.False(Field<TextBox>(box, "nameBox").Enabled);
+                Field<Button>(box, "OkButton").PerformClick();
+            });
+            Click("defButton");
+
+            Assert.Equal("welcome.ts", Path.GetFileName(Directory.GetFiles(screen).Single()));
+            Assert.Equal("00:00:02", Common.GetFilePlaytime("welcome.ts", 5));
+        }
+
+        [Fact]
+        public void ANameOnTheUnitIsRefusedAndAnEmptyNameCannotBeConfirmed()
+        {
+            string demo = OnUnit(0, "demo.ts");
+            long size = new FileInfo(demo).Length;
+            string clip = Video();
+            string refused = null;
+            dialogs.Expect<Form>(f => dialogs.PickFiles(f, clip));
+            dialogs.Expect<FileOptionBox>(box =>
+            {
+                dialogs.Expect<PopupMessage>(popup =>
+                {
+                    refused = Field<Control>(popup, "textMessage").Text;
+                    Field<Button>(popup, "okButton").PerformClick();
+                });
+                Field<TextBox>(box, "nameBox").Text = "demo";
+                Field<Button>(box, "OkButton").PerformClick();
+                Assert.True(box.Visible);
+                Field<TextBox>(box, "nameBox").Text = "  ";
+                Assert.False(Field<Button>(box, "OkButton").Enabled);
+                Field<Button>(box, "cancButton").PerformClick();
+            });
+            Click("addVideoBtn");
+
+            Assert.Equal(Res("FileAlreadyPresentMsg"), refused);
+            Assert.Equal(size, new FileInfo(demo).Length);
+        }
+
+        [Fact]
+        public void AnUploadCutOffIsKeptAndSentAgainByTheRecoveryButton()
+        {
+            string clip = Video("late.mp4");
+            // the remote block size (1 KB): the upload takes long enough to be cut off
+            Field<FileTab>(ui, "fileControl").Initialize(true);
+            dialogs.Expect<Form>(f => dialogs.PickFiles(f, clip));
+            dialogs.Expect<FileOptionBox>(box => Field<Button>(box, "OkButton").PerformClick());
+            Field<OpenFileDialog>(Load, "fileDialog").InitialDirectory = Dialogs.EmptyFolder;
+            Field<Button>(Load, "addVideoBtn").PerformClick();
+            Assert.True(Pump(() => Field<Label>(Load, "stateLabel").Text == Res("FileTransferInprogressString"), 120000));
+            unit.Stop();
+            // the program tells of the lost link and ends
+            dialogs.Expect<Form>(box => box.Close());
+            Assert.True(Pump(() => frame.IsDisposed));
+            Assert.Empty(dialogs.Errors);
+            string kept = Path.Combine(Config.recoveryFolder, "0%late" + Config.recoveryExt);
+            Assert.True(File.Exists(kept));
+
+            // started again: the kept file is offered, and the recovery button sends it
+            unit.Start();
+            dialogs.Expect<Form>(box => box.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick());
+            Start();
+            Assert.True(Field<Button>(Load, "recoveryBtn").Visible);
+            Click("recoveryBtn");
+
+            Assert.True(File.Exists(OnUnit(0, "late.ts")));
+            Assert.Equal("00:00:02", Common.GetFilePlaytime("late.ts", 0));
+            Assert.False(File.Exists(kept));
+        }
+
+        static string Res(string key) => new System.Resources.ResourceManager("MPPAdmin.Properties.Resources", typeof(MainInterface).Assembly).GetString(key);
+
         static void Mouse(Control c, string handler, System.Drawing.Point at) =>
             c.GetType().GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(c, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, at.X + 2, at.Y + 1, 0) });

@@ -366,6 +366,8 @@ namespace MPPAdmin.Components.Files
                     SaveTransferInProgress();
                 }
             }
+            // Progress only: the file (kept for recovery on failure) and the buttons wait for the end.
+            if (value < 100) return;
             File.Delete(convertedFile);
             //Enable buttons
             var buttons = mainPanel.Controls.OfType<Button>();
