@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -17,10 +18,10 @@ using static Suite.Tests.MPPAdmin.MainInterfaceTests;
 namespace Suite.Tests.MPPAdmin
 {
     /// <summary>
-    /// The Files tab's jobs as the user runs them: FileLoad's buttons, the file dialog, FileOptionBox,
-    /// FileConvert (ffmpeg under Dependencies, Ghostscript) and the upload into the media player
-    /// stand-in. Media are made here with ffmpeg and ghostscript; local folders go to a folder of the
-    /// test (XDG_CONFIG_HOME).
+    /// The jobs of the Files and Playlist tabs as the user runs them: FileLoad's buttons, the file
+    /// dialog, FileOptionBox, FileConvert (ffmpeg under Dependencies, Ghostscript) and the upload into
+    /// the media player stand-in; PlaylistEdit's drops, menu and save. Media are made here with ffmpeg
+    /// and ghostscript; local folders go to a folder of the test (XDG_CONFIG_HOME).
     /// </summary>
     [Collection("Device")]
     public class FileJobTests : IDisposable
@@ -253,6 +254,64 @@ namespace Suite.Tests.MPPAdmin
             Assert.Equal("00:00:02", Common.GetFilePlaytime("late.ts", 0));
             Assert.False(File.Exists(kept));
         }
+
+        [Fact]
+        public void APlaylistIsBuiltReorderedCutSavedAndOpenedAgain()
+        {
+            File.Copy(Make("a.ts", "ffmpeg", "-v error -f lavfi -i testsrc=duration=2:size=320x240:rate=25 -f mpegts -y OUT"), OnUnit(0, "a.ts"));
+            Directory.CreateDirectory(Path.GetDirectoryName(OnUnit(1, "b.ts")));
+            File.Copy(Make("b.ts", "ffmpeg", "-v error -f lavfi -i testsrc=duration=3:size=320x240:rate=25 -f mpegts -y OUT"), OnUnit(1, "b.ts"));
+            Directory.CreateDirectory(Path.GetDirectoryName(OnUnit(3, "news.txt")));
+            File.WriteAllText(OnUnit(3, "news.txt"), "http://example.com/feed");
+            // the program started with these files on the unit
+            frame.Dispose();
+            Start();
+            Field<TabControl>(ui, "functionTab").SelectedIndex = 1;
+            PlaylistTab tab = Field<PlaylistTab>(ui, "plistCtrl");
+            Field<TextBox>(tab, "nameBox").Text = "evening";
+            ((Button)tab.Controls.Find("newBtn", true).Single()).PerformClick();
+
+            PlaylistEdit editor = Field<PlaylistEdit>(tab, "editor");
+            FlowLayoutPanel cells = Field<FlowLayoutPanel>(editor, "playlist");
+            foreach (var file in new[] { Tuple.Create(0, "a.ts"), Tuple.Create(0, "demo.ts"), Tuple.Create(1, "b.ts"), Tuple.Create(3, "news.txt") })
+            {
+                Field<FileTypeSelector>(editor, "fileSelector").CurrValue = file.Item1;
+                Drop(editor, Field<FileList>(editor, "fileList").Controls.Find(file.Item2, true).Single(), Point.Empty);
+            }
+            // b dropped onto a, then a deleted from its context menu
+            Control a = cells.Controls["a.ts"];
+            Drop(editor, cells.Controls["b.ts"], cells.PointToScreen(a.Location + new Size(5, 5)));
+            dialogs.Expect<Form>(box => box.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick());
+            RightClick(a);
+            Field<ToolStripMenuItem>(editor, "deleteMenuItem").PerformClick();
+            Field<ContextMenuStrip>(editor, "contextMenu").Close();
+            Assert.Equal("00:00:03", Field<Label>(editor, "durLabel").Text);
+            Field<Button>(editor, "saveBtn").PerformClick();
+            Assert.True(Pump(() => editor.IsDisposed));
+
+            Assert.Equal(new[] { "/pdf/b.ts", "/video/demo.ts", "/link/news.txt" },
+                Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(OnUnit(4, "evening.json")))["source"].ToObject<string[]>());
+            ListBox names = Field<ListBox>(tab, "plistBox");
+            names.SelectedItem = "evening.json";
+            ((Button)tab.Controls.Find("editBtn", true).Single()).PerformClick();
+            editor = Field<PlaylistEdit>(tab, "editor");
+            Assert.Equal(new[] { "b 00:00:03", "demo 00:00:00", "news " },
+                Field<FlowLayoutPanel>(editor, "playlist").Controls.Cast<PlaylistCell>().Select(c => c.FileName + " " + c.Duration));
+            Assert.Equal("00:00:03", Field<Label>(editor, "durLabel").Text);
+            Assert.Empty(dialogs.Errors);
+        }
+
+        /// <summary>a right click as the control gets it (WM_CONTEXTMENU): it opens its context menu</summary>
+        static void RightClick(Control c)
+        {
+            Point at = c.PointToScreen(new Point(5, 5));
+            typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(c, new object[] { Message.Create(c.Handle, 0x7B, c.Handle, (IntPtr)((at.Y << 16) | at.X)) });
+        }
+
+        static void Drop(PlaylistEdit editor, Control dragged, Point at) =>
+            editor.GetType().GetMethod("DragDropHandler", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(editor, new object[] { null, new DragEventArgs(new DataObject(dragged), 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.Move) });
 
         static string Res(string key) => new System.Resources.ResourceManager("MPPAdmin.Properties.Resources", typeof(MainInterface).Assembly).GetString(key);
 
