@@ -138,7 +138,7 @@ namespace MPPAdmin.Conversion
              * -async 1 - Similar to VSync for audio, ensures the audio and video always stay in sync
              * -q:v 0 -q:a 0 - these flags ensure that the original audio/video quality is maintained
              */
-            string cmd = "-i \"" + srcVideo + "\" -c:v libx264 -preset medium -profile:v high -crf 20 -g 12 -s 1920x1080 -maxrate " + videoQuality[qualIndex] + " -bufsize 1835008 -c:a:0 mp2 -ac 2 -ab 192k -ar 48000 -async 1 " +
+            string cmd = "-i \"" + srcVideo + "\" -c:v libx264 -preset medium -profile:v high -pix_fmt yuv420p -crf 20 -g 12 -s 1920x1080 -maxrate " + videoQuality[qualIndex] + " -bufsize 1835008 -c:a:0 mp2 -ac 2 -ab 192k -ar 48000 -async 1 " +
                          "-af \"volume=6dB\" -q:v 0 -q:a 0 -metadata service_name=\"Channel TV Service\" -metadata service_provider=\"www.broadcaster.example\" -mpegts_pmt_start_pid 256 -mpegts_start_pid 512 " +
                          "-mpegts_transport_stream_id 1000 -mpegts_original_network_id 8572 -mpegts_service_id 1024 -mpegts_flags system_b -pcr_period 10 -f mpegts -muxrate 8000000 -y \"" + dstVideo + "\"";
 
