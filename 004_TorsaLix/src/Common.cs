@@ -182,6 +182,27 @@ namespace TorsaLix
             return f;
         }
 
+        /// <summary>
+        /// A widget's preview: background stretched over 320x180 with text centred on it in the
+        /// largest font that fits (the widgets whose content is only stored for the player).
+        /// </summary>
+        public static Image CaptionedImage(Image background, string text)
+        {
+            Bitmap img = new Bitmap(320, 180);
+            using (Graphics g = Graphics.FromImage(img))
+            using (Font big = new Font("Tahoma", 40, FontStyle.Regular, GraphicsUnit.Pixel))
+            {
+                g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+                g.DrawImage(background, new Rectangle(0, 0, img.Width, img.Height));
+                using (Font font = SearchOptimalFontSize(text, big, img.Width - 10, img.Height))
+                {
+                    SizeF size = MeasureText(text, font);
+                    g.DrawString(text, font, Brushes.Black, (img.Width - size.Width) / 2, (img.Height - size.Height) / 2);
+                }
+            }
+            return img;
+        }
+
         public static SizeF MeasureText(string text, Font font)
         {
             using (Bitmap b = new Bitmap(1, 1))

@@ -38,6 +38,7 @@ namespace TorsaLix
             durationBox.SetBounds(130, 58, 105, 22);
             durationBox.Maximum = 86400;
             durationBox.ValueChanged += (s, e) => IsEdited = true;
+            bgdColorBtn.Name = "bgdColorBtn";
             bgdColorBtn.Text = Properties.Resources.stringFixedBgd;
             bgdColorBtn.SetBounds(5, 88, 230, 26);
             bgdColorBtn.Click += BgdColorClick;

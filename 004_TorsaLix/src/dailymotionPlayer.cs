@@ -67,7 +67,7 @@ namespace TorsaLix
             try
             {
                 // Scarica informazioni dello snapshot
-                string info_url = "https://api.dailymotion.com/video/" + id + "?fields=thumbnail_720_url";
+                string info_url = Properties.Settings.Default.DailymotionApi + id + "?fields=thumbnail_720_url";
                 WebClient client = new WebClient();
                 // A null result from deserialization means the API answer carried no usable
                 // object; any network or JSON error lands in the catch and also yields a null

@@ -69,9 +69,10 @@ namespace TorsaLix
                 output_graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                 output_graphics.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighQuality;
                 // Without a background the bitmap is made transparent so the layout below shows
-                // through the text.
+                // through the text (cleared through the graphics: Mono's MakeTransparent swaps the
+                // bitmap under output_graphics, which then draws into freed memory).
                 if (back_enable) output_graphics.Clear(back_color);
-                else output_img.MakeTransparent();
+                else output_graphics.Clear(Color.Transparent);
                 RectangleF rect = new RectangleF(0, 0, output_img.Width, output_img.Height);
                 
                 Common.TextJustification justification = Common.TextAlignToTextJustification(align);

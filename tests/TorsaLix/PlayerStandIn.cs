@@ -11,7 +11,8 @@ namespace Suite.Tests.TorsaLix
 {
     /// <summary>
     /// Starts the player's stand-in (stubs/PlayerStandIn/player.sh) on free loopback ports and
-    /// points 004 at it (Config.ipAddress and the SSH/HTTP settings).
+    /// points 004 at it (Config.ipAddress, the SSH/HTTP settings and the Dailymotion API, whose
+    /// answers the tests put under the web server's video/).
     /// </summary>
     public sealed class PlayerStandIn : IDisposable
     {
@@ -31,6 +32,7 @@ namespace Suite.Tests.TorsaLix
             object settings = typeof(global::TorsaLix.Config).Assembly.GetType("TorsaLix.Properties.Settings").GetProperty("Default").GetValue(null);
             settings.GetType().GetProperty("SshPort").SetValue(settings, SshPort);
             settings.GetType().GetProperty("HttpPort").SetValue(settings, HttpPort);
+            settings.GetType().GetProperty("DailymotionApi").SetValue(settings, "http://127.0.0.1:" + HttpPort + "/video/");
         }
 
         public string Campaign(string name) { return Path.Combine(Www, "player/config/campaign", name); }

@@ -817,7 +817,8 @@ namespace TorsaLix.Page
                 int chidIndex = canvas.Controls.GetChildIndex(iuList[selectedIu]);
                 Rectangle selectedRect = canvas.Controls[chidIndex].Bounds;
 
-                for (int i = 0; i < canvas.Controls.Count; i++)
+                // only the controls in front of the selection (a widget behind it would send it back)
+                for (int i = 0; i < chidIndex; i++)
                 {
                     // Only controls whose direct base type is TorsaLix.Iu count. Rulers, bars and
                     // the copy ghost are skipped, and so are deeper subclasses.

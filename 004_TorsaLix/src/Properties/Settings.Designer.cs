@@ -66,5 +66,13 @@ namespace TorsaLix.Properties
             get { return ((int)(this["HttpPort"])); }
             set { this["HttpPort"] = value; }
         }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://api.dailymotion.com/video/")]
+        public string DailymotionApi
+        {
+            get { return ((string)(this["DailymotionApi"])); }
+            set { this["DailymotionApi"] = value; }
+        }
     }
 }
