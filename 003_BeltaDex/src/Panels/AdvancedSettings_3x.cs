@@ -18,6 +18,7 @@ namespace BeltaDex.Panels
         private const string noRtcInput = "255";
         private string lnbValue;
         private string rtcValue;
+        private ComponentResourceManager resources;
 
         private IContainer components;
         private Label lnbLabel;
@@ -34,7 +35,7 @@ namespace BeltaDex.Panels
             lnbLabel.Visible = lnbCombo.Visible = lnbOption;
             rtcLabel.Visible = rtcCombo.Visible = rtcOption;
             for (int i = 1; i <= numIn; i++)
-                rtcCombo.Items.Add(new ComponentResourceManager(typeof(AdvancedSettings_3x)).GetString("inputItem") + " " + i);
+                rtcCombo.Items.Add(resources.GetString("inputItem") + " " + i);
         }
 
         private void FormLoad(object sender, EventArgs e)
@@ -82,7 +83,7 @@ namespace BeltaDex.Panels
 
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(AdvancedSettings_3x));
+            resources = new ComponentResourceManager(typeof(AdvancedSettings_3x));
             lnbLabel = new Label();
             lnbCombo = new ComboBox();
             rtcLabel = new Label();
