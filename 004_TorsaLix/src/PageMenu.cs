@@ -29,9 +29,12 @@ namespace TorsaLix
         public PageMenu()
         {
             Dock = DockStyle.Fill;
+            // the size the anchors below are laid out against (the tab page is narrower and taller)
+            Size = new Size(245, 465);
             cmpLabel.SetBounds(5, 5, 230, 20);
             nameBox.Name = "nameBox";
             nameBox.SetBounds(5, 30, 230, 22);
+            nameBox.Anchor = bgdColorBtn.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             nameBox.TextChanged += (s, e) => IsEdited = true;
             Label durLabel = new Label { Text = Properties.Resources.stringDuration + " (" + Properties.Resources.stringSec + ")" };
             durLabel.SetBounds(5, 60, 120, 20);
@@ -43,7 +46,7 @@ namespace TorsaLix
             bgdColorBtn.SetBounds(5, 88, 230, 26);
             bgdColorBtn.Click += BgdColorClick;
             palette.SetBounds(5, 122, 235, 300);
-            palette.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;
+            palette.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             palette.AutoScroll = true;
             palette.BorderStyle = BorderStyle.FixedSingle;
             // every widget class (derived directly from Iu) of this program
@@ -51,12 +54,12 @@ namespace TorsaLix
                 palette.Controls.Add(PaletteButton(t));
             saveBtn.Name = "saveBtn";
             saveBtn.Text = "Save";
-            saveBtn.SetBounds(5, 430, 110, 26);
+            saveBtn.SetBounds(5, 430, 90, 26);
             saveBtn.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             saveBtn.Click += (s, e) => PageOpEvent("Save", CollectData());
             closeBtn.Name = "closeBtn";
             closeBtn.Text = "Close";
-            closeBtn.SetBounds(125, 430, 110, 26);
+            closeBtn.SetBounds(100, 430, 90, 26);
             closeBtn.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             closeBtn.Click += (s, e) => PageOpEvent("Close", null);
             Controls.AddRange(new Control[] { cmpLabel, nameBox, durLabel, durationBox, bgdColorBtn, palette, saveBtn, closeBtn });

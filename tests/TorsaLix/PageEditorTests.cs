@@ -25,13 +25,25 @@ namespace Suite.Tests.TorsaLix
         private readonly PlayerStandIn player;
         private readonly string web;
         private readonly SynchronizationContext context = SynchronizationContext.Current;
+        private static readonly UiContext ui = new UiContext();
+
+        /// <summary>
+        /// As Application.Run's context does, ends the widgets' and editors' background work on
+        /// this thread (drained by Pump); Mono's WindowsFormsSynchronizationContext posts to the
+        /// first thread that used it, which other tests may own.
+        /// </summary>
+        private sealed class UiContext : SynchronizationContext
+        {
+            private readonly System.Collections.Concurrent.ConcurrentQueue<Tuple<SendOrPostCallback, object>> queue = new System.Collections.Concurrent.ConcurrentQueue<Tuple<SendOrPostCallback, object>>();
+            public override void Post(SendOrPostCallback d, object state) { queue.Enqueue(Tuple.Create(d, state)); }
+            public void Drain() { while (queue.TryDequeue(out Tuple<SendOrPostCallback, object> w)) w.Item1(w.Item2); }
+        }
 
         public PageEditorTests(PlayerStandIn player)
         {
             this.player = player;
             web = "http://127.0.0.1:" + player.HttpPort + "/";
-            // as under Application.Run: the widgets' and editors' background checks end on this thread
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            SynchronizationContext.SetSynchronizationContext(ui);
         }
 
         public void Dispose() { SynchronizationContext.SetSynchronizationContext(context); }
@@ -144,7 +156,7 @@ namespace Suite.Tests.TorsaLix
         private static void Pump(int ms)
         {
             Stopwatch sw = Stopwatch.StartNew();
-            while (sw.ElapsedMilliseconds < ms) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+            while (sw.ElapsedMilliseconds < ms) { Application.DoEvents(); ui.Drain(); Thread.Sleep(10); }
         }
 
         [Fact]
