@@ -39,14 +39,25 @@ namespace Suite.Tests.Support
         public DeviceStandInProcess(string product = "1.00", string folder = null)
         {
             Product = product;
-            Port = FreeTcpPort();
-            RelayPort = FreeTcpPort();
-            using (var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
-                UdpPort = ((IPEndPoint)udp.Client.LocalEndPoint).Port;
             ownFolder = folder == null;
             Folder = folder ?? Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Folder);
-            Start();
+            // A free port may be taken again before the stand-in binds it: then new ports are picked.
+            for (int attempt = 1; ; attempt++)
+            {
+                Port = FreeTcpPort();
+                RelayPort = FreeTcpPort();
+                using (var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                    UdpPort = ((IPEndPoint)udp.Client.LocalEndPoint).Port;
+                try
+                {
+                    Start();
+                    return;
+                }
+                catch (InvalidOperationException e) when (attempt < 5 && e.Message.Contains("Address already in use"))
+                {
+                }
+            }
         }
 
         static int FreeTcpPort()
