@@ -355,7 +355,9 @@ namespace Suite.Tests.TorsaLix
             string log = "/srv/torsalix-player/" + player.SshPort + "/http.log", line = "\"HEAD /" + link.Substring(web.Length) + " ";
             Stopwatch sw = Stopwatch.StartNew();
             while (txt.BackColor != Color.Red && !File.ReadAllText(log).Contains(line) && sw.ElapsedMilliseconds < 5000) Pump(20);
-            Pump(300);
+            // the check's end reaches the editor after the server has logged the request
+            sw.Restart();
+            while (txt.BackColor != Color.Red && sw.ElapsedMilliseconds < 1500) Pump(20);
             return txt.BackColor != Color.Red;
         }
 
@@ -391,7 +393,8 @@ namespace Suite.Tests.TorsaLix
             missing.Iu_par["src"] = "x0none";
             found.SetSpecificImage();
             missing.SetSpecificImage();
-            Pump(1500);
+            Stopwatch sw = Stopwatch.StartNew();
+            while (Shown(found)?.Size != new Size(64, 36) && sw.ElapsedMilliseconds < 10000) Pump(50);
             Assert.Equal(new Size(64, 36), Shown(found).Size);
             Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)Shown(found)).GetPixel(2, 2).ToArgb());
             Assert.Same(missing.BackgroundImage, Shown(missing));
