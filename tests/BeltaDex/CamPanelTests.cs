@@ -183,32 +183,34 @@ namespace Suite.Tests.BeltaDex
             CamMenuPage menu = Get<CamMenuPage>(monitor, "menuPage");
             ListBox choices = Get<ListBox>(menu, "choiceList");
             // The monitor's page worker reports on the UI thread, as under MainForm's Application.Run.
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            Get<Button>(monitor, "openButton").PerformClick();
-            Pump(() => choices.Items.Count == 2);
-            Assert.Equal("Generic CAM", Get<Label>(menu, "titleLabel").Text);
-
-            // "Maturity rating 18" asks for a value, the unit answers with a message, then the
-            // main menu comes back with the new rating.
-            string answer = null;
-            WhenShown<CustomInputBox>(box =>
+            using (var ui = new UiContext())
             {
-                Get<TextBox>(box, "valueBox").Text = "12";
-                Get<Button>(box, "okButton").PerformClick();
-                WhenShown<PopupMessage>(popup =>
-                {
-                    answer = Get<TextBox>(popup, "textMessage").Text;
-                    Get<Button>(popup, "okButton").PerformClick();
-                });
-            });
-            choices.SelectedIndex = 1;
-            Get<Button>(menu, "selectButton").PerformClick();
-            Pump(() => choices.Items.Contains("Maturity rating 12"));
-            Assert.Equal("Maturity rating set to 12", answer);
+                Get<Button>(monitor, "openButton").PerformClick();
+                Pump(() => { ui.Drain(); return choices.Items.Count == 2; });
+                Assert.Equal("Generic CAM", Get<Label>(menu, "titleLabel").Text);
 
-            Get<Button>(monitor, "closeButton").PerformClick();
-            Assert.False(monitor.IsMMIOpen);
-            Assert.False(menu.Visible);
+                // "Maturity rating 18" asks for a value, the unit answers with a message, then the
+                // main menu comes back with the new rating.
+                string answer = null;
+                WhenShown<CustomInputBox>(box =>
+                {
+                    Get<TextBox>(box, "valueBox").Text = "12";
+                    Get<Button>(box, "okButton").PerformClick();
+                    WhenShown<PopupMessage>(popup =>
+                    {
+                        answer = Get<TextBox>(popup, "textMessage").Text;
+                        Get<Button>(popup, "okButton").PerformClick();
+                    });
+                });
+                choices.SelectedIndex = 1;
+                Get<Button>(menu, "selectButton").PerformClick();
+                Pump(() => { ui.Drain(); return choices.Items.Contains("Maturity rating 12"); });
+                Assert.Equal("Maturity rating set to 12", answer);
+
+                Get<Button>(monitor, "closeButton").PerformClick();
+                Assert.False(monitor.IsMMIOpen);
+                Assert.False(menu.Visible);
+            }
         }
 
         [Fact]

@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using TorsaLix;
 using Xunit;
+using Suite.Tests.Support;
 using static Suite.Tests.TorsaLix.PlayerStandIn;
 
 namespace Suite.Tests.TorsaLix
@@ -20,41 +21,32 @@ namespace Suite.Tests.TorsaLix
     /// widgets' editors, driven as MainInterface joins them, against the player's stand-in.
     /// </summary>
     [Collection("TorsaLix player")]
-    public class PageEditorTests : IDisposable
+    public class PageEditorTests
     {
         private readonly PlayerStandIn player;
         private readonly string web;
-        private readonly SynchronizationContext context = SynchronizationContext.Current;
-        private static readonly UiContext ui = new UiContext();
-
         /// <summary>
-        /// As Application.Run's context does, ends the widgets' and editors' background work on
-        /// this thread (drained by Pump); Mono's WindowsFormsSynchronizationContext posts to the
-        /// first thread that used it, which other tests may own.
+        /// The context of Application.Run on this thread while a test's page or editor is open. It
+        /// is set in the test itself (xunit's context would count the widgets' background work and
+        /// wait for it) and put back before the test returns (xunit's own continuation goes there).
         /// </summary>
-        private sealed class UiContext : SynchronizationContext
-        {
-            private readonly System.Collections.Concurrent.ConcurrentQueue<Tuple<SendOrPostCallback, object>> queue = new System.Collections.Concurrent.ConcurrentQueue<Tuple<SendOrPostCallback, object>>();
-            public override void Post(SendOrPostCallback d, object state) { queue.Enqueue(Tuple.Create(d, state)); }
-            public void Drain() { while (queue.TryDequeue(out Tuple<SendOrPostCallback, object> w)) w.Item1(w.Item2); }
-        }
+        private UiContext ui;
 
         public PageEditorTests(PlayerStandIn player)
         {
             this.player = player;
             web = "http://127.0.0.1:" + player.HttpPort + "/";
-            SynchronizationContext.SetSynchronizationContext(ui);
         }
-
-        public void Dispose() { SynchronizationContext.SetSynchronizationContext(context); }
 
         /// <summary>MainInterface loaded from the player, with campaign "show" open on a new page.</summary>
         private Form OpenPage(out MainInterface mi)
         {
             player.Put(player.Campaign("show.json"), "{\"page\":[]}");
+            UiContext context = ui = new UiContext();
             mi = new MainInterface();
             mi.IPAddress = "127.0.0.1";
             Form f = new Form { Width = 1292, Height = 720, Controls = { mi } };
+            f.Disposed += (s, e) => context.Dispose();
             f.Show();
             Application.DoEvents();
             InvokeOn(Find<PreviewIcon>(mi, "show"), "OnClick", EventArgs.Empty);
@@ -153,7 +145,7 @@ namespace Suite.Tests.TorsaLix
             return (Image)typeof(Iu).GetField("shownImage", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(iu);
         }
 
-        private static void Pump(int ms)
+        private void Pump(int ms)
         {
             Stopwatch sw = Stopwatch.StartNew();
             while (sw.ElapsedMilliseconds < ms) { Application.DoEvents(); ui.Drain(); Thread.Sleep(10); }
@@ -364,40 +356,46 @@ namespace Suite.Tests.TorsaLix
         [Fact]
         public void LinkChecksShowAnInvalidLinkInRed()
         {
-            foreach (string file in new[] { "youtube/embed/abc123", "dailymotion.com/video/x8abcde", "page.html", "feed.xml" }) PutFile(file, new byte[] { 32 });
-            var checks = new (Form editor, string box, string good, string bad)[]
+            using (ui = new UiContext())
             {
-                (new ytubePlayerEdit(new ytubePlayer().Iu_par), "txtLink", "youtube/embed/abc123", "youtube/embed/none00"),
-                (new dailymotionPlayerEdit(new dailymotionPlayer().Iu_par), "txtLink", "dailymotion.com/video/x8abcde", "dailymotion.com/video/x0none"),
-                (new iframeEdit(new iframe().Iu_par), "txtLink", "page.html", "none.html"),
-                (new rssFeedEdit(new rssFeed().Iu_par), "txtRssFeedLink", "feed.xml", "none.xml"),
-            };
-            foreach (var c in checks)
-                using (c.editor)
+                foreach (string file in new[] { "youtube/embed/abc123", "dailymotion.com/video/x8abcde", "page.html", "feed.xml" }) PutFile(file, new byte[] { 32 });
+                var checks = new (Form editor, string box, string good, string bad)[]
                 {
-                    Assert.True(LinkOk(c.editor, c.box, web + c.good), c.good);
-                    Assert.False(LinkOk(c.editor, c.box, web + c.bad), c.bad);
-                }
-            // a Vimeo link names vimeo.com: one on 127.0.0.1 has no video id
-            using (Form vimeo = new vimeoPlayerEdit(new vimeoPlayer().Iu_par))
-                Assert.False(LinkOk(vimeo, "txtLink", web + "76979871"));
+                    (new ytubePlayerEdit(new ytubePlayer().Iu_par), "txtLink", "youtube/embed/abc123", "youtube/embed/none00"),
+                    (new dailymotionPlayerEdit(new dailymotionPlayer().Iu_par), "txtLink", "dailymotion.com/video/x8abcde", "dailymotion.com/video/x0none"),
+                    (new iframeEdit(new iframe().Iu_par), "txtLink", "page.html", "none.html"),
+                    (new rssFeedEdit(new rssFeed().Iu_par), "txtRssFeedLink", "feed.xml", "none.xml"),
+                };
+                foreach (var c in checks)
+                    using (c.editor)
+                    {
+                        Assert.True(LinkOk(c.editor, c.box, web + c.good), c.good);
+                        Assert.False(LinkOk(c.editor, c.box, web + c.bad), c.bad);
+                    }
+                // a Vimeo link names vimeo.com: one on 127.0.0.1 has no video id
+                using (Form vimeo = new vimeoPlayerEdit(new vimeoPlayer().Iu_par))
+                    Assert.False(LinkOk(vimeo, "txtLink", web + "76979871"));
+            }
         }
 
         [Fact]
         public void DailymotionPreviewIsTheVideosThumbnailFromItsApi()
         {
-            PutFile("files/images/thumb.png", Png(Color.Blue, 64, 36));
-            PutFile("video/x8abcde", System.Text.Encoding.UTF8.GetBytes("{\"thumbnail_720_url\":\"" + web + "files/images/thumb.png\"}"));
-            dailymotionPlayer found = new dailymotionPlayer(), missing = new dailymotionPlayer();
-            found.Iu_par["src"] = "x8abcde";
-            missing.Iu_par["src"] = "x0none";
-            found.SetSpecificImage();
-            missing.SetSpecificImage();
-            Stopwatch sw = Stopwatch.StartNew();
-            while (Shown(found)?.Size != new Size(64, 36) && sw.ElapsedMilliseconds < 10000) Pump(50);
-            Assert.Equal(new Size(64, 36), Shown(found).Size);
-            Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)Shown(found)).GetPixel(2, 2).ToArgb());
-            Assert.Same(missing.BackgroundImage, Shown(missing));
+            using (ui = new UiContext())
+            {
+                PutFile("files/images/thumb.png", Png(Color.Blue, 64, 36));
+                PutFile("video/x8abcde", System.Text.Encoding.UTF8.GetBytes("{\"thumbnail_720_url\":\"" + web + "files/images/thumb.png\"}"));
+                dailymotionPlayer found = new dailymotionPlayer(), missing = new dailymotionPlayer();
+                found.Iu_par["src"] = "x8abcde";
+                missing.Iu_par["src"] = "x0none";
+                found.SetSpecificImage();
+                missing.SetSpecificImage();
+                Stopwatch sw = Stopwatch.StartNew();
+                while (Shown(found)?.Size != new Size(64, 36) && sw.ElapsedMilliseconds < 10000) Pump(50);
+                Assert.Equal(new Size(64, 36), Shown(found).Size);
+                Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)Shown(found)).GetPixel(2, 2).ToArgb());
+                Assert.Same(missing.BackgroundImage, Shown(missing));
+            }
         }
     }
 }

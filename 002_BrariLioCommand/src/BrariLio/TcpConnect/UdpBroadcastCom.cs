@@ -11,7 +11,8 @@ using System.Threading;
 namespace BrariLio.TcpConnect
 {
     /// <summary>
-    /// Sends and receives UDP broadcasts on port 9000 to find devices and set their IP settings.
+    /// Sends and receives UDP broadcasts (Config.discoveryAddress, port 9000 unless Config says
+    /// otherwise) to find devices and set their IP settings.
     /// </summary>
     public class UdpBroadcastCom
     {
@@ -24,7 +25,7 @@ namespace BrariLio.TcpConnect
 
         public void Discovery()
         {
-            // Binds local port 9000 and keeps the client open for ListenToAnswer; call
+            // Binds local port Config.discoveryLocalPort and keeps the client open for ListenToAnswer; call
             // TerminateConn afterwards, since SetRemoteIP binds the same port.
             udp = new UdpClient(Config.discoveryLocalPort);
             IPEndPoint ep = new IPEndPoint(IPAddress.Parse(Config.discoveryAddress), Config.discoveryRemotePort);
