@@ -4,6 +4,7 @@ using System.Threading;
 using System.Windows.Forms;
 using BeltaDex.Properties;
 using BeltaDex.TcpConnect;
+using BrariLio.Debugging;
 using UnitConfig = BrariLio.Configuration.Config;
 
 namespace BeltaDex
@@ -39,6 +40,9 @@ namespace BeltaDex
                         break;
                 }
             }
+            // start debugging control: the logger (DebugMonitor) shows the commands, errors go to the error log
+            Debugger.Debug_type = 2;
+            Debugger.SetLogFile();
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new MainForm());

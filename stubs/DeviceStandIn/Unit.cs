@@ -155,7 +155,7 @@ namespace DeviceStandIn
                     Reset();
                     return Run("SETCOOKIE", session);
                 case "REBOOT":
-                    Reset();
+                    // the unit drops the link (Program) and comes back with its settings and password
                     return Ok;
                 case "GETPASSWORDSTATUS":
                     return Reply(new[] { password.Length > 0 ? "1" : "0", passwordValid ? "1" : "0" });

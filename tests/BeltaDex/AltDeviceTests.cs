@@ -177,15 +177,18 @@ namespace Suite.Tests.BeltaDex
         [Fact]
         public void BackupRestoresTheProgramsFromTheZipFile()
         {
-            string zip = Path.Combine(u.Unit.Folder, "backup.zip"), program = Path.Combine(u.Unit.Folder, "config", "0_0");
-            byte[] saved = File.ReadAllBytes(program);
+            string zip = Path.Combine(u.Unit.Folder, "backup.zip"), program = Path.Combine(u.Unit.Folder, "config", "0_0"), scheduler = Path.Combine(u.Unit.Folder, "config", "1_3");
+            byte[] saved = File.ReadAllBytes(program), savedScheduler = File.ReadAllBytes(scheduler);
             Dialogs.On(f => f.GetType().Name == "DialogForm", f => Dialogs.SaveAs(f, zip));
             u.Alt.SaveConfig();
             Assert.True(File.Exists(zip));
             File.WriteAllText(program, "{}");
+            File.WriteAllText(scheduler, "{}");
             Dialogs.On(f => f.GetType().Name == "DialogForm", f => Open(f, zip));
             u.Alt.RestoreConfig();
-            Assert.True(AltUnit.Pump(() => File.ReadAllBytes(program).SequenceEqual(saved)));
+            // the last scheduler sent, then the temporary files removed at the restore's end
+            Assert.True(AltUnit.Pump(() => File.ReadAllBytes(scheduler).SequenceEqual(savedScheduler) && !Directory.EnumerateFileSystemEntries(global::MPPAdmin.Common.Config.tempFolder).Any()));
+            Assert.Equal(saved, File.ReadAllBytes(program));
         }
 
         [Fact]

@@ -19,7 +19,6 @@ using BrariLio.TcpConnect;
 using Suite.Tests.Support;
 using Xunit;
 using UdpConfig = BrariLio.Configuration.Config;
-using Debugger = BrariLio.Debugging.Debugger;
 
 namespace Suite.Tests.BeltaDex
 {
@@ -56,21 +55,25 @@ namespace Suite.Tests.BeltaDex
         }
 
         [Fact]
-        public void LanguageChosenShowsOnTheNextStart()
+        public void LanguageChosenShowsOnTheNextStartAndKeepsTheOtherSettings()
         {
             string before = Settings.Default.UserLang;
             CultureInfo culture = Thread.CurrentThread.CurrentUICulture;
             try
             {
+                // a new profile: no user settings saved yet
+                File.Delete(System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.PerUserRoamingAndLocal).FilePath);
+                Settings.Default.Reload();
                 using (var form = new LangSelect())
                 {
                     form.Show();
                     Ui.Click(form, "itButton");
                 }
                 Settings.Default.Reload();
-                // The next start applies the saved language as the UI culture (the program's start, issue 15).
+                // The next start applies the saved language as the UI culture.
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo(Settings.Default.UserLang);
                 Assert.Equal("Uscire dal programma?", Resources.msgConfirmExit);
+                Assert.Equal(Settings.Default.Properties["SwCheckAddress"].DefaultValue, Settings.Default.SwCheckAddress);
             }
             finally
             {
@@ -209,30 +212,6 @@ namespace Suite.Tests.BeltaDex
                 Ui.Find<TextBox>(form, "pwBox").Text = "password";
                 Ui.Click(form, "okButton");
                 Assert.False(form.IsPwOk);
-            }
-        }
-
-        [Fact]
-        public void LoggerWindowShowsTheCommandsAsTheyAreSent()
-        {
-            Debugger.Debug_type = 2;
-            var monitor = new DebugMonitor();
-            try
-            {
-                Debugger.MonitorDisplay(monitor);
-                // Sent from another thread, as the polling thread sends its commands.
-                var sender = new Thread(() => Command.ExecuteCommand(new GetClock()));
-                sender.Start();
-                sender.Join();
-                ListBox entries = Ui.Find<ListBox>(monitor, "entryList");
-                Ui.WaitFor(() => entries.Items.Count >= 2);
-                Assert.Contains(entries.Items.Cast<string>(), x => x.Contains("Command sent: GETCLOCK"));
-                Assert.Contains(entries.Items.Cast<string>(), x => x.Contains("Answer to command GETCLOCK"));
-            }
-            finally
-            {
-                Debugger.Debug_type = 0;
-                monitor.Dispose();
             }
         }
 

@@ -234,19 +234,31 @@ namespace Suite.Tests.BeltaDex
         [Fact]
         public void ClockIsSetFromThisMachineAndItsNtpClientConfigured()
         {
-            using (var form = new ClockSync(true))
+            // a machine east of UTC: the unit's clock is UTC, the summary shows it in local time
+            string tz = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Asia/Tokyo");
+            TimeZoneInfo.ClearCachedData();
+            try
             {
-                form.Show();
-                Assert.EndsWith("01/01/2024 12:00:00", Find<Label>(form, "unitClockLabel").Text);
-                Click(form, "syncButton");
-                Find<CheckBox>(form, "ntpCheck").Checked = true;
-                Find<TextBox>(form, "ntpServerBox").Text = "127.0.0.1";
-                Click(form, "ntpSetButton");
+                using (var form = new ClockSync(true))
+                {
+                    form.Show();
+                    Assert.EndsWith("01/01/2024 12:00:00", Find<Label>(form, "unitClockLabel").Text);
+                    Click(form, "syncButton");
+                    Find<CheckBox>(form, "ntpCheck").Checked = true;
+                    Find<TextBox>(form, "ntpServerBox").Text = "127.0.0.1";
+                    Click(form, "ntpSetButton");
+                }
+                var summary = new SummaryPanel();
+                Assert.True(summary.UpdateTime());
+                Assert.InRange((DateTime.Now.TimeOfDay - TimeSpan.Parse(Find<Label>(summary, "timeLabel").Text)).TotalSeconds, 0, 60);
+                Assert.Equal("9", Run(new GetClockTimeOffset()).Time_zone);
             }
-            GetClock clock = Run(new GetClock());
-            var unitTime = new DateTime(int.Parse(clock.Year), int.Parse(clock.Month), int.Parse(clock.Day), int.Parse(clock.Hours), int.Parse(clock.Minutes), int.Parse(clock.Seconds));
-            Assert.InRange((DateTime.Now - unitTime).TotalSeconds, 0, 60);
-            Assert.Equal(TimeZoneInfo.Local.BaseUtcOffset.TotalHours.ToString(), Run(new GetClockTimeOffset()).Time_zone);
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", tz);
+                TimeZoneInfo.ClearCachedData();
+            }
             GetNtpClient ntp = Run(new GetNtpClient());
             Assert.Equal("1, 127.0.0.1, 3600", ntp.Enable + ", " + ntp.Server_address + ", " + ntp.Interval);
         }

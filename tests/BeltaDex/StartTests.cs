@@ -11,6 +11,7 @@ using BeltaDex.Configuration;
 using BeltaDex.Panels;
 using BeltaDex.Properties;
 using BeltaDex.TcpConnect;
+using BeltaDex.Testing;
 using BrariLio.Command;
 using BrariLio.TcpConnect;
 using Suite.Tests.Support;
@@ -149,6 +150,17 @@ namespace Suite.Tests.BeltaDex
             form.Show();
         }
 
+        /// <summary>
+        /// The program's start itself (Program.Main, its Application.Run included) with the
+        /// stand-in's port and discovery; the steps drive it, and the last one closes its window.
+        /// </summary>
+        protected void Run(params (string, Action<Form>)[] steps)
+        {
+            Steps(steps);
+            global::BeltaDex.Program.Main(new[] { "--port", unit.Port.ToString(), "--discovery", "127.0.0.1:" + unit.UdpPort });
+            if (failure != null) throw new Exception("a step failed", failure);
+        }
+
         protected bool Built() => InputTabs.TabCount == 3 && Get<Thread>("SecondaryThread")?.IsAlive == true;
 
         protected void Menu(string item) => Get<ToolStripMenuItem>(item).PerformClick();
@@ -281,6 +293,27 @@ namespace Suite.Tests.BeltaDex
         }
 
         [Fact]
+        public void TheLoggerShowsTheCommandsThatTheProgramSends()
+        {
+            string[] entries = null;
+            Run(Type("127.0.0.1"), ("MainForm", f =>
+            {
+                form = (MainForm)f;
+                Assert.True(Pump(Built));
+                Menu("loggerSubMenuItem");
+                using (DebugMonitor monitor = Application.OpenForms.OfType<DebugMonitor>().Single())
+                {
+                    ListBox list = Find<ListBox>(monitor, "entryList");
+                    Pump(() => list.Items.Cast<string>().Any(x => x.Contains("Answer to command GETGLOBALSTATUS")));
+                    entries = list.Items.Cast<string>().ToArray();
+                }
+                form.Close();
+            }));
+            Assert.Contains(entries, x => x.Contains("Command sent: GETGLOBALSTATUS"));
+            Assert.Contains(entries, x => x.Contains("Answer to command GETGLOBALSTATUS"));
+        }
+
+        [Fact]
         public void IdentifyFactoryResetRebootAndExit()
         {
             Start(Type("127.0.0.1"));
@@ -306,11 +339,15 @@ namespace Suite.Tests.BeltaDex
             Menu("exitSubMenuItem");
             Assert.False(form.IsDisposed);
 
-            // the unit restarts on reboot and drops the link: the connection dialog comes back
+            // the unit restarts on reboot and drops the link: the connection dialog comes back,
+            // and the unit keeps its settings
+            Assert.True(Command.ExecuteCommand(set));
             Set("suspendRefresh", false);
             Steps(Answer("Yes"));
             Menu("rebootSubMenuItem");
             Assert.True(StepsDone(() => Manager.Visible));
+            Assert.True(new TcpCom().Connect("127.0.0.1", unit.Port));
+            Assert.Equal("Rack 2", Description());
             string[] asked = { Resources.msgConfirmReset, Resources.msgConfirmReset, Resources.msgConfirmExit, Resources.msgConfirmOperation };
             Assert.Equal(asked.Length, messages.Count);
             Assert.All(asked.Zip(messages, (a, m) => m.Contains(a)), Assert.True);

@@ -11,7 +11,7 @@ namespace BeltaDex.Panels
 {
     /// <summary>
     /// The unit's clock: shown as the unit reads it (GETCLOCK, GETCLOCKTIMEOFFSET), set from this
-    /// machine's clock (SETCLOCK, then SETCLOCKTIMEOFFSET with this machine's UTC offset in hours
+    /// machine's clock (SETCLOCK in UTC, then SETCLOCKTIMEOFFSET with this machine's UTC offset in hours
     /// and daylight saving, the unit's country kept), and its NTP client (GETNTPCLIENT,
     /// GETNTPCLIENTSTATUS, SETNTPCLIENT). Without the editing privilege (pwFlag false) it only shows.
     /// </summary>
@@ -79,7 +79,8 @@ namespace BeltaDex.Panels
 
         private void SyncButtonClick(object sender, EventArgs e)
         {
-            DateTime now = DateTime.Now;
+            // the unit's clock is UTC (SummaryPanel reads it so); the offset goes with SETCLOCKTIMEOFFSET
+            DateTime now = DateTime.UtcNow;
             SetClock setClock = new SetClock
             {
                 Day = now.Day.ToString(),

@@ -10,6 +10,17 @@ namespace BeltaDex.Properties
         public static Settings Default => defaultInstance;
 
         /// <summary>
+        /// Each setting is given its value before it is saved: Mono's settings provider saves one
+        /// still at its default as empty, in place of the default.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (global::System.Configuration.SettingsProperty property in Properties)
+                this[property.Name] = this[property.Name];
+            base.Save();
+        }
+
+        /// <summary>
         /// Language of the interface (culture name); applied at the next start.
         /// </summary>
         [global::System.Configuration.UserScopedSettingAttribute()]

@@ -183,6 +183,9 @@ namespace SFMAdmin
 
         private void ReadAudio()
         {
+            // refilled between BeginUpdate and EndUpdate, which repaints it: under Mono the list
+            // painted only the first item's new state
+            audioList.BeginUpdate();
             audioList.Items.Clear();
             for (int ch = 0; ch < maxAudioChannels; ch++)
             {
@@ -192,6 +195,7 @@ namespace SFMAdmin
                 // GetMutingAudio gives the channel's muting under the name Multistream_status
                 audioList.Items.Add(string.Format(resources.GetString("audioChannel"), ch + 1), get.Multistream_status == "1");
             }
+            audioList.EndUpdate();
         }
 
         private void InputSetBtnClick(object sender, EventArgs e)
