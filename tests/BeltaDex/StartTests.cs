@@ -277,6 +277,11 @@ namespace Suite.Tests.BeltaDex
             Assert.Contains(Resources.msgConnAbortedNewUser, messages[0]);
             Assert.Equal(0, InputTabs.TabCount);
             Assert.False(Manager.IsConnected);
+
+            // Device > New: the dialog, once shown without a modal loop, comes back usable
+            Steps(("TcpManager", f => { Assert.True(f.Enabled); Type("127.0.0.1").Item2(f); }));
+            Menu("newSubMenuItem");
+            Assert.True(StepsDone(Built));
         }
 
         [Fact]
@@ -288,8 +293,40 @@ namespace Suite.Tests.BeltaDex
             Assert.True(Pump(() => Manager.Visible));
             Assert.Equal(0, InputTabs.TabCount);
             unit.Start();
-            Click(Manager, "connButton");
-            Assert.True(Pump(Built));
+            // Device > New while that dialog is up opens it again, usable
+            Steps(("TcpManager", f => { Assert.True(f.Enabled); Click(f, "connButton"); }));
+            Menu("newSubMenuItem");
+            Assert.True(StepsDone(Built));
+        }
+
+        [Fact]
+        public void AtStartTheRelayLoginGoesToTheServerSetAndRefusesAWrongPassword()
+        {
+            string server = Settings.Default.CloudAddress, user = Settings.Default.CloudUsername, password = Settings.Default.CloudPassword;
+            Settings.Default.CloudAddress = "127.0.0.1:1";
+            Settings.Default.CloudUsername = unit.User;
+            Settings.Default.CloudPassword = "wrong";
+            try
+            {
+                // no answer from the server set: the login's Change server moves to the stand-in's
+                Start(("TcpManager", f => Click(f, "remoteButton")), Popup(),
+                      ("ServerLogin", f => Click(f, "setServer")),
+                      ("ChangeServer", f => { Find<TextBox>(f, "addrBox").Text = "127.0.0.1:" + unit.RelayPort; Click(f, "okButton"); }),
+                      ("ServerLogin", f => Click(f, "connButton")), Answer("OK"),
+                      ("ServerLogin", f => { Find<TextBox>(f, "pwBox").Text = unit.Password; Click(f, "connButton"); }),
+                      ("RemoteConnect", f => { Find<ListView>(f, "deviceList").Items[0].Selected = true; Click(f, "selectButton"); }));
+                Assert.True(StepsDone(Built));
+                Assert.True(Manager.IsRemoteConnection);
+                Assert.Equal("No answer from 127.0.0.1:1.", messages[0]);
+                Assert.Contains(Resources.CloudAccountError, messages[1]);
+            }
+            finally
+            {
+                Settings.Default.CloudAddress = server;
+                Settings.Default.CloudUsername = user;
+                Settings.Default.CloudPassword = password;
+                Settings.Default.Save();
+            }
         }
 
         [Fact]

@@ -8,7 +8,7 @@ namespace BeltaDex.TcpConnect
 {
     /// <summary>
     /// Edits the relay server's address (Settings.CloudAddress, "host" or "host:port"), opened from
-    /// the login window's "Change server".
+    /// the login window's "Change server"; the relay link moves to it.
     /// </summary>
     public class ChangeServer : Form
     {
@@ -32,7 +32,9 @@ namespace BeltaDex.TcpConnect
                 return;
             Settings.Default.CloudAddress = addrBox.Text.Trim();
             Settings.Default.Save();
-            Close();
+            // the login in progress goes to the server just set; one that does not answer is asked again
+            if (TcpManager.ConnectServer())
+                Close();
         }
 
         private void CancButtonClick(object sender, EventArgs e)

@@ -188,12 +188,13 @@ namespace BeltaDex.TcpConnect
         /// </summary>
         private void ShowLogin()
         {
-            login = new ServerLogin {StartPosition = FormStartPosition.CenterParent};
+            ServerLogin form = login = new ServerLogin {StartPosition = FormStartPosition.CenterParent};
             login.LoginOkEvent += ActionAfterLogin;
             login.AbortLoginEvent += LoginInterrupted;
             // Modal: blocks until the login form closes, which ActionAfterLogin or the cancel
             // button does.
-            login.ShowDialog(this);
+            form.ShowDialog(this);
+            form.Dispose();
         }
 
         /// <summary>
@@ -203,10 +204,11 @@ namespace BeltaDex.TcpConnect
         /// <param name="data">Username and password.</param>
         private void ActionAfterLogin(string[] data)
         {
-            // Called from the login form's connect handler, so that form is closed and disposed
-            // here, inside its own click event.
+            // Called from the login form's connect handler, so that form is closed here, inside its
+            // own click event, and disposed by ShowLogin once its modal loop has ended: under Mono a
+            // form disposed inside its own modal loop ends the next one (the message box below)
+            // before it shows, and leaves this form disabled.
             login.Close();
-            login.Dispose();
             // Raised with false before the login command runs. LostConnHandler raises it with
             // true.
             ServerConnectEvent?.Invoke(false);

@@ -167,10 +167,22 @@ namespace BeltaDex.TcpConnect
                 Hide();
         }
 
+        /// <summary>
+        /// MainForm's Device > New opens the dialog also while ManageConnection shows it without a
+        /// modal loop: that one is hidden first, as ShowDialog takes no visible form.
+        /// </summary>
+        public new DialogResult ShowDialog()
+        {
+            Hide();
+            return base.ShowDialog();
+        }
+
         private void ManagerVisibleChanged(object sender, EventArgs e)
         {
             if (Visible)
             {
+                // Mono's ShowDialog disables a form that was once shown without a modal loop.
+                Enabled = true;
                 // The dialog replaces the current session.
                 Disconnect();
                 Refresh();
@@ -235,24 +247,34 @@ namespace BeltaDex.TcpConnect
         }
 
         /// <summary>
-        /// Remote connection: the relay server is connected, RemoteConnect logs in, lists the units
-        /// and selects one (ServerConnectEvent false once the list exists); anything else closes
-        /// the server link.
+        /// Connects to the relay server of Settings.CloudAddress ("host" or "host:port"); says so
+        /// when it does not answer. ChangeServer connects to the server the user sets through it.
         /// </summary>
-        private void RemoteButtonClick(object sender, EventArgs e)
+        public static bool ConnectServer()
         {
             string[] server = Settings.Default.CloudAddress.Trim().Split(':');
             int port = server.Length > 1 && int.TryParse(server[1], out int p) ? p : UnitConfig.serverPort;
             PopupMessage popup = new PopupMessage(true, Resources.msgConnectInProgress) { StartPosition = FormStartPosition.CenterScreen };
             popup.Show();
             popup.Update();
-            isConnected = new TcpCom().Connect(server[0], port);
+            bool connected = new TcpCom().Connect(server[0], port);
             popup.Close();
-            if (!isConnected)
-            {
-                ShowMessage(string.Format(resources.GetString("msgNoAnswer"), Settings.Default.CloudAddress));
-                return;
-            }
+            if (!connected)
+                ShowMessage(string.Format(new ComponentResourceManager(typeof(TcpManager)).GetString("msgNoAnswer"), Settings.Default.CloudAddress));
+            return connected;
+        }
+
+        /// <summary>
+        /// Remote connection: the relay server is connected, RemoteConnect logs in, lists the units
+        /// and selects one (ServerConnectEvent false once the list exists); anything else closes
+        /// the server link. A server that does not answer still leaves the login, whose Change
+        /// server connects to another.
+        /// </summary>
+        private void RemoteButtonClick(object sender, EventArgs e)
+        {
+            ConnectServer();
+            // a server link may be open from here on (ChangeServer's too): Disconnect closes it
+            isConnected = true;
             bool selected = false;
             RemoteConnect remote = new RemoteConnect { IsServerConn = true, StartPosition = FormStartPosition.CenterParent };
             remote.ServerConnectEvent += lost => selected = !lost && remote.DevList != null;
@@ -264,7 +286,7 @@ namespace BeltaDex.TcpConnect
                 return;
             }
             isRemote = true;
-            ipAddress = server[0];
+            ipAddress = Settings.Default.CloudAddress.Trim().Split(':')[0];
             allDeviceList = remote.DevList;
             Done();
         }
