@@ -126,14 +126,20 @@ namespace Suite.Tests.MPPAdmin
             });
             Click("addPdfBtn");
 
-            Assert.True(File.Exists(OnUnit(1, "doc.ts")));
             Assert.Equal("00:00:03", Common.GetFilePlaytime("doc.ts", 1));
+            // a white page with its dark text, in the black padding
+            byte[] frame = Frame(OnUnit(1, "doc.ts"), 0.5, "scale=192:108", "gray", 192 * 108);
+            var page = Enumerable.Range(0, 108 * 192).Where(i => i % 192 >= 60 && i % 192 < 130).Select(i => frame[i]).ToList();
+            Assert.True(frame[54 * 192 + 5] < 30);
+            Assert.True(page.Count(v => v > 200) > page.Count * 0.8 && page.Any(v => v < 80));
         }
 
         [Fact]
         public void AddImagesMakesASlideshowInTheOrderChosen()
         {
-            string[] images = new[] { "red", "green", "blue" }.Select(c => Make(c + ".png", "ffmpeg", "-v error -f lavfi -i color=" + c + ":size=320x240 -frames:v 1 -y OUT")).ToArray();
+            // red grainy (many colours), green and blue flat: images of differing kinds
+            string[] images = new[] { "red", "green", "blue" }.Select(c => Make(c + ".png", "ffmpeg",
+                "-v error -f lavfi -i color=" + c + ":size=320x240" + (c == "red" ? ",noise=alls=20" : "") + " -frames:v 1 -y OUT")).ToArray();
             string tone = Make("tone.wav", "ffmpeg", "-v error -f lavfi -i sine=duration=1 -y OUT");
             dialogs.Expect<Form>(f => dialogs.PickFiles(f, images));
             dialogs.Expect<FileListReorder>(r =>
@@ -147,8 +153,7 @@ namespace Suite.Tests.MPPAdmin
             dialogs.Expect<FileOptionBox>(box =>
             {
                 Field<TextBox>(box, "nameBox").Text = "show";
-                Field<NumericUpDown>(box, "imgDuration").Value = 2;
-                Field<ComboBox>(box, "imageTrBox").SelectedIndex = 1;
+                Field<NumericUpDown>(box, "imgDuration").Value = 3;
                 Field<OpenFileDialog>(box, "fileDialog").InitialDirectory = Dialogs.EmptyFolder;
                 dialogs.Expect<Form>(f => dialogs.PickFiles(f, tone));
                 Field<CheckBox>(box, "checkBox1").Checked = true;
@@ -157,8 +162,8 @@ namespace Suite.Tests.MPPAdmin
             Click("addImageBtn");
 
             string show = OnUnit(2, "show.ts");
-            Assert.Equal("00:00:04", Common.GetFilePlaytime("show.ts", 2));
-            Assert.Equal(new[] { "blue", "red", "green" }, new[] { 0.5, 2.0, 3.7 }.Select(t => ColourAt(show, t)));
+            Assert.Equal("00:00:09", Common.GetFilePlaytime("show.ts", 2));
+            Assert.Equal(new[] { "blue", "red", "green" }, new[] { 1.5, 4.5, 7.5 }.Select(t => ColourAt(show, t)));
         }
 
         [Fact]
@@ -320,17 +325,25 @@ namespace Suite.Tests.MPPAdmin
                 .Invoke(c, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, at.X + 2, at.Y + 1, 0) });
 
         /// <summary>the main colour at the middle of a video's frame at that second</summary>
-        string ColourAt(string video, double seconds)
+        static string ColourAt(string video, double seconds)
         {
-            ProcessStartInfo start = new ProcessStartInfo("ffmpeg", $"-v error -ss {seconds.ToString(System.Globalization.CultureInfo.InvariantCulture)} -i \"{video}\" -frames:v 1 -vf crop=8:8,scale=1:1 -f rawvideo -pix_fmt rgb24 -")
-            { UseShellExecute = false, RedirectStandardOutput = true };
-            byte[] rgb = new byte[3];
-            using (Process p = Process.Start(start))
-            {
-                p.StandardOutput.BaseStream.Read(rgb, 0, 3);
-                p.WaitForExit();
-            }
+            byte[] rgb = Frame(video, seconds, "crop=8:8,scale=1:1", "rgb24", 3);
             return new[] { "red", "green", "blue" }[Array.IndexOf(rgb, rgb.Max())];
+        }
+
+        /// <summary>the pixels of a video's frame at that second, through an ffmpeg filter</summary>
+        static byte[] Frame(string video, double seconds, string filter, string pixelFormat, int length)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("ffmpeg", $"-v error -ss {seconds.ToString(System.Globalization.CultureInfo.InvariantCulture)} -i \"{video}\" -frames:v 1 -vf {filter} -f rawvideo -pix_fmt {pixelFormat} -")
+            { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process p = Process.Start(start))
+            using (MemoryStream pixels = new MemoryStream())
+            {
+                p.StandardOutput.BaseStream.CopyTo(pixels);
+                p.WaitForExit();
+                Assert.Equal(length, pixels.Length);
+                return pixels.ToArray();
+            }
         }
     }
 

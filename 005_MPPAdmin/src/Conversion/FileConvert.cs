@@ -218,7 +218,10 @@ namespace MPPAdmin.Conversion
                 FileConvertProgressEvent(genPhaseName[genPhase], progress);
                 foreach (MagickImage image in images)
                 {
-                    image.Format = MagickFormat.Png;
+                    // one PNG format for every slide: ffmpeg's image sequence drops frames where it changes
+                    image.Format = MagickFormat.Png24;
+                    // Ghostscript leaves the page transparent where nothing is printed: the page's own white
+                    image.ColorAlpha(MagickColors.White);
                     image.BackgroundColor = new MagickColor("#000000");
                     // Resize keeps the aspect ratio, and Extent then pads to exactly 1920x1080
                     // with the black background, centred.
@@ -256,7 +259,8 @@ namespace MPPAdmin.Conversion
                 FileConvertProgressEvent(genPhaseName[genPhase], progress);
                 foreach (MagickImage image in images)
                 {
-                    image.Format = MagickFormat.Png;
+                    // one PNG format for every slide: ffmpeg's image sequence drops frames where it changes
+                    image.Format = MagickFormat.Png24;
                     image.BackgroundColor = new MagickColor("#000000");
                     image.Resize(width, height);
                     image.Extent(width, height, Gravity.Center);
