@@ -230,7 +230,8 @@ namespace DeviceStandIn
                 // Files: blocks and GETCONFIGFILE / GETTXTFILE data are Base64; a transfer ends when its
                 // length has arrived.
                 case "SENDFILESTART":
-                    return Begin(p[0], Path.Combine(Dir(p[1]), p[2]));
+                    // the media player keeps a default screen (type 5) as its one screen file, default.ts
+                    return Begin(p[0], Path.Combine(Dir(p[1]), product == "6.00" && p[1] == "5" ? "default.ts" : p[2]));
                 case "SENDCONFIGFILESTART":
                     return Begin(p[0], ConfigPath(p[1], p[2]));
                 case "UPGRADESTART":

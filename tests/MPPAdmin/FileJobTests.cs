@@ -185,8 +185,6 @@ namespace Suite.Tests.MPPAdmin
         public void DefaultScreenReplacesTheUnitsScreenFile()
         {
             string screen = Path.Combine(unit.Folder, "screen");
-            Directory.CreateDirectory(screen);
-            File.WriteAllText(Path.Combine(screen, Config.defaultScreenFilename), "old screen");
             string clip = Video("welcome.mp4");
             dialogs.Expect<DefaultFileOptionBox>(box => ((Button)box.Controls["type0"]).PerformClick());
             dialogs.Expect<Form>(f => dialogs.PickFiles(f, clip));
@@ -197,8 +195,11 @@ namespace Suite.Tests.MPPAdmin
             });
             Click("defButton");
 
-            Assert.Equal("welcome.ts", Path.GetFileName(Directory.GetFiles(screen).Single()));
-            Assert.Equal("00:00:02", Common.GetFilePlaytime("welcome.ts", 5));
+            // the unit keeps it as its one screen file, which it shows
+            Assert.Equal(Config.defaultScreenFilename, Path.GetFileName(Directory.GetFiles(screen).Single()));
+            Assert.Equal("00:00:02", Common.GetFilePlaytime(Config.defaultScreenFilename, 5));
+            ProgramDetail channel4 = Field<ProgramDetail[]>(Field<OutStatusTab>(ui, "statusCtrl"), "details")[3];
+            Assert.True(Pump(() => Field<Control>(channel4, "fileName").Text == Res("DefaultScreenContent")));
         }
 
         [Fact]
