@@ -279,6 +279,12 @@ namespace Suite.Tests.MPPAdmin
 
             PlaylistEdit editor = Field<PlaylistEdit>(tab, "editor");
             FlowLayoutPanel cells = Field<FlowLayoutPanel>(editor, "playlist");
+            // the unit's files beside the playlist, Save and Close, all inside the tab
+            Func<Control, Rectangle> onScreen = c => c.RectangleToScreen(c.ClientRectangle);
+            Control files = Field<FileList>(editor, "fileList");
+            Assert.False(onScreen(files).IntersectsWith(onScreen(cells)));
+            Assert.All(new[] { files, cells, Field<Button>(editor, "saveBtn"), Field<Button>(editor, "closeBtn") },
+                c => Assert.True(onScreen(Field<TabPage>(ui, "plistTab")).Contains(onScreen(c)), c.Name));
             foreach (var file in new[] { Tuple.Create(0, "a.ts"), Tuple.Create(0, "demo.ts"), Tuple.Create(1, "b.ts"), Tuple.Create(3, "news.txt") })
             {
                 Field<FileTypeSelector>(editor, "fileSelector").CurrValue = file.Item1;

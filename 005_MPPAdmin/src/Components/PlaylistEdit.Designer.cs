@@ -155,9 +155,11 @@ namespace MPPAdmin.Components
          this.Name = "PlaylistEdit";
          this.contextMenu.ResumeLayout(false);
          this.mainContainer.ResumeLayout(false);
-         this.mainLayout.ResumeLayout(false);
+         // tables laid out now: under Mono, added to the shown playlist tab, they were not laid
+         // out again and the right-hand one lay at 0,0 under the file list
+         this.mainLayout.ResumeLayout(true);
          this.lefTpanel.ResumeLayout(false);
-         this.rightLayout.ResumeLayout(false);
+         this.rightLayout.ResumeLayout(true);
          this.topContainer.ResumeLayout(false);
          this.topContainer.PerformLayout();
          this.ResumeLayout(false);
