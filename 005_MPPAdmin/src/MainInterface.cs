@@ -816,7 +816,9 @@ namespace MPPAdmin
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.mainPanel);
             this.Name = "MainInterface";
-            this.mainLayout.ResumeLayout(false);
+            // laid out now: under Mono, hosted in BeltaDex's shown window, the table was laid out
+            // only later, and until then both panels lay at 0,0 over each other
+            this.mainLayout.ResumeLayout(true);
             this.rightPanel.ResumeLayout(false);
             this.functionTab.ResumeLayout(false);
             this.fileTab.ResumeLayout(false);

@@ -384,7 +384,9 @@ namespace Suite.Tests.BeltaDex
         {
             Start(Type("127.0.0.1"));
             Assert.True(StepsDone(() => Get<Thread>("SecondaryThread")?.IsAlive == true));
-            Assert.Contains(Get<TableLayoutPanel>("mainLayout").Controls.Cast<Control>(), c => c is global::MPPAdmin.MainInterface);
+            Control window = Get<TableLayoutPanel>("mainLayout").Controls.Cast<Control>().Single(c => c is global::MPPAdmin.MainInterface);
+            // the channel list beside the Files/Playlists tabs at once, not under them
+            Assert.True(Find<Control>(window, "leftPanel").Right <= Find<Control>(window, "rightPanel").Left);
             Assert.IsType<global::MPPAdmin.Components.MPPStatPanel>(Get<Panel>("tellTaleLayout").Controls[0]);
             Assert.False(Get<TableLayoutPanel>("centralAreaLayout").Visible);
         }
