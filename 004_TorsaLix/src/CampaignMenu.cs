@@ -9,46 +9,25 @@ namespace TorsaLix
     /// "Delete", "Add", "Rename", "Duplicate" with {file, save time} of the selected icon
     /// (the same pattern as SchedulerMenu).
     /// </summary>
-    public class CampaignMenu : UserControl
+    public partial class CampaignMenu : UserControl
     {
         private string[] cmpList = new string[0];
         private string[] selectedCmp = { "-", "-" };
         private bool pwdStatus = true;
-        private readonly FlowLayoutPanel previewPanel = new FlowLayoutPanel();
-        private readonly Label cmpName = new Label(), cmpSaveTime = new Label();
-        private readonly Button newCmpBtn = new Button(), openCmpBtn = new Button(), renCmpBtn = new Button(),
-            duplicateCmpBtn = new Button(), delCmpBtn = new Button();
 
         public event Common.CampaignOperation CampaignOpEvent;
 
         public CampaignMenu()
         {
+            InitializeComponent();
             Dock = DockStyle.Fill;
             Margin = new Padding(0);
-            Panel infoPanel = new Panel { Dock = DockStyle.Bottom, Height = 150 };
-            cmpName.SetBounds(5, 5, 230, 20);
-            cmpSaveTime.SetBounds(5, 28, 230, 20);
-            int i = 0;
-            foreach (var b in new[] { Tuple.Create(newCmpBtn, Properties.Resources.stringNewCmp, (EventHandler)NewCmpHandler),
-                Tuple.Create(openCmpBtn, "Open", (EventHandler)OpenCmpHandler), Tuple.Create(renCmpBtn, "Rename", (EventHandler)RenCmpBtnClick),
-                Tuple.Create(duplicateCmpBtn, "Duplicate", (EventHandler)DuplicateCmpBtnClick), Tuple.Create(delCmpBtn, "Delete", (EventHandler)DelCmpBtnClick) })
-            {
-                b.Item1.Name = new[] { "newCmpBtn", "openCmpBtn", "renCmpBtn", "duplicateCmpBtn", "delCmpBtn" }[i];
-                b.Item1.Text = b.Item2;
-                b.Item1.SetBounds(5 + (i % 2) * 115, 55 + (i / 2) * 30, 110, 26);
-                b.Item1.Click += b.Item3;
-                infoPanel.Controls.Add(b.Item1);
-                i++;
-            }
-            infoPanel.Controls.Add(cmpName);
-            infoPanel.Controls.Add(cmpSaveTime);
-            previewPanel.Dock = DockStyle.Fill;
-            previewPanel.AutoScroll = true;
-            previewPanel.BackColor = SystemColors.ControlLightLight;
-            previewPanel.BorderStyle = BorderStyle.FixedSingle;
-            previewPanel.Click += (s, e) => SelectIcon(null);
-            Controls.Add(previewPanel);
-            Controls.Add(infoPanel);
+            newCmpBtn.Text = Properties.Resources.stringNewCmp;
+        }
+
+        private void PreviewPanelClick(object sender, EventArgs e)
+        {
+            SelectIcon(null);
         }
 
         public void Initialize(string[] list, bool enabled)

@@ -10,10 +10,8 @@ namespace TorsaLix
     /// names the campaign (file name) the player runs from that hour, or nothing. Save and Close
     /// raise SchedulerFileOpEvent with GetSchedule().
     /// </summary>
-    public class SchedulerEditor : UserControl
+    public partial class SchedulerEditor : UserControl
     {
-        private readonly DataGridView grid = new DataGridView();
-        private readonly Button saveBtn = new Button(), closeBtn = new Button();
         private bool loading;
 
         public event Common.SchedulerFileOperation SchedulerFileOpEvent;
@@ -22,30 +20,27 @@ namespace TorsaLix
 
         public SchedulerEditor()
         {
+            InitializeComponent();
             Dock = DockStyle.Fill;
-            grid.Name = "grid";
-            grid.SetBounds(10, 10, 760, 580);
-            grid.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            grid.AllowUserToAddRows = grid.AllowUserToDeleteRows = grid.AllowUserToResizeRows = false;
-            grid.RowHeadersWidth = 80;
-            grid.DataError += (s, e) => e.ThrowException = false;
-            grid.CellValueChanged += (s, e) => { if (!loading) IsEdited = true; };
-            grid.CurrentCellDirtyStateChanged += (s, e) => { if (grid.IsCurrentCellDirty) grid.CommitEdit(DataGridViewDataErrorContexts.Commit); };
             foreach (string day in new[] { Properties.Resources.stringMon, Properties.Resources.stringTue, Properties.Resources.stringWed,
                 Properties.Resources.stringThu, Properties.Resources.stringFri, Properties.Resources.stringSat, Properties.Resources.stringSun })
                 grid.Columns.Add(new DataGridViewComboBoxColumn { HeaderText = day, Width = 95, FlatStyle = FlatStyle.Flat });
             for (int h = 0; h < 24; h++)
                 grid.Rows[grid.Rows.Add()].HeaderCell.Value = h.ToString("00") + ":00";
-            saveBtn.Name = "saveBtn";
-            saveBtn.Text = "Save";
-            saveBtn.SetBounds(780, 10, 110, 26);
-            saveBtn.Click += (s, e) => SchedulerFileOpEvent("Save", GetSchedule());
-            closeBtn.Name = "closeBtn";
-            closeBtn.Text = "Close";
-            closeBtn.SetBounds(780, 42, 110, 26);
-            closeBtn.Click += (s, e) => SchedulerFileOpEvent("Close", GetSchedule());
-            Controls.AddRange(new Control[] { grid, saveBtn, closeBtn });
         }
+
+        private void GridDataError(object sender, DataGridViewDataErrorEventArgs e) { e.ThrowException = false; }
+
+        private void GridCellValueChanged(object sender, DataGridViewCellEventArgs e) { if (!loading) IsEdited = true; }
+
+        private void GridCurrentCellDirtyStateChanged(object sender, EventArgs e)
+        {
+            if (grid.IsCurrentCellDirty) grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
+        }
+
+        private void SaveBtnClick(object sender, EventArgs e) { SchedulerFileOpEvent("Save", GetSchedule()); }
+
+        private void CloseBtnClick(object sender, EventArgs e) { SchedulerFileOpEvent("Close", GetSchedule()); }
 
         /// <summary>campaignEntries: the player's campaigns as listed ("name.json|info").</summary>
         public void Initialize(SchedulerProperty sched, string[] campaignEntries, bool enabled)

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -28,7 +29,19 @@ namespace Suite.Tests.TorsaLix
 
         private static void Tab(MainInterface mi, int index) { Find<TabControl>(mi, "functionTab").SelectedIndex = index; Application.DoEvents(); }
 
-        private static void Click(Control root, string name) { Find<Button>(root, name).PerformClick(); }
+        /// <summary>Clicks a control where a user can: the window shows it whole (corners and centre), nothing over it.</summary>
+        private static void Click(Control root, string name)
+        {
+            Control c = Find<Control>(root, name);
+            foreach (Point q in new[] { new Point(1, 1), new Point(c.Width / 2, c.Height / 2), new Point(c.Width - 2, c.Height - 2) })
+            {
+                Control seen = root.FindForm(), next;
+                Point p = c.PointToScreen(q);
+                while ((next = seen.GetChildAtPoint(seen.PointToClient(p), GetChildAtPointSkip.Invisible)) != null) seen = next;
+                Assert.Same(c, seen);
+            }
+            if (c is Button b) b.PerformClick(); else InvokeClick(c);
+        }
 
 
         private static void InvokeClick(Control c) { typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(c, new object[] { System.EventArgs.Empty }); }
@@ -149,15 +162,17 @@ namespace Suite.Tests.TorsaLix
             {
                 Tab(mi, 2);
                 InvokeClick(Find<PreviewIcon>(mi, "weekdays"));
-                Find<CheckBox>(mi, "activeFlag").Checked = true;
+                Click(mi, "activeFlag");
                 Assert.Equal("weekdays.json", JToken.Parse(File.ReadAllText(player.Schedule("_active.json"))).ToString());
 
                 Click(mi, "openSchedBtn");
                 Find<DataGridView>(mi, "grid")[0, 8].Value = "lobby.json";
-                Find<Button>(Of<SchedulerEditor>(mi), "saveBtn").PerformClick();
+                Click(Of<SchedulerEditor>(mi), "saveBtn");
                 JToken cell = JObject.Parse(File.ReadAllText(player.Schedule("weekdays.json")))["days"][0]["schedule"][0];
                 Assert.Equal(8, (int)cell["hour"]);
                 Assert.Equal("lobby.json", (string)cell["campaign"]);
+                Click(Of<SchedulerEditor>(mi), "closeBtn");
+                Assert.False(mi.IsEditorOpen);
             }
         }
 
