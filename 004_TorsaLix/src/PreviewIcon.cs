@@ -12,6 +12,7 @@ namespace TorsaLix
     {
         private Image icon;
         private string label = "";
+        private BorderStyle border;
 
         public event EventHandler ClickEvent;
         public event EventHandler DoubleClickEvent;
@@ -25,11 +26,14 @@ namespace TorsaLix
 
         public Image Icon { get => icon; set { icon = value; Invalidate(); } }
         public string Label { get => label; set { label = value; Invalidate(); } }
-        public BorderStyle Border { get => BorderStyle; set => BorderStyle = value; }
+        // drawn in OnPaint: Mono makes a new window when BorderStyle changes, so a right-click
+        // that selects the icon sent its context menu request to the old one (no menu showed)
+        public BorderStyle Border { get => border; set { border = value; Invalidate(); } }
 
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
+            if (border != BorderStyle.None) ControlPaint.DrawBorder(e.Graphics, ClientRectangle, ForeColor, ButtonBorderStyle.Solid);
             if (icon != null) e.Graphics.DrawImage(icon, new Rectangle((Width - 48) / 2, 6, 48, 48));
             TextRenderer.DrawText(e.Graphics, label, Font, new Rectangle(0, 58, Width, Height - 58), ForeColor,
                 TextFormatFlags.HorizontalCenter | TextFormatFlags.WordBreak | TextFormatFlags.EndEllipsis);

@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using TorsaLix;
@@ -173,6 +174,26 @@ namespace Suite.Tests.TorsaLix
                 Assert.Equal("lobby.json", (string)cell["campaign"]);
                 Click(Of<SchedulerEditor>(mi), "closeBtn");
                 Assert.False(mi.IsEditorOpen);
+            }
+        }
+
+        [Fact]
+        public void ScheduleIconsRightClickMenuRenamesTheSchedule()
+        {
+            player.Put(player.Schedule("spare.json"), "{\"days\":[]}");
+            using (Form f = Start(out MainInterface mi))
+            {
+                Tab(mi, 2);
+                PreviewIcon icon = Find<PreviewIcon>(mi, "spare");
+                // a right-click as X11 delivers it: button down and up at (10, 10)
+                MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+                foreach (int msg in new[] { 0x204, 0x205 })
+                    wndProc.Invoke(icon, new object[] { Message.Create(icon.Handle, msg, System.IntPtr.Zero, (System.IntPtr)(10 + (10 << 16))) });
+                Application.DoEvents();
+                Assert.True(icon.ContextMenuStrip.Visible);
+                AnswerName("spare2");
+                icon.ContextMenuStrip.Items["renameMenuItem"].PerformClick();
+                Assert.True(File.Exists(player.Schedule("spare2.json")));
             }
         }
 
