@@ -270,7 +270,10 @@ namespace Suite.Tests.TorsaLix
                 {
                     Mouse(iu, "OnMouseMove", MouseButtons.Left, 50, 40);
                     Mouse(iu, "OnMouseMove", MouseButtons.Left, 250, 40);
-                    Mouse(iu, "OnMouseUp", MouseButtons.Left, 250, 40);
+                    // the button's release as X11 delivers it, over the copy's ghost on empty canvas
+                    Cursor.Position = iu.PointToScreen(new Point(250, 40));
+                    typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(iu, new object[] { Message.Create(iu.Handle, 0x202, IntPtr.Zero, (IntPtr)(250 + (40 << 16))) });
                 }
                 finally { Ctrl(false); }
                 Assert.Equal(new Point(350, 140), Of<PageEditor>(mi).Canvas.IuList[0].Location);

@@ -328,6 +328,9 @@ namespace TorsaLix.Page
         {
             //load and show iu information
             Iu iu = null;
+            // Mono raises Click on the pressed widget at mouse-up wherever the pointer is (.NET only
+            // over it): after a Ctrl+drag copy it is over the ghost or another widget
+            if (canvas.GetChildAtPoint(canvas.PointToClient(MousePosition)) != sender) return;
             selectedIu = -1;
             if (canvas.GetChildAtPoint(canvas.PointToClient(MousePosition)) != null)
             {
