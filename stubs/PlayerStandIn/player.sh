@@ -43,8 +43,8 @@ ForceCommand internal-sftp
 Subsystem sftp internal-sftp
 CFG
 /usr/sbin/sshd -f "$base/sshd_config"
-nohup python3 -m http.server "$http" --bind 127.0.0.1 --directory "$www" >"$base/http.log" 2>&1 &
-echo $! > "$base/http.pid"
+# the subshell writes its own pid and becomes the server (exec), so stop ends the server itself
+(echo $BASHPID > "$base/http.pid"; exec nohup python3 -m http.server "$http" --bind 127.0.0.1 --directory "$www") >"$base/http.log" 2>&1 &
 for i in $(seq 50); do
     (exec 3<>/dev/tcp/127.0.0.1/$port && exec 3<>/dev/tcp/127.0.0.1/$http) 2>/dev/null && { echo "$root"; exit 0; }
     sleep 0.1
