@@ -5,83 +5,29 @@ using System.Windows.Forms;
 
 namespace TorsaLix
 {
-    /// <summary>Chooses which of the player's file folders (SSHFileList kinds) the manager shows.</summary>
-    public class FileMgrMenu : UserControl
-    {
-        private readonly RadioButton[] kindButtons = new RadioButton[SSHFileList.Kinds.Length];
-
-        public event Common.StringMsg KindSelected;
-
-        public string SelectedKind { get; private set; } = SSHFileList.Kinds[0];
-
-        public FileMgrMenu()
-        {
-            Dock = DockStyle.Fill;
-            string[] labels = { Properties.Resources.stringImageFile, Properties.Resources.stringVideoFile, Properties.Resources.stringPdfFile };
-            for (int i = 0; i < kindButtons.Length; i++)
-            {
-                string kind = SSHFileList.Kinds[i];
-                kindButtons[i] = new RadioButton { Name = kind, Text = labels[i], Checked = i == 0 };
-                kindButtons[i].SetBounds(10, 10 + i * 30, 220, 24);
-                kindButtons[i].CheckedChanged += (s, e) =>
-                {
-                    if (!((RadioButton)s).Checked) return;
-                    SelectedKind = kind;
-                    if (KindSelected != null) KindSelected(kind);
-                };
-                Controls.Add(kindButtons[i]);
-            }
-        }
-
-        public void Initialize(bool enabled)
-        {
-            Enabled = enabled;
-        }
-    }
-
     /// <summary>
     /// The player's files of the kind chosen in the menu, with their save time: upload a local
     /// file, rename (same extension; a name in use is refused) or delete one.
     /// </summary>
-    public class FileMgrEditor : UserControl
+    public partial class FileMgrEditor : UserControl
     {
         private FileMgrMenu menu;
-        private readonly ListView fileList = new ListView();
-        private readonly PictureBox previewBox = new PictureBox();
-        private readonly Button uploadBtn = new Button(), renameBtn = new Button(), deleteBtn = new Button(), refreshBtn = new Button();
         private bool pwdStatus = true;
 
         public FileMgrEditor()
         {
+            InitializeComponent();
             Dock = DockStyle.Fill;
-            fileList.Name = "fileList";
-            fileList.View = View.Details;
-            fileList.FullRowSelect = true;
-            fileList.MultiSelect = false;
-            fileList.HideSelection = false;
-            fileList.Columns.Add("File", 300);
-            fileList.Columns.Add("Saved", 160);
-            fileList.SetBounds(10, 10, 480, 500);
-            fileList.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;
-            fileList.SelectedIndexChanged += (s, e) => SelectionChanged();
-            previewBox.SetBounds(640, 10, 300, 220);
-            previewBox.SizeMode = PictureBoxSizeMode.Zoom;
-            previewBox.BorderStyle = BorderStyle.FixedSingle;
-            int y = 10;
-            foreach (var b in new[] { Tuple.Create(uploadBtn, "uploadBtn", "Upload", (EventHandler)UploadClick),
-                Tuple.Create(renameBtn, "renameBtn", "Rename", (EventHandler)RenameClick),
-                Tuple.Create(deleteBtn, "deleteBtn", "Delete", (EventHandler)DeleteClick),
-                Tuple.Create(refreshBtn, "refreshBtn", "Refresh", (EventHandler)((s, e) => ShowFiles(true))) })
-            {
-                b.Item1.Name = b.Item2;
-                b.Item1.Text = b.Item3;
-                b.Item1.SetBounds(500, y, 130, 26);
-                b.Item1.Click += b.Item4;
-                Controls.Add(b.Item1);
-                y += 32;
-            }
-            Controls.Add(fileList);
-            Controls.Add(previewBox);
+        }
+
+        private void FileListSelectedIndexChanged(object sender, EventArgs e)
+        {
+            SelectionChanged();
+        }
+
+        private void RefreshClick(object sender, EventArgs e)
+        {
+            ShowFiles(true);
         }
 
         public void Initialize(FileMgrMenu fileMgrMenu, bool enabled)
