@@ -1,5 +1,9 @@
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using TorsaLix;
@@ -28,7 +32,19 @@ namespace Suite.Tests.TorsaLix
 
         private static void Tab(MainInterface mi, int index) { Find<TabControl>(mi, "functionTab").SelectedIndex = index; Application.DoEvents(); }
 
-        private static void Click(Control root, string name) { Find<Button>(root, name).PerformClick(); }
+        /// <summary>Clicks a control where a user can: the window shows it whole (corners and centre), nothing over it.</summary>
+        private static void Click(Control root, string name)
+        {
+            Control c = Find<Control>(root, name);
+            foreach (Point q in new[] { new Point(1, 1), new Point(c.Width / 2, c.Height / 2), new Point(c.Width - 2, c.Height - 2) })
+            {
+                Control seen = root.FindForm(), next;
+                Point p = c.PointToScreen(q);
+                while ((next = seen.GetChildAtPoint(seen.PointToClient(p), GetChildAtPointSkip.Invisible)) != null) seen = next;
+                Assert.Same(c, seen);
+            }
+            if (c is Button b) b.PerformClick(); else InvokeClick(c);
+        }
 
 
         private static void InvokeClick(Control c) { typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(c, new object[] { System.EventArgs.Empty }); }
@@ -149,16 +165,56 @@ namespace Suite.Tests.TorsaLix
             {
                 Tab(mi, 2);
                 InvokeClick(Find<PreviewIcon>(mi, "weekdays"));
-                Find<CheckBox>(mi, "activeFlag").Checked = true;
+                Click(mi, "activeFlag");
                 Assert.Equal("weekdays.json", JToken.Parse(File.ReadAllText(player.Schedule("_active.json"))).ToString());
 
                 Click(mi, "openSchedBtn");
                 Find<DataGridView>(mi, "grid")[0, 8].Value = "lobby.json";
-                Find<Button>(Of<SchedulerEditor>(mi), "saveBtn").PerformClick();
+                Click(Of<SchedulerEditor>(mi), "saveBtn");
                 JToken cell = JObject.Parse(File.ReadAllText(player.Schedule("weekdays.json")))["days"][0]["schedule"][0];
                 Assert.Equal(8, (int)cell["hour"]);
                 Assert.Equal("lobby.json", (string)cell["campaign"]);
+                Click(Of<SchedulerEditor>(mi), "closeBtn");
+                Assert.False(mi.IsEditorOpen);
             }
+        }
+
+        [Fact]
+        public void ScheduleIconsRightClickMenuRenamesTheSchedule()
+        {
+            player.Put(player.Schedule("spare.json"), "{\"days\":[]}");
+            using (Form f = Start(out MainInterface mi))
+            {
+                Tab(mi, 2);
+                PreviewIcon icon = Find<PreviewIcon>(mi, "spare");
+                // a right-click as X11 delivers it: button down and up at (10, 10)
+                MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+                foreach (int msg in new[] { 0x204, 0x205 })
+                    wndProc.Invoke(icon, new object[] { Message.Create(icon.Handle, msg, System.IntPtr.Zero, (System.IntPtr)(10 + (10 << 16))) });
+                Application.DoEvents();
+                Assert.True(icon.ContextMenuStrip.Visible);
+                AnswerName("spare2");
+                icon.ContextMenuStrip.Items["renameMenuItem"].PerformClick();
+                Assert.True(File.Exists(player.Schedule("spare2.json")));
+            }
+        }
+
+        [Fact]
+        public void StandInStopEndsItsServers()
+        {
+            int ssh = FreePort(), http = FreePort();
+            Script("start", ssh, http);
+            Assert.True(Listening(http));
+            Script("stop", ssh, http);
+            Directory.Delete("/srv/torsalix-player/" + ssh, true);
+            for (int i = 0; i < 100 && (Listening(ssh) || Listening(http)); i++) Thread.Sleep(50);
+            Assert.False(Listening(ssh) || Listening(http));
+        }
+
+        private static bool Listening(int port)
+        {
+            try { using (new TcpClient("127.0.0.1", port)) return true; }
+            catch (SocketException) { return false; }
         }
 
         [Fact]
