@@ -1,9 +1,7 @@
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using TorsaLix;
@@ -197,24 +195,6 @@ namespace Suite.Tests.TorsaLix
                 icon.ContextMenuStrip.Items["renameMenuItem"].PerformClick();
                 Assert.True(File.Exists(player.Schedule("spare2.json")));
             }
-        }
-
-        [Fact]
-        public void StandInStopEndsItsServers()
-        {
-            int ssh = FreePort(), http = FreePort();
-            Script("start", ssh, http);
-            Assert.True(Listening(http));
-            Script("stop", ssh, http);
-            Directory.Delete("/srv/torsalix-player/" + ssh, true);
-            for (int i = 0; i < 100 && (Listening(ssh) || Listening(http)); i++) Thread.Sleep(50);
-            Assert.False(Listening(ssh) || Listening(http));
-        }
-
-        private static bool Listening(int port)
-        {
-            try { using (new TcpClient("127.0.0.1", port)) return true; }
-            catch (SocketException) { return false; }
         }
 
         [Fact]

@@ -25,7 +25,7 @@ namespace Suite.Tests.TorsaLix
             Www = "/srv/torsalix-player/" + SshPort + "/root/var/www/html";
             Directory.CreateDirectory(Www + "/player/config/campaign");
             Directory.CreateDirectory(Www + "/player/config/scheduler");
-            Script("start", SshPort, HttpPort);
+            Script("start");
             // the program's local copies (ApplicationData/Garnovik) go to a folder of this run
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "torsalix-" + SshPort));
             global::TorsaLix.Config.ipAddress = "127.0.0.1";
@@ -47,20 +47,20 @@ namespace Suite.Tests.TorsaLix
 
         public void Dispose()
         {
-            Script("stop", SshPort, HttpPort);
+            Script("stop");
             Directory.Delete("/srv/torsalix-player/" + SshPort, true);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configHome);
         }
 
-        public static void Script(string cmd, int sshPort, int httpPort)
+        private void Script(string cmd)
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "stubs/PlayerStandIn/player.sh"))) dir = Path.GetDirectoryName(dir);
-            using (Process p = Process.Start(new ProcessStartInfo("bash", "stubs/PlayerStandIn/player.sh " + cmd + " " + sshPort + " " + httpPort) { WorkingDirectory = dir, UseShellExecute = false }))
+            using (Process p = Process.Start(new ProcessStartInfo("bash", "stubs/PlayerStandIn/player.sh " + cmd + " " + SshPort + " " + HttpPort) { WorkingDirectory = dir, UseShellExecute = false }))
                 p.WaitForExit();
         }
 
-        public static int FreePort()
+        private static int FreePort()
         {
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
