@@ -276,7 +276,7 @@ namespace BeltaDex.TcpConnect
             // a server link may be open from here on (ChangeServer's too): Disconnect closes it
             isConnected = true;
             bool selected = false;
-            RemoteConnect remote = new RemoteConnect { IsServerConn = true, StartPosition = FormStartPosition.CenterParent };
+            RemoteConnect remote = new RemoteConnect { IsServerConn = true, StartPosition = FormStartPosition.CenterScreen };
             remote.ServerConnectEvent += lost => selected = !lost && remote.DevList != null;
             remote.ShowDialog(this);
             remote.Dispose();
