@@ -161,6 +161,26 @@ namespace Suite.Tests.BeltaDex
             if (failure != null) throw new Exception("a step failed", failure);
         }
 
+        /// <summary>Runs the test with the relay server's address and the unit's user with this password, then puts the settings back.</summary>
+        protected void WithCloud(string address, string password, Action test)
+        {
+            string server = Settings.Default.CloudAddress, user = Settings.Default.CloudUsername, saved = Settings.Default.CloudPassword;
+            Settings.Default.CloudAddress = address;
+            Settings.Default.CloudUsername = unit.User;
+            Settings.Default.CloudPassword = password;
+            try
+            {
+                test();
+            }
+            finally
+            {
+                Settings.Default.CloudAddress = server;
+                Settings.Default.CloudUsername = user;
+                Settings.Default.CloudPassword = saved;
+                Settings.Default.Save();
+            }
+        }
+
         protected bool Built() => InputTabs.TabCount == 3 && Get<Thread>("SecondaryThread")?.IsAlive == true;
 
         protected void Menu(string item) => Get<ToolStripMenuItem>(item).PerformClick();
@@ -226,11 +246,7 @@ namespace Suite.Tests.BeltaDex
         [Fact]
         public void TheRelayServerLogsInListsSelectsAndSwitchesTheUnit()
         {
-            string server = Settings.Default.CloudAddress, user = Settings.Default.CloudUsername, password = Settings.Default.CloudPassword;
-            Settings.Default.CloudAddress = "127.0.0.1:" + unit.RelayPort;
-            Settings.Default.CloudUsername = unit.User;
-            Settings.Default.CloudPassword = unit.Password;
-            try
+            WithCloud("127.0.0.1:" + unit.RelayPort, unit.Password, () =>
             {
                 Action<Form> select = f =>
                 {
@@ -251,14 +267,7 @@ namespace Suite.Tests.BeltaDex
                 Menu("switchSubMenuItem");
                 Assert.True(StepsDone(() => Get<InSetTer[]>("inSetTer") != before && Built()));
                 Assert.True(Manager.IsRemoteConnection);
-            }
-            finally
-            {
-                Settings.Default.CloudAddress = server;
-                Settings.Default.CloudUsername = user;
-                Settings.Default.CloudPassword = password;
-                Settings.Default.Save();
-            }
+            });
         }
 
         [Fact]
@@ -302,11 +311,7 @@ namespace Suite.Tests.BeltaDex
         [Fact]
         public void AtStartTheRelayLoginGoesToTheServerSetAndRefusesAWrongPassword()
         {
-            string server = Settings.Default.CloudAddress, user = Settings.Default.CloudUsername, password = Settings.Default.CloudPassword;
-            Settings.Default.CloudAddress = "127.0.0.1:1";
-            Settings.Default.CloudUsername = unit.User;
-            Settings.Default.CloudPassword = "wrong";
-            try
+            WithCloud("127.0.0.1:1", "wrong", () =>
             {
                 // no answer from the server set: the login's Change server moves to the stand-in's
                 Start(("TcpManager", f => Click(f, "remoteButton")), Popup(),
@@ -319,14 +324,7 @@ namespace Suite.Tests.BeltaDex
                 Assert.True(Manager.IsRemoteConnection);
                 Assert.Equal("No answer from 127.0.0.1:1.", messages[0]);
                 Assert.Contains(Resources.CloudAccountError, messages[1]);
-            }
-            finally
-            {
-                Settings.Default.CloudAddress = server;
-                Settings.Default.CloudUsername = user;
-                Settings.Default.CloudPassword = password;
-                Settings.Default.Save();
-            }
+            });
         }
 
         [Fact]
