@@ -308,6 +308,29 @@ namespace Suite.Tests.BeltaDex
             Assert.True(StepsDone(Built));
         }
 
+        [Theory]
+        [InlineData("closed")]
+        [InlineData("no unit")]
+        public void ALostLinkAfterRemoteDevicesHasClosedBringsBackTheDialog(string how)
+        {
+            WithCloud("127.0.0.1:" + unit.RelayPort, unit.Password, () =>
+            {
+                var remote = how == "closed"
+                    ? new[] { ("ServerLogin", f => Click(f, "connButton")), ("RemoteConnect", (Action<Form>)(f => f.Close())) }
+                    // a server that does not answer, Cancel, then Connect: the login ends without a unit
+                    : new[] { ("ServerLogin", f => Click(f, "setServer")),
+                              ("ChangeServer", (Action<Form>)(f => { Find<TextBox>(f, "addrBox").Text = "127.0.0.1:1"; Click(f, "okButton"); })), Popup(),
+                              ("ChangeServer", f => Click(f, "cancButton")), ("ServerLogin", f => Click(f, "connButton")) };
+                Start(new[] { ("TcpManager", (Action<Form>)(f => Click(f, "remoteButton"))) }.Concat(remote).Concat(new[] { Type("127.0.0.1") }).ToArray());
+                Assert.True(StepsDone(Built));
+                // no "Connecting" window stays behind the connects
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Visible && f.GetType().Name == "PopupMessage");
+                unit.Stop();
+                Assert.True(Pump(() => Manager.Visible));
+                Assert.True(form.Visible);
+            });
+        }
+
         [Fact]
         public void AtStartTheRelayLoginGoesToTheServerSetAndRefusesAWrongPassword()
         {

@@ -96,9 +96,10 @@ namespace BeltaDex.TcpConnect
             login = new ServerLogin {StartPosition = FormStartPosition.CenterParent};
             login.LoginOkEvent += ActionAfterLogin;
             login.AbortLoginEvent += LoginInterrupted;
-            // The TCP layer event is static, so this handler stays attached after the form closes
-            // unless removed. SelectButtonClicked and LoginInterrupted remove it.
+            // The TCP layer event is static: the handler is removed when the form closes, whichever
+            // way it closes.
             TcpCom.LostConnectionEvent += LostConnHandler;
+            FormClosed += (s, e) => TcpCom.LostConnectionEvent -= LostConnHandler;
         }
 
         #region THREAD

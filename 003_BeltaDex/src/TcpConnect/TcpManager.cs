@@ -111,7 +111,7 @@ namespace BeltaDex.TcpConnect
             popup.Show();
             popup.Update();
             isConnected = new TcpCom().Connect(address, DevicePort);
-            popup.Close();
+            popup.Dispose();
             if (!isConnected)
             {
                 ShowMessage(string.Format(resources.GetString("msgNoAnswer"), address));
@@ -258,7 +258,7 @@ namespace BeltaDex.TcpConnect
             popup.Show();
             popup.Update();
             bool connected = new TcpCom().Connect(server[0], port);
-            popup.Close();
+            popup.Dispose();
             if (!connected)
                 ShowMessage(string.Format(new ComponentResourceManager(typeof(TcpManager)).GetString("msgNoAnswer"), Settings.Default.CloudAddress));
             return connected;
