@@ -52,6 +52,7 @@ namespace Suite.Tests.BeltaDex
         public void TabsAndDialogsHoldTheirControls()
         {
             StartFull(3);
+            AssertInside(Get<Control>("topLayout"));                        // the summary's values
             Show(InputTabs, 0);                                             // the level bars beside their labels
             Show(OutputTabs, 1);                                            // CAM: the monitor's Open/Close
             Control cam = OutputTabs.TabPages[1];
@@ -78,6 +79,22 @@ namespace Suite.Tests.BeltaDex
     }
 
     [Collection("Device")]
+    public class MutingServerLayoutTests : LayoutHarness
+    {
+        public MutingServerLayoutTests() : base("9.00") { }
+
+        [Fact]
+        public void TheSummaryHoldsItsClockWithoutTheTemperature()
+        {
+            Start(Type("127.0.0.1"));
+            Assert.True(StepsDone(() => Get<Control>("sumContainer").Visible));
+            Application.DoEvents();
+            AssertInside(Get<Control>("topLayout"));
+            Assert.False(Find<Label>(form, "tempLabel").Visible);
+        }
+    }
+
+    [Collection("Device")]
     public class IpOutputUnitLayoutTests : LayoutHarness
     {
         public IpOutputUnitLayoutTests() : base("3.00") { }
@@ -88,6 +105,21 @@ namespace Suite.Tests.BeltaDex
             StartFull(3);
             Show(OutputTabs, 0);                                            // 8 streams a page: Edit services, Remove
             Show(OutputTabs, 2);                                            // each stream's row and Apply, SAP, VLAN
+
+            // a stream switched on refreshes the service lists while their page is hidden: shown
+            // again, a list keeps its heading row (grey) above its rows (white)
+            Control stream = Find<Control>(OutputTabs.TabPages[2], "outSetIPChannel3");
+            Find<CheckBox>(stream, "enableBox").Checked = true;
+            Click(stream, "applyButton");
+            Show(OutputTabs, 0);
+            ListView list = Find<ListView>(OutputTabs.TabPages[0], "serList");
+            form.Update();
+            using (var shot = new Bitmap(1, 1))
+            {
+                using (Graphics g = Graphics.FromImage(shot))
+                    g.CopyFromScreen(list.PointToScreen(new Point(list.ClientSize.Width - 10, 8)), Point.Empty, shot.Size);
+                Assert.NotEqual(Color.White.ToArgb(), shot.GetPixel(0, 0).ToArgb());
+            }
         }
     }
 }

@@ -87,11 +87,15 @@ namespace Suite.Tests.BeltaDex
             {
                 Dialogs.Find<ComboBox>(f, "mod_combobox").SelectedIndex = 1;
                 Dialogs.Find<NumericUpDown>(f, "att_value").Value = 5;
+                // the cell ID's value is editable once Enabled is ticked
+                Dialogs.Find<CheckBox>(f, "cellid_enable").Checked = true;
+                Assert.True(Dialogs.Find<NumericUpDown>(f, "id_value").Enabled);
+                Dialogs.Find<NumericUpDown>(f, "id_value").Value = 1234;
                 Dialogs.Find<Button>(f, "okButton").PerformClick();
             });
             Dialogs.Find<Button>(rf, "editButton").PerformClick();
             string[] set = Output(0, 11);
-            Assert.Equal(new[] { "474000", "3", "1", "5" }, new[] { set[1], set[2], set[4], set[10] });
+            Assert.Equal(new[] { "474000", "3", "1", "1", "1234", "5" }, new[] { set[1], set[2], set[4], set[7], set[8], set[10] });
             Assert.Equal("5 dB", Dialogs.Find<Label>(rf, "attValue").Text);
         }
 
@@ -156,7 +160,9 @@ namespace Suite.Tests.BeltaDex
             Assert.True(Command.ExecuteCommand(get));
             Assert.Equal(new[] { "1", "239.20.0.3", "5002" }, new[] { get.Enable, get.Dest_ip, get.Src_port });
             Assert.False(ip.EditInProgress);
+            // switched on with a new address: the stream count and the address are both told
             Assert.Equal(new byte[] { 5 }, counts);
+            Assert.StartsWith("1, UDP, 239.20.0.3,", addresses[2]);
 
             Dialogs.Find<ComboBox>(ip, "streamNumber").SelectedIndex = 5;
             var program = new GetProgram(0);

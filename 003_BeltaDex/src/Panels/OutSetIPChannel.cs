@@ -19,7 +19,7 @@ namespace BeltaDex.Panels
     {
         /// <summary>
         /// Raised after an applied change: 0 when the stream was switched on or off (the output
-        /// lists are rebuilt), 1 when only its destination changed.
+        /// lists are rebuilt), then 1 (the addresses).
         /// </summary>
         public event Common.Common.NotifyFromToChannel addrVariation;
 
@@ -126,8 +126,9 @@ namespace BeltaDex.Panels
                 return;
             }
             UpdateValues();
-            if (addrVariation != null)
-                addrVariation(stateChanged ? 0 : 1);
+            if (stateChanged)
+                addrVariation?.Invoke(0);
+            addrVariation?.Invoke(1);
         }
 
         private void InitializeComponent()

@@ -443,6 +443,20 @@ namespace BeltaDex.Panels
         internal int Channel { get; set; }
         internal byte OutType { get; set; }
 
+        /// <summary>
+        /// Laid out again when shown: under Mono a list refreshed while hidden (another tab shown)
+        /// came back with its rows above its heading row.
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible)
+            {
+                BeginUpdate();
+                EndUpdate();
+            }
+        }
+
         protected override void OnDragEnter(DragEventArgs e)
         {
             e.Effect = (e.AllowedEffect & DragDropEffects.Copy) != 0 ? DragDropEffects.Copy : e.AllowedEffect & DragDropEffects.Move;
