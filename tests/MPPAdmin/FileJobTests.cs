@@ -313,6 +313,30 @@ namespace Suite.Tests.MPPAdmin
             Assert.Empty(dialogs.Errors);
         }
 
+        [Fact]
+        public void ADeletedPlaylistsNameOpensAnEmptyPlaylist()
+        {
+            Field<TabControl>(ui, "functionTab").SelectedIndex = 1;
+            PlaylistTab tab = Field<PlaylistTab>(ui, "plistCtrl");
+            Func<PlaylistEdit> newEvening = () =>
+            {
+                Field<TextBox>(tab, "nameBox").Text = "evening";
+                ((Button)tab.Controls.Find("newBtn", true).Single()).PerformClick();
+                return Field<PlaylistEdit>(tab, "editor");
+            };
+            PlaylistEdit editor = newEvening();
+            Drop(editor, Field<FileList>(editor, "fileList").Controls.Find("demo.ts", true).Single(), Point.Empty);
+            Field<Button>(editor, "saveBtn").PerformClick();
+            Assert.True(Pump(() => editor.IsDisposed));
+            Field<ListBox>(tab, "plistBox").SelectedItem = "evening.json";
+            dialogs.Expect<Form>(box => box.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick());
+            ((Button)tab.Controls.Find("delBtn", true).Single()).PerformClick();
+
+            Assert.False(File.Exists(OnUnit(4, "evening.json")));
+            Assert.Empty(Field<FlowLayoutPanel>(newEvening(), "playlist").Controls);
+            Assert.Empty(dialogs.Errors);
+        }
+
         /// <summary>a right click as the control gets it (WM_CONTEXTMENU): it opens its context menu</summary>
         static void RightClick(Control c)
         {

@@ -10,6 +10,7 @@ using BrariLio.TcpConnect;
 using MPPAdmin;
 using MPPAdmin.Common;
 using MPPAdmin.Components;
+using MPPAdmin.Components.Files;
 using MPPAdmin.Tabs;
 using Suite.Tests.Support;
 using Xunit;
@@ -94,6 +95,23 @@ namespace Suite.Tests.MPPAdmin
             Assert.Equal(new object[] { 1, 7, "News", 1, 1 }, new object[] { held.enable, held.lcn, held.name, held.mode, held.program });
             SchedulerEvent ev = Common.GetSchedulerConfigFile(1).days[0].Single();
             Assert.Equal(new[] { "08:00", "12:00", "/video/demo.ts" }, new[] { ev.start, ev.end, ev.source });
+        }
+
+        [Fact]
+        public void ProgramEditorTellsOfASourceMissingOnTheUnitOnly()
+        {
+            Func<int, bool[]> notFound = ch =>
+            {
+                Find<Button>(ui, "editBtn" + ch).PerformClick();
+                SingleFileSelector files = Field<SingleFileSelector>(Field<ProgSetSubTab>(ui, "progSetCtrl"), "fileSelector");
+                Assert.True(files.Visible);
+                return new[] { Field<Label>(files, "noFileLabel").Visible, Field<PictureBox>(files, "noFileIcon").Visible };
+            };
+            // channel 2 has no source, channel 1 plays /video/demo.ts
+            Assert.Equal(new[] { false, false }, notFound(1));
+            Assert.Equal(new[] { false, false }, notFound(0));
+            System.IO.File.Delete(System.IO.Path.Combine(unit.Folder, "video", "demo.ts"));
+            Assert.Equal(new[] { true, true }, notFound(0));
         }
 
         [Fact]

@@ -91,7 +91,8 @@ namespace MPPAdmin.Tabs
             if (plistBox.SelectedItem == null || MessageBox.Show(Properties.Resources.ConfirmOperationMsg, Properties.Resources.CaptionConfirm, MessageBoxButtons.OKCancel) != DialogResult.OK)
                 return;
             FileDelete cmd = new FileDelete() { FileName = (string)plistBox.SelectedItem, FileType = ((int)Params.FT.PLAYLIST).ToString() };
-            Command.ExecuteCommand(cmd);
+            if (Command.ExecuteCommand(cmd))
+                System.IO.File.Delete(System.IO.Path.Combine(Config.plistFolder, cmd.FileName));
             UpdateValues();
         }
     }
