@@ -84,8 +84,9 @@ namespace Suite.Tests.BeltaDex
         }
 
         /// <summary>
-        /// Runs the steps in order: each waits for a visible form of the type named (a message box
-        /// is "MessageBoxForm", a PopupMessage one with its OK button), then acts on it.
+        /// Runs the steps in order: each waits for a visible form of the type named that the user
+        /// can reach, not one under a modal dialog (a message box is "MessageBoxForm", a
+        /// PopupMessage one with its OK button), then acts on it.
         /// </summary>
         protected void Steps(params (string form, Action<Form> act)[] steps)
         {
@@ -94,7 +95,7 @@ namespace Suite.Tests.BeltaDex
             timer.Tick += (s, e) =>
             {
                 if (queue.Count == 0) { timer.Dispose(); return; }
-                Form found = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == queue.Peek().form
+                Form found = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Enabled && f.GetType().Name == queue.Peek().form
                     && (f.GetType().Name != "PopupMessage" || Find<Button>(f, "okButton").Visible));
                 if (found == null) return;
                 Action<Form> act = queue.Dequeue().act;
