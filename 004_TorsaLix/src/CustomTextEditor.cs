@@ -26,6 +26,9 @@ namespace TorsaLix
 
         public CustomTextEditor()
         {
+            // the size the controls below fill, before they are added: from the default 150x150 the text
+            // box's anchors made it 490 px wide in the 320 px editor, its centred text drawn past the edge
+            Size = new Size(320, 158);
             familyBox.Name = "familyBox";
             familyBox.Items.AddRange(families);
             familyBox.SetBounds(0, 0, 150, 22);

@@ -30,7 +30,7 @@ namespace Suite.Tests.BeltaDex
             AssertInside(tabs.TabPages[page]);
         }
 
-        protected static void AssertInside(Control parent)
+        internal static void AssertInside(Control parent)
         {
             Rectangle area = parent.ClientRectangle;
             bool scrolls = parent is ScrollableControl s && s.AutoScroll;

@@ -157,11 +157,19 @@ namespace Suite.Tests.TorsaLix
             PutFile("files/images/poster.png", Png(Color.Red, 40, 30));
             var edits = new Dictionary<string, Action<Form>>
             {
-                ["contentBox"] = d => { PickFile(d, "cmdNew", "poster.png"); Find<TextBox>(d, "txtTitle").Text = "Offers"; },
+                ["contentBox"] = d =>
+                {
+                    Suite.Tests.BeltaDex.LayoutHarness.AssertInside(d);         // the description whole, clear of the Look group
+                    Label descr = Find<Label>(d, "lblDescription");
+                    Assert.False(descr.Bounds.IntersectsWith(Find<Control>(d, "lookGroupBox").Bounds));
+                    Assert.True(TextRenderer.MeasureText(descr.Text, descr.Font, new Size(descr.Width, 1000), TextFormatFlags.WordBreak).Height <= descr.Height);
+                    PickFile(d, "cmdNew", "poster.png"); Find<TextBox>(d, "txtTitle").Text = "Offers";
+                },
                 ["dailymotionPlayer"] = d => Find<TextBox>(d, "txtLink").Text = web + "dailymotion.com/video/x8abcde",
                 ["fixedImg"] = d => Find<TextBox>(d, "srcBox").Text = "poster.png",
                 ["fixedText"] = d =>
                 {
+                    Suite.Tests.BeltaDex.LayoutHarness.AssertInside(d);         // the text box inside the text editor
                     Find<TextBox>(d, "textBox").Text = "Hello" + Environment.NewLine + "world";
                     Find<CheckBox>(d, "boldBtn").Checked = true;
                     Find<RadioButton>(d, "centerBtn").Checked = true;

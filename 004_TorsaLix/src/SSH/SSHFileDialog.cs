@@ -28,7 +28,7 @@ namespace TorsaLix
             Icon = Properties.Resources.logo_ico;
             ClientSize = new Size(preview ? 520 : 280, 330);
             FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
+            StartPosition = FormStartPosition.CenterScreen;
             MaximizeBox = MinimizeBox = false;
             fileList.Name = "fileList";
             fileList.SetBounds(10, 10, 260, 270);
