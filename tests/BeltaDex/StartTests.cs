@@ -310,19 +310,26 @@ namespace Suite.Tests.BeltaDex
         }
 
         [Theory]
+        [InlineData("select")]
+        [InlineData("exit")]
         [InlineData("closed")]
         [InlineData("no unit")]
         public void ALostLinkAfterRemoteDevicesHasClosedBringsBackTheDialog(string how)
         {
             WithCloud("127.0.0.1:" + unit.RelayPort, unit.Password, () =>
             {
-                var remote = how == "closed"
-                    ? new[] { ("ServerLogin", f => Click(f, "connButton")), ("RemoteConnect", (Action<Form>)(f => f.Close())) }
+                (string, Action<Form>) login = ("ServerLogin", f => Click(f, "connButton"));
+                var ways = new Dictionary<string, (string, Action<Form>)[]>
+                {
+                    ["select"] = new (string, Action<Form>)[] { login, ("RemoteConnect", f => { Find<ListView>(f, "deviceList").Items[0].Selected = true; Click(f, "selectButton"); }) },
+                    ["exit"] = new (string, Action<Form>)[] { login, ("RemoteConnect", f => Click(f, "exitButton")), Type("127.0.0.1") },
+                    ["closed"] = new (string, Action<Form>)[] { login, ("RemoteConnect", f => f.Close()), Type("127.0.0.1") },
                     // a server that does not answer, Cancel, then Connect: the login ends without a unit
-                    : new[] { ("ServerLogin", f => Click(f, "setServer")),
-                              ("ChangeServer", (Action<Form>)(f => { Find<TextBox>(f, "addrBox").Text = "127.0.0.1:1"; Click(f, "okButton"); })), Popup(),
-                              ("ChangeServer", f => Click(f, "cancButton")), ("ServerLogin", f => Click(f, "connButton")) };
-                Start(new[] { ("TcpManager", (Action<Form>)(f => Click(f, "remoteButton"))) }.Concat(remote).Concat(new[] { Type("127.0.0.1") }).ToArray());
+                    ["no unit"] = new (string, Action<Form>)[] { ("ServerLogin", f => Click(f, "setServer")),
+                        ("ChangeServer", f => { Find<TextBox>(f, "addrBox").Text = "127.0.0.1:1"; Click(f, "okButton"); }), Popup(),
+                        ("ChangeServer", f => Click(f, "cancButton")), login, Type("127.0.0.1") },
+                };
+                Start(new (string, Action<Form>)[] { ("TcpManager", f => Click(f, "remoteButton")) }.Concat(ways[how]).ToArray());
                 Assert.True(StepsDone(Built));
                 // no "Connecting" window stays behind the connects
                 Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Visible && f.GetType().Name == "PopupMessage");
