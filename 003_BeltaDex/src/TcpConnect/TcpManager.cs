@@ -107,11 +107,7 @@ namespace BeltaDex.TcpConnect
 
         private bool Connect(string address)
         {
-            PopupMessage popup = new PopupMessage(true, Resources.msgConnectInProgress) { StartPosition = FormStartPosition.CenterScreen };
-            popup.Show();
-            popup.Update();
-            isConnected = new TcpCom().Connect(address, DevicePort);
-            popup.Dispose();
+            isConnected = ConnectShowingProgress(address, DevicePort);
             if (!isConnected)
             {
                 ShowMessage(string.Format(resources.GetString("msgNoAnswer"), address));
@@ -120,6 +116,20 @@ namespace BeltaDex.TcpConnect
             isRemote = false;
             ipAddress = address;
             return true;
+        }
+
+        /// <summary>
+        /// Connects while the "Connecting" popup shows; the popup is disposed rather than closed, as
+        /// Mono drops a close while a modal dialog is the active form.
+        /// </summary>
+        private static bool ConnectShowingProgress(string host, int port)
+        {
+            PopupMessage popup = new PopupMessage(true, Resources.msgConnectInProgress) { StartPosition = FormStartPosition.CenterScreen };
+            popup.Show();
+            popup.Update();
+            bool connected = new TcpCom().Connect(host, port);
+            popup.Dispose();
+            return connected;
         }
 
         private static void ShowMessage(string text)
@@ -254,11 +264,7 @@ namespace BeltaDex.TcpConnect
         {
             string[] server = Settings.Default.CloudAddress.Trim().Split(':');
             int port = server.Length > 1 && int.TryParse(server[1], out int p) ? p : UnitConfig.serverPort;
-            PopupMessage popup = new PopupMessage(true, Resources.msgConnectInProgress) { StartPosition = FormStartPosition.CenterScreen };
-            popup.Show();
-            popup.Update();
-            bool connected = new TcpCom().Connect(server[0], port);
-            popup.Dispose();
+            bool connected = ConnectShowingProgress(server[0], port);
             if (!connected)
                 ShowMessage(string.Format(new ComponentResourceManager(typeof(TcpManager)).GetString("msgNoAnswer"), Settings.Default.CloudAddress));
             return connected;
