@@ -30,6 +30,10 @@ namespace Suite.Tests.BeltaDex
             AssertInside(tabs.TabPages[page]);
         }
 
+        /// <summary>The lines a label's text breaks into fit its height.</summary>
+        internal static void AssertTextWhole(Label label) =>
+            Assert.True(TextRenderer.MeasureText(label.Text, label.Font, new Size(label.Width, 1000), TextFormatFlags.WordBreak).Height <= label.Height, label.Name + " cut");
+
         internal static void AssertInside(Control parent)
         {
             Rectangle area = parent.ClientRectangle;
@@ -61,8 +65,7 @@ namespace Suite.Tests.BeltaDex
             Steps(("DeviceInfoPanel", f =>
             {
                 AssertInside(f);
-                Label descr = Find<Label>(f, "descrLabel");             // the lines the description breaks into
-                Assert.True(TextRenderer.MeasureText(descr.Text, descr.Font, new Size(descr.Width, 1000), TextFormatFlags.WordBreak).Height <= descr.Height);
+                AssertTextWhole(Find<Label>(f, "descrLabel"));
                 f.Close();
             }));
             Menu("deviceSubMenuItem");

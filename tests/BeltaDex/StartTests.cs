@@ -135,6 +135,9 @@ namespace Suite.Tests.BeltaDex
             f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
         });
 
+        /// <summary>Remote devices: the first unit that the relay server lists is selected.</summary>
+        protected static (string, Action<Form>) SelectFirstUnit() => ("RemoteConnect", f => { Find<ListView>(f, "deviceList").Items[0].Selected = true; Click(f, "selectButton"); });
+
         protected static (string, Action<Form>) Type(string address) => ("TcpManager", f => { Find<TextBox>(f, "addrBox").Text = address; Click(f, "connButton"); });
 
         protected TabControl InputTabs => Get<TabControl>("inputTabGroup");
@@ -321,7 +324,7 @@ namespace Suite.Tests.BeltaDex
                 (string, Action<Form>) login = ("ServerLogin", f => Click(f, "connButton"));
                 var ways = new Dictionary<string, (string, Action<Form>)[]>
                 {
-                    ["select"] = new (string, Action<Form>)[] { login, ("RemoteConnect", f => { Find<ListView>(f, "deviceList").Items[0].Selected = true; Click(f, "selectButton"); }) },
+                    ["select"] = new (string, Action<Form>)[] { login, SelectFirstUnit() },
                     ["exit"] = new (string, Action<Form>)[] { login, ("RemoteConnect", f => Click(f, "exitButton")), Type("127.0.0.1") },
                     ["closed"] = new (string, Action<Form>)[] { login, ("RemoteConnect", f => f.Close()), Type("127.0.0.1") },
                     // a server that does not answer, Cancel, then Connect: the login ends without a unit
@@ -350,7 +353,7 @@ namespace Suite.Tests.BeltaDex
                       ("ChangeServer", f => { Find<TextBox>(f, "addrBox").Text = "127.0.0.1:" + unit.RelayPort; Click(f, "okButton"); }),
                       ("ServerLogin", f => Click(f, "connButton")), Answer("OK"),
                       ("ServerLogin", f => { Find<TextBox>(f, "pwBox").Text = unit.Password; Click(f, "connButton"); }),
-                      ("RemoteConnect", f => { Find<ListView>(f, "deviceList").Items[0].Selected = true; Click(f, "selectButton"); }));
+                      SelectFirstUnit());
                 Assert.True(StepsDone(Built));
                 Assert.True(Manager.IsRemoteConnection);
                 Assert.Equal("No answer from 127.0.0.1:1.", messages[0]);

@@ -162,7 +162,7 @@ namespace Suite.Tests.TorsaLix
                     Suite.Tests.BeltaDex.LayoutHarness.AssertInside(d);         // the description whole, clear of the Look group
                     Label descr = Find<Label>(d, "lblDescription");
                     Assert.False(descr.Bounds.IntersectsWith(Find<Control>(d, "lookGroupBox").Bounds));
-                    Assert.True(TextRenderer.MeasureText(descr.Text, descr.Font, new Size(descr.Width, 1000), TextFormatFlags.WordBreak).Height <= descr.Height);
+                    Suite.Tests.BeltaDex.LayoutHarness.AssertTextWhole(descr);
                     PickFile(d, "cmdNew", "poster.png"); Find<TextBox>(d, "txtTitle").Text = "Offers";
                 },
                 ["dailymotionPlayer"] = d => Find<TextBox>(d, "txtLink").Text = web + "dailymotion.com/video/x8abcde",
