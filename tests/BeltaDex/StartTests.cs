@@ -85,19 +85,36 @@ namespace Suite.Tests.BeltaDex
 
         /// <summary>
         /// Runs the steps in order: each waits for a visible form of the type named that the user
-        /// can reach, not one under a modal dialog (a message box is "MessageBoxForm", a
-        /// PopupMessage one with its OK button), then acts on it.
+        /// can reach, not one under a modal dialog: no form opened after it is still in its modal
+        /// loop, closed or not (a message box is "MessageBoxForm", a PopupMessage one with its OK
+        /// button), then acts on it.
         /// </summary>
         protected void Steps(params (string form, Action<Form> act)[] steps)
         {
             var queue = new Queue<(string form, Action<Form> act)>(steps);
             var timer = new Timer { Interval = 100 };
+            Stopwatch waiting = Stopwatch.StartNew();
+            void Fail(Exception ex)
+            {
+                failure = failure ?? ex;
+                queue.Clear();
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !(f is MainForm)).Reverse().ToList())
+                    f.Close();
+            }
             timer.Tick += (s, e) =>
             {
                 if (queue.Count == 0) { timer.Dispose(); return; }
-                Form found = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Enabled && f.GetType().Name == queue.Peek().form
-                    && (f.GetType().Name != "PopupMessage" || Find<Button>(f, "okButton").Visible));
-                if (found == null) return;
+                List<Form> open = Application.OpenForms.Cast<Form>().ToList();
+                Form found = open.FirstOrDefault(f => f.Visible && f.Enabled && f.GetType().Name == queue.Peek().form
+                    && (f.GetType().Name != "PopupMessage" || Find<Button>(f, "okButton").Visible)
+                    && !open.Skip(open.IndexOf(f) + 1).Any(g => g.Modal));
+                if (found == null)
+                {
+                    // a modal loop that never ends holds StepsDone too: the step fails instead
+                    if (waiting.ElapsedMilliseconds > 20000) Fail(new TimeoutException("no " + queue.Peek().form + " to reach"));
+                    return;
+                }
+                waiting.Restart();
                 Action<Form> act = queue.Dequeue().act;
                 // posted, so that a modal loop it opens does not hold this tick (Mono runs no tick inside another)
                 found.BeginInvoke(new Action(() =>
@@ -108,10 +125,7 @@ namespace Suite.Tests.BeltaDex
                     }
                     catch (Exception ex)
                     {
-                        failure = failure ?? ex;
-                        queue.Clear();
-                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !(f is MainForm)).Reverse().ToList())
-                            f.Close();
+                        Fail(ex);
                     }
                 }));
             };
@@ -182,6 +196,31 @@ namespace Suite.Tests.BeltaDex
                 Settings.Default.CloudUsername = user;
                 Settings.Default.CloudPassword = saved;
                 Settings.Default.Save();
+            }
+        }
+
+        /// <summary>
+        /// Runs the test with a window manager (openbox) on the test's display, as on a user's
+        /// desktop: only under one has Mono an active form, and a close it drops while another
+        /// modal form is active.
+        /// </summary>
+        protected static void UnderWindowManager(Action test)
+        {
+            string started = System.IO.Path.GetTempFileName();
+            System.IO.File.Delete(started);
+            using (Process wm = Process.Start(new ProcessStartInfo("openbox", "--startup \"touch " + started + "\"") { UseShellExecute = false }))
+            {
+                try
+                {
+                    Assert.True(Pump(() => System.IO.File.Exists(started)));
+                    test();
+                }
+                finally
+                {
+                    wm.Kill();
+                    wm.WaitForExit();
+                    System.IO.File.Delete(started);
+                }
             }
         }
 
@@ -340,6 +379,17 @@ namespace Suite.Tests.BeltaDex
                 Assert.True(Pump(() => Manager.Visible));
                 Assert.True(form.Visible);
             });
+        }
+
+        [Fact]
+        public void CancelInTheRelayLoginEndsRemoteDevicesAndGivesBackTheConnectionDialog()
+        {
+            WithCloud("127.0.0.1:" + unit.RelayPort, unit.Password, () => UnderWindowManager(() =>
+            {
+                Start(("TcpManager", f => Click(f, "remoteButton")), ("ServerLogin", f => Click(f, "cancButton")), Type("127.0.0.1"));
+                Assert.True(StepsDone(Built));
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is RemoteConnect);
+            }));
         }
 
         [Fact]

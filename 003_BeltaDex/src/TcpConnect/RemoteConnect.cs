@@ -461,7 +461,9 @@ namespace BeltaDex.TcpConnect
             ServerAbortEvent?.Invoke();
 
             TcpCom.LostConnectionEvent -= LostConnHandler;
-            Close();
+            // Ends this modal form also from the login's cancel, while the login is still the active
+            // form: Mono drops a Close() then.
+            DialogResult = DialogResult.Cancel;
         }
 
         /// <summary>
