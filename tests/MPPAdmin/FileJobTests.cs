@@ -314,6 +314,50 @@ namespace Suite.Tests.MPPAdmin
         }
 
         [Fact]
+        public void APlaylistsSeventhAndEighthCellsAreScrolledToSelectedMovedAndDeleted()
+        {
+            string[] names = Enumerable.Range(1, 8).Select(i => "n" + i + ".ts").ToArray();
+            foreach (string name in names)
+                File.Copy(OnUnit(0, "demo.ts"), OnUnit(0, name));
+            frame.Dispose();
+            Start();
+            Field<TabControl>(ui, "functionTab").SelectedIndex = 1;
+            PlaylistTab tab = Field<PlaylistTab>(ui, "plistCtrl");
+            Field<TextBox>(tab, "nameBox").Text = "night";
+            ((Button)tab.Controls.Find("newBtn", true).Single()).PerformClick();
+            PlaylistEdit editor = Field<PlaylistEdit>(tab, "editor");
+            FlowLayoutPanel cells = Field<FlowLayoutPanel>(editor, "playlist");
+            // each file dropped with the panel scrolled down to the last cell
+            foreach (string name in names)
+            {
+                Drop(editor, Field<FileList>(editor, "fileList").Controls.Find(name, true).Single(), Point.Empty);
+                cells.ScrollControlIntoView(cells.Controls[name]);
+            }
+            // each cell scrolled to lies whole in the panel, clear of the others
+            Action reachEach = () => Assert.All(cells.Controls.Cast<Control>(), c =>
+            {
+                cells.ScrollControlIntoView(c);
+                Assert.True(cells.ClientRectangle.Contains(c.Bounds), c.Name);
+                Assert.DoesNotContain(cells.Controls.Cast<Control>(), o => o != c && o.Bounds.IntersectsWith(c.Bounds));
+            });
+            reachEach();
+            // scrolled down: the seventh clicked and dropped onto the sixth, then the eighth deleted
+            PlaylistCell seventh = (PlaylistCell)cells.Controls["n7.ts"];
+            typeof(PlaylistCell).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(seventh, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+            Assert.Equal(new[] { seventh }, cells.Controls.Cast<PlaylistCell>().Where(c => c.GetSelected));
+            Drop(editor, seventh, cells.PointToScreen(cells.Controls["n6.ts"].Location + new Size(5, 5)));
+            reachEach();
+            dialogs.Expect<Form>(box => box.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick());
+            RightClick(cells.Controls["n8.ts"]);
+            Field<ToolStripMenuItem>(editor, "deleteMenuItem").PerformClick();
+            Field<ContextMenuStrip>(editor, "contextMenu").Close();
+            reachEach();
+            Assert.Equal(new[] { "n1.ts", "n2.ts", "n3.ts", "n4.ts", "n5.ts", "n7.ts", "n6.ts" }, cells.Controls.Cast<Control>().Select(c => c.Name));
+            Assert.Empty(dialogs.Errors);
+        }
+
+        [Fact]
         public void ADeletedPlaylistsNameOpensAnEmptyPlaylist()
         {
             Field<TabControl>(ui, "functionTab").SelectedIndex = 1;

@@ -230,7 +230,7 @@ namespace MPPAdmin.Components
 
             durLabel.Text = myDuration.ToString(@"hh\:mm\:ss");
 
-            playlist.Controls.Add(cell);
+            ChangeCells(() => playlist.Controls.Add(cell));
          }
          else if (objType.Name.Equals("PlaylistCell"))
          {
@@ -248,11 +248,23 @@ namespace MPPAdmin.Components
                {
                   // Moves the cell into the target's slot and shifts the rest. For A B C D,
                   // dropping A on C gives B C A D. Save writes cells in this order.
-                  playlist.Controls.SetChildIndex(cell, tIndex);
+                  ChangeCells(() => playlist.Controls.SetChildIndex(cell, tIndex));
                }
             }
          }
          this.isEdited = true;
+      }
+
+      /// <summary>
+      /// Lays the cells out from the top, then scrolls back: scrolled past the first row, Mono's
+      /// FlowLayout stacked every row on the first and the scroll bar went.
+      /// </summary>
+      private void ChangeCells(Action change)
+      {
+         Point scrolled = playlist.AutoScrollPosition;
+         playlist.AutoScrollPosition = Point.Empty;
+         change();
+         playlist.AutoScrollPosition = new Point(-scrolled.X, -scrolled.Y);
       }
 
       private void ContextMenuOpening(object sender, CancelEventArgs e)
@@ -272,7 +284,7 @@ namespace MPPAdmin.Components
                this.myDuration -= TimeSpan.Parse(this.iconClicked.Duration);
                durLabel.Text = myDuration.ToString(@"hh\:mm\:ss");
             }
-            this.playlist.Controls.Remove(this.iconClicked);
+            ChangeCells(() => this.playlist.Controls.Remove(this.iconClicked));
          }
       }
 
