@@ -85,10 +85,16 @@ namespace Suite.Tests.BeltaDex
 
         /// <summary>
         /// Runs the steps in order: each waits for a visible form of the type named that the user
-        /// can reach, not one under a modal dialog: no form opened after it is still in its modal
-        /// loop, closed or not (a message box is "MessageBoxForm", a PopupMessage one with its OK
-        /// button), then acts on it.
+        /// can reach, not one under a modal dialog (a message box is "MessageBoxForm", a
+        /// PopupMessage one with its OK button), then acts on it.
         /// </summary>
+        /// <summary>
+        /// Mono's own enabled state of a window: a modal loop disables every other form's window
+        /// there (input to them is dropped) while their Enabled stays true.
+        /// </summary>
+        static readonly MethodInfo NativeEnabled = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI")
+            .GetMethod("IsEnabled", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+
         protected void Steps(params (string form, Action<Form> act)[] steps)
         {
             var queue = new Queue<(string form, Action<Form> act)>(steps);
@@ -104,10 +110,9 @@ namespace Suite.Tests.BeltaDex
             timer.Tick += (s, e) =>
             {
                 if (queue.Count == 0) { timer.Dispose(); return; }
-                List<Form> open = Application.OpenForms.Cast<Form>().ToList();
-                Form found = open.FirstOrDefault(f => f.Visible && f.Enabled && f.GetType().Name == queue.Peek().form
+                Form found = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Enabled && f.GetType().Name == queue.Peek().form
                     && (f.GetType().Name != "PopupMessage" || Find<Button>(f, "okButton").Visible)
-                    && !open.Skip(open.IndexOf(f) + 1).Any(g => g.Modal));
+                    && (bool)NativeEnabled.Invoke(null, new object[] { f.Handle }));
                 if (found == null)
                 {
                     // a modal loop that never ends holds StepsDone too: the step fails instead
