@@ -84,17 +84,17 @@ namespace Suite.Tests.BeltaDex
         }
 
         /// <summary>
-        /// Runs the steps in order: each waits for a visible form of the type named that the user
-        /// can reach, not one under a modal dialog (a message box is "MessageBoxForm", a
-        /// PopupMessage one with its OK button), then acts on it.
-        /// </summary>
-        /// <summary>
         /// Mono's own enabled state of a window: a modal loop disables every other form's window
         /// there (input to them is dropped) while their Enabled stays true.
         /// </summary>
         static readonly MethodInfo NativeEnabled = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI")
             .GetMethod("IsEnabled", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
 
+        /// <summary>
+        /// Runs the steps in order: each waits for a visible form of the type named that the user
+        /// can reach, not one under a modal dialog (a message box is "MessageBoxForm", a
+        /// PopupMessage one with its OK button), then acts on it.
+        /// </summary>
         protected void Steps(params (string form, Action<Form> act)[] steps)
         {
             var queue = new Queue<(string form, Action<Form> act)>(steps);
