@@ -272,12 +272,8 @@ namespace Suite.Tests.MPPAdmin
             // the program started with these files on the unit
             frame.Dispose();
             Start();
-            Field<TabControl>(ui, "functionTab").SelectedIndex = 1;
+            PlaylistEdit editor = NewPlaylist("evening");
             PlaylistTab tab = Field<PlaylistTab>(ui, "plistCtrl");
-            Field<TextBox>(tab, "nameBox").Text = "evening";
-            ((Button)tab.Controls.Find("newBtn", true).Single()).PerformClick();
-
-            PlaylistEdit editor = Field<PlaylistEdit>(tab, "editor");
             FlowLayoutPanel cells = Field<FlowLayoutPanel>(editor, "playlist");
             // the unit's files beside the playlist, Save and Close, all inside the tab
             Func<Control, Rectangle> onScreen = c => c.RectangleToScreen(c.ClientRectangle);
@@ -321,11 +317,7 @@ namespace Suite.Tests.MPPAdmin
                 File.Copy(OnUnit(0, "demo.ts"), OnUnit(0, name));
             frame.Dispose();
             Start();
-            Field<TabControl>(ui, "functionTab").SelectedIndex = 1;
-            PlaylistTab tab = Field<PlaylistTab>(ui, "plistCtrl");
-            Field<TextBox>(tab, "nameBox").Text = "night";
-            ((Button)tab.Controls.Find("newBtn", true).Single()).PerformClick();
-            PlaylistEdit editor = Field<PlaylistEdit>(tab, "editor");
+            PlaylistEdit editor = NewPlaylist("night");
             FlowLayoutPanel cells = Field<FlowLayoutPanel>(editor, "playlist");
             // each file dropped with the panel scrolled down to the last cell
             foreach (string name in names)
@@ -360,15 +352,8 @@ namespace Suite.Tests.MPPAdmin
         [Fact]
         public void ADeletedPlaylistsNameOpensAnEmptyPlaylist()
         {
-            Field<TabControl>(ui, "functionTab").SelectedIndex = 1;
+            PlaylistEdit editor = NewPlaylist("evening");
             PlaylistTab tab = Field<PlaylistTab>(ui, "plistCtrl");
-            Func<PlaylistEdit> newEvening = () =>
-            {
-                Field<TextBox>(tab, "nameBox").Text = "evening";
-                ((Button)tab.Controls.Find("newBtn", true).Single()).PerformClick();
-                return Field<PlaylistEdit>(tab, "editor");
-            };
-            PlaylistEdit editor = newEvening();
             Drop(editor, Field<FileList>(editor, "fileList").Controls.Find("demo.ts", true).Single(), Point.Empty);
             Field<Button>(editor, "saveBtn").PerformClick();
             Assert.True(Pump(() => editor.IsDisposed));
@@ -377,8 +362,18 @@ namespace Suite.Tests.MPPAdmin
             ((Button)tab.Controls.Find("delBtn", true).Single()).PerformClick();
 
             Assert.False(File.Exists(OnUnit(4, "evening.json")));
-            Assert.Empty(Field<FlowLayoutPanel>(newEvening(), "playlist").Controls);
+            Assert.Empty(Field<FlowLayoutPanel>(NewPlaylist("evening"), "playlist").Controls);
             Assert.Empty(dialogs.Errors);
+        }
+
+        /// <summary>the Playlists tab's New with that name: the editor it opens</summary>
+        PlaylistEdit NewPlaylist(string name)
+        {
+            Field<TabControl>(ui, "functionTab").SelectedIndex = 1;
+            PlaylistTab tab = Field<PlaylistTab>(ui, "plistCtrl");
+            Field<TextBox>(tab, "nameBox").Text = name;
+            ((Button)tab.Controls.Find("newBtn", true).Single()).PerformClick();
+            return Field<PlaylistEdit>(tab, "editor");
         }
 
         /// <summary>a right click as the control gets it (WM_CONTEXTMENU): it opens its context menu</summary>
