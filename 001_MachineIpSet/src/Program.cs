@@ -42,8 +42,12 @@ namespace MachineIpSet
                         setIP["SubnetMask"] = new string[] { args[1] };
 
                         // The static address and mask are applied first, then the gateway.
-                        objMO.InvokeMethod("EnableStatic", setIP, null);
-                        objMO.InvokeMethod("SetGateways", setGateway, null);
+                        ManagementBaseObject ipResult = objMO.InvokeMethod("EnableStatic", setIP, null);
+                        if (Convert.ToUInt32(ipResult["ReturnValue"]) > 1)
+                            throw new InvalidOperationException("EnableStatic returned " + ipResult["ReturnValue"]);
+                        ManagementBaseObject gatewayResult = objMO.InvokeMethod("SetGateways", setGateway, null);
+                        if (Convert.ToUInt32(gatewayResult["ReturnValue"]) > 1)
+                            throw new InvalidOperationException("SetGateways returned " + gatewayResult["ReturnValue"]);
 
                         // Set success
                         Console.WriteLine("New machine IP for " + objMO.ToString() + ": " + args[0] + " - Mask: " + args[1] + " - Gateway: " + args[2], 1);
