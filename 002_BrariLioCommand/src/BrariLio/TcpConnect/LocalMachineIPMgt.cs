@@ -109,9 +109,9 @@ namespace BrariLio.TcpConnect
                                     localBytes[2] = adapter.GetIPProperties().GatewayAddresses[0].Address.GetAddressBytes();
                                 else
                                 {
-                                    // This fallback uses the first unicast address of the adapter,
-                                    // not the current one, unlike the wired branch.
-                                    localBytes[2] = unicast[0].Address.GetAddressBytes();
+                                    // This fallback uses the current address, as the wired
+                                    // branch does.
+                                    localBytes[2] = ip.Address.GetAddressBytes();
                                     localBytes[2][3] = 1;
                                 }
 
