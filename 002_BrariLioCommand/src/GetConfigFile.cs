@@ -57,9 +57,12 @@ namespace BrariLio.Command
             // file_length must be numeric or Convert.ToInt32 throws.
             while (j < Convert.ToInt32(file_length))
             {
-                // The result is not checked: an empty or error reply leaves the old array, so its
-                // first field is appended again.
+                // The first field is cleared before each read; an empty or error reply leaves it
+                // empty, which ends the loop.
+                receive_params_array[0] = null;
                 ReceiveAns();
+                if (string.IsNullOrEmpty(receive_params_array[0]))
+                    break;
                 data += receive_params_array[0];
                 j = data.Length;
             }
