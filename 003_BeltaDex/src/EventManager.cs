@@ -382,7 +382,7 @@ namespace BeltaDex
         public void GlobalCmdListChange(GetGlobalStatus status)
         {
             // OUT List change
-            UInt16 listChange = Convert.ToUInt16(status.Output_list_change);
+            UInt32 listChange = Convert.ToUInt32(status.Output_list_change);
             // Bits 0 to 17 of the mask are the 18 outputs. Bits are only ever set here, never
             // cleared, so a pending refresh survives until it is consumed.
             for (int i = 0; i < 18; i++)
