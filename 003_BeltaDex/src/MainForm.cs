@@ -1417,7 +1417,7 @@ namespace BeltaDex
                     newAddrToSet = (string)null;
                     tcpConnMgr.ManageConnection(newAddrToSet);
                     FormCollection openForms = Application.OpenForms;
-                    for (int index = 0; index < openForms.Count; ++index)
+                    for (int index = openForms.Count - 1; index >= 0; --index)
                     {
                         if (!openForms[index].Name.Equals("MainForm"))
                             openForms[index].Close();
