@@ -93,8 +93,8 @@ namespace BeltaDex.Panels
 			// Change the button states
 			openButton.Enabled = false;
 			closeButton.Enabled = true;
-			// Launch the thread!
-			pageThread.RunWorkerAsync();
+			// Launch the thread! If it is still running, PageRefresh relaunches it.
+			if (!pageThread.IsBusy) pageThread.RunWorkerAsync();
 		}
 
 		/// <summary>
