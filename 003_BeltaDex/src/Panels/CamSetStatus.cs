@@ -611,7 +611,7 @@ namespace BeltaDex.Panels
             {
                 CamSetStatus camTest = new CamSetStatus();
                 camTest.Initialize(0, null);
-                BitArray updateList = new BitArray(10);
+                BitArray updateList = new BitArray(18 + 1);
 
                 updateList.SetAll(true);
 
