@@ -217,7 +217,7 @@ namespace BeltaDex.Panels
                 // For example, 6900 with an entry of 0.15 gives 7.935, so an entry starting with
                 // "7" is looked up. FindString matches by prefix and returns the first hit, or -1
                 // for none.
-                sym = Convert.ToInt32(Math.Floor(Convert.ToDouble(symRateValue.Value)/1000*(1+ConfigTable.dvbcRollOffValue[Convert.ToByte(get_command.Rolloff)])));
+                sym = Convert.ToInt32(Math.Floor(Convert.ToDouble(symRateValue.Value)/1000*(1+ConfigTable.dvbcRollOffValue[RolloffBox.SelectedIndex])));
             bandBox.SelectedIndex = bandBox.FindString(sym.ToString());
 		}
         private void RateCalc ()
