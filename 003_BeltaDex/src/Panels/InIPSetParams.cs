@@ -117,12 +117,17 @@ namespace BeltaDex.Panels
         private void ValueInserted(object sender, EventArgs e)
         {
             TextBox textBox = (TextBox)sender;
+            int value;
 
             if (string.IsNullOrWhiteSpace(textBox.Text))
             {
                 textBox.Text = 0.ToString();
             }
-            else if (Convert.ToInt32(textBox.Text) > 255)
+            else if (!int.TryParse(textBox.Text, out value))
+            {
+                textBox.Text = textBox.Text.Trim().All(char.IsDigit) ? 255.ToString() : 0.ToString();
+            }
+            else if (value > 255)
             {
                 textBox.Text = 255.ToString();
             }
