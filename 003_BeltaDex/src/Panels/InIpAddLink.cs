@@ -148,6 +148,14 @@ namespace BeltaDex.Panels
         {
             if (streamRadio.Checked)
             {
+                if (string.IsNullOrEmpty(streamText.Text))
+                {
+                    PopupMessage msg = new PopupMessage(Properties.Resources.msgAddressNotValid);
+                    msg.ShowDialog();
+                    msg.Dispose();
+                    return;
+                }
+
                 if (extLinkParams != null)
                 {
                     // The address travels inside the descriptor as well. With no parameters set,
@@ -159,6 +167,11 @@ namespace BeltaDex.Panels
             }
             else
             {
+                if (usbCombo.SelectedItem == null)
+                {
+                    return;
+                }
+
                 // The in-use list holds prefixed names, so the header is added before comparing.
                 if (usbInUseFileList.Contains(ConfigTable.usbLinkHeader + (string)usbCombo.SelectedItem))
                 {
