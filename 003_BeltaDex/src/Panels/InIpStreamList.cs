@@ -324,7 +324,7 @@ namespace BeltaDex.Panels
 
 					string json = JsonConvert.SerializeObject(extLinkDescrList[i]);
 
-					byte[] inputData = Encoding.ASCII.GetBytes(json);
+					byte[] inputData = Encoding.UTF8.GetBytes(json);
 					// Encoded with the same "#"+Base64 form that PopulateList decodes.
 					setLink[i] = "#" + Convert.ToBase64String(inputData);
 				}
