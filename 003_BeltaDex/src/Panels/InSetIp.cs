@@ -284,6 +284,12 @@ namespace BeltaDex.Panels
 
 		private void UpdateStreamList()
 		{
+			if (streamConnPanel.InvokeRequired)
+			{
+				refreshDelegate meth = new refreshDelegate(UpdateStreamList);
+				Invoke(meth);
+				return;
+			}
 			if (!Command.ExecuteCommand(getCommand))
 			{
 				ErrorManager.ErrorMgt(getCommand.Generated_error, "UpdateStreamList");
