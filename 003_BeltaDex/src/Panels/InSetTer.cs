@@ -239,6 +239,12 @@ namespace BeltaDex.Panels
 
         private void UpdateMuxSettings()
         {
+            if (freqValue.InvokeRequired)
+            {
+                refreshDelegate d = new refreshDelegate(UpdateMuxSettings);
+                this.Invoke(d);
+                return;
+            }
 
             // A Frequency of "474000" shows as "474.00 MHz". The ".00" format drops the leading
             // zero for values below 1.
