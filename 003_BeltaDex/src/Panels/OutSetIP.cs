@@ -282,6 +282,8 @@ namespace BeltaDex.Panels
                         vlanTag.ValueChanged -= HighLightVLANButtonValueChanged;
                         vlanTag.Value               = Convert.ToInt32(getVlan.Tag);
                         vlanTag.ValueChanged += HighLightVLANButtonValueChanged;
+
+                        vlanGroupBox.Enabled        = sapGroupbox.Enabled;
                     }
                     else
                     {
