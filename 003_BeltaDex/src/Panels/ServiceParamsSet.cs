@@ -46,7 +46,7 @@ namespace BeltaDex.Panels
         private List<string> lcnGlobalList;
         private int length;
         /// <summary>
-        /// Value the LCN box held when its drop-down opened.
+        /// Value the LCN box held before its latest change.
         /// </summary>
         private string currLcn;
         /// <summary>
@@ -110,12 +110,12 @@ namespace BeltaDex.Panels
 
             if (!chOutType.Equals(5))
             {
-                // Entries arrive as "channel,lcn". Entries containing this channel's number
+                // Entries arrive as "channel,lcn". Entries starting with this channel's number
                 // followed by a comma are dropped, so only LCNs used on other outputs remain. With
                 // myCh 0, "0,2" is dropped and "1,1" is kept.
                 lcnGlobalList.AddRange(globLcnList.FindAll((x) =>
                 {
-                    return !x.Contains(myCh.ToString() + ",");
+                    return !x.StartsWith(myCh.ToString() + ",");
                 }));
                 // Keeps only the text after the first comma, so "1,1" becomes "1".
                 lcnGlobalList = lcnGlobalList.Select((x) => { return x.Split(',')[1]; }).ToList();
@@ -301,7 +301,7 @@ namespace BeltaDex.Panels
                 }
 
                 serText.KeyPress += new KeyPressEventHandler(CBoxKeyPressed);
-                serText.Click += new EventHandler(TextBoxClicked);
+                serText.Enter += new EventHandler(TextBoxClicked);
                 serText.Validated += new EventHandler(TextBoxValidated);
                 serText.Width = 100;
                 serText.Location = new Point(45, 43 + (i * 30));
@@ -350,7 +350,7 @@ namespace BeltaDex.Panels
                     }
 
                     provText.KeyPress += new KeyPressEventHandler(CBoxKeyPressed);
-                    provText.Click += new EventHandler(TextBoxClicked);
+                    provText.Enter += new EventHandler(TextBoxClicked);
                     provText.Validated += new EventHandler(TextBoxValidated);
                     provText.Width = 100;
                     provText.Location = new Point(193, 43 + (i * 30));
@@ -420,18 +420,17 @@ namespace BeltaDex.Panels
                     // unassigned rows never count as duplicates.
                     string lcn = getList.ServiceCluster[i].Lcn_table.Equals("0") ? Resources.lcnNotAssignedValue : getList.ServiceCluster[i].Lcn_table;
                     lcnBox.SelectedItem = lcn;
+                    lcnBox.Tag = lcn;
                     if (!getList.ServiceCluster[i].Lcn_table.Equals("0"))
                     {
                         lcnList.Add(getList.ServiceCluster[i].Lcn_table);
                     }
 
                     lcnBox.Location = new Point(274 + xpos, 43 + (i * 30));
-                    // DropDown records the value before the change in currLcn, and DropDownClosed
-                    // swaps that value for the new one in lcnList. The pair must stay wired
-                    // together. With "5" selected and "7" picked, "7" is added and one "5" is
-                    // removed. Closing without a change adds and removes the same value, so the
-                    // list is unchanged.
-                    lcnBox.DropDownClosed += new EventHandler(LcnValueChanged);
+                    // Tag holds the value before the change, and SelectedIndexChanged swaps that
+                    // value for the new one in lcnList, then stores the new value in Tag. With "5"
+                    // selected and "7" picked, "7" is added and one "5" is removed.
+                    lcnBox.SelectedIndexChanged += new EventHandler(LcnValueChanged);
                     lcnBox.DropDown += new EventHandler(LcnBoxOpen);
                     listBox.Controls.Add(lcnBox);
 
@@ -528,7 +527,10 @@ namespace BeltaDex.Panels
             // flagged.
             if (!chOutType.Equals(5))
             {
-                listBox.Controls[listBox.Controls.IndexOfKey("r_" + lastIndex.ToString())].Select();
+                if (length > 0)
+                {
+                    listBox.Controls[listBox.Controls.IndexOfKey("r_" + lastIndex.ToString())].Select();
+                }
                 lcnList.AddRange(lcnGlobalList);
                 DuplicateHighlight();
             }
@@ -552,6 +554,7 @@ namespace BeltaDex.Panels
         private void LcnValueChanged(object sender, EventArgs e)
         {
             ComboBox selectedBox = (ComboBox)sender;
+            currLcn = selectedBox.Tag.ToString();
             if (!selectedBox.SelectedItem.Equals(Resources.lcnNotAssignedValue))
             {
                 lcnList.Add(selectedBox.SelectedItem.ToString());
@@ -562,6 +565,7 @@ namespace BeltaDex.Panels
                 lcnList.Remove(currLcn);
             }
 
+            selectedBox.Tag = selectedBox.SelectedItem.ToString();
             DuplicateHighlight();
         }
 
@@ -920,7 +924,7 @@ namespace BeltaDex.Panels
         private void TextBoxValidated(object sender, EventArgs e)
         {
             // A row counts as edited only when the trimmed text differs from the value captured on
-            // click. Typing clears the DEF flag, so typed text wins over an earlier DEF restore.
+            // entry. Typing clears the DEF flag, so typed text wins over an earlier DEF restore.
             if ((sender as TextBox).Text.Trim() != editedName)
             {
                 if ((sender as TextBox).Name.StartsWith("id_"))
