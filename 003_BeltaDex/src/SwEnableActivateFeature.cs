@@ -124,10 +124,9 @@ namespace BeltaDex
             // an unsupported configuration; 1 means supported.
             if (!version.Identifier.Equals(Constants.VERSION_VENDOR_ID) || version.RecAnsLength != 18)
                 return -1;
-            // The match is by prefix, so a shorter reported code can match a longer supported
-            // entry, yet the IndexOf at the end needs an exact match. Without one the index is -1
-            // and the array access throws.
-            if (!Config.supportedPCode.Any(x => x.StartsWith(version.PCode)))
+            // The match is exact, because the IndexOf at the end needs an exact match to pick
+            // the maximum supported release.
+            if (!Config.supportedPCode.Contains(version.PCode))
                 return 0;
             foreach (String inMod in version.Input_type)
             {
