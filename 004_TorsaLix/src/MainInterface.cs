@@ -204,14 +204,14 @@ namespace TorsaLix
         this.Invoke(del);
         return;
       }
-      // A pending page edit counts as a campaign change. It is folded into the campaign first so a
-      // single save covers both.
+      // A pending page edit counts as a campaign change. With privilege it is folded into the
+      // campaign first so a single save covers both.
       if (campaignEditor.IsEdited || (pageEditor.Enabled && pageEditor.IsEdited))
       {
         DialogResult res = MessageBox.Show(Properties.Resources.saveCmpMsg, Properties.Resources.captionAttention, MessageBoxButtons.YesNo);
         if (res.Equals(DialogResult.Yes))
         {
-          if (pageEditor.Enabled && pageEditor.IsEdited)
+          if (pwdStatus && pageEditor.Enabled && pageEditor.IsEdited)
           {
             PageProperty tmpPageProp = pageMenu.CollectData();
             // Page ids are 1-based strings, so id "3" replaces page[2]. A non-numeric id or one
