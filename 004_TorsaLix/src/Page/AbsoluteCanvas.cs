@@ -245,6 +245,11 @@ namespace TorsaLix.Page
         public void ResetCanvas()
         {
             iuList.Clear();
+            this.selectedIu = -1;
+            zIndexBtn.Enabled = false;
+            frontBtn.Enabled = false;
+            backBtn.Enabled = false;
+            cancBtn.Enabled = false;
             // Clearing also removes the rulers and both bars. The titleArea and footerArea fields
             // keep their objects for the Add buttons.
             this.canvas.Controls.Clear();
@@ -755,10 +760,10 @@ namespace TorsaLix.Page
                     if (rect.Width > 0 && rect.Height > 0)
                     {
                         iuList.Insert(0, (Iu)draggedIu);
+                        canvas.Controls.Add((Iu)draggedIu);
+                        // Front-of-widgets slot, matching index 0 in iuList.
+                        canvas.Controls.SetChildIndex((Iu)draggedIu, this.currFirstWidgetIndex);
                     }
-                    canvas.Controls.Add((Iu)draggedIu);
-                    // Front-of-widgets slot, matching index 0 in iuList.
-                    canvas.Controls.SetChildIndex((Iu)draggedIu, this.currFirstWidgetIndex);
                     this.CanvasEditedEvent();
                 }
                 canvas.Invalidate();
@@ -777,7 +782,7 @@ namespace TorsaLix.Page
             // a name without an assembly only in the calling assembly or mscorlib; otherwise it
             // returns null and nothing is created.
             Type dragdropIuType = Type.GetType(e.Data.GetFormats()[0]);
-            if (dragdropIuType != null)
+            if (dragdropIuType != null && typeof(Iu).IsAssignableFrom(dragdropIuType))
             {
                 object dragdropedIu = Activator.CreateInstance(dragdropIuType);
                 dragdropedIu.GetType().GetProperty("IsAbsolutePos").SetValue(dragdropedIu, true);
@@ -833,6 +838,7 @@ namespace TorsaLix.Page
                         canvas.Controls.SetChildIndex(canvas.Controls[chidIndex], i);
                         iuList.Insert(controlIndex, iuList[selectedIu]);
                         iuList.RemoveAt(selectedIu + 1);
+                        this.selectedIu = controlIndex;
                         break;
                     }
                 }
@@ -851,6 +857,7 @@ namespace TorsaLix.Page
                 // Insert at 0 shifts the old entry one place, so it is removed at selectedIu + 1.
                 iuList.Insert(0, iuList[selectedIu]);
                 iuList.RemoveAt(selectedIu + 1);
+                this.selectedIu = 0;
 
                 this.CanvasEditedEvent();
             }
@@ -867,6 +874,7 @@ namespace TorsaLix.Page
                 // Add appends, so the old entry stays at selectedIu and is removed there.
                 iuList.Add(iuList[selectedIu]);
                 iuList.RemoveAt(selectedIu);
+                this.selectedIu = iuList.Count - 1;
 
                 this.CanvasEditedEvent();
             }
