@@ -38,7 +38,7 @@ namespace TorsaLix.Utilities
                     // A pen draws centred on the line, so the rectangle is inset by half the
                     // thickness. For example, thickness 4 on 100x50 gives (2,2,96,46). Integer
                     // division rounds odd thicknesses down.
-                    e.Graphics.DrawRectangle(pen, new Rectangle(borderThick / 2, borderThick / 2, e.ClipRectangle.Width - borderThick, e.ClipRectangle.Height - borderThick));
+                    e.Graphics.DrawRectangle(pen, new Rectangle(borderThick / 2, borderThick / 2, ClientRectangle.Width - borderThick, ClientRectangle.Height - borderThick));
                 }
             }
         }
