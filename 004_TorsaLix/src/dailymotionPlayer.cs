@@ -80,7 +80,12 @@ namespace TorsaLix
                     // Five seconds applies only to the snapshot download; the info request above
                     // uses the WebClient default.
                     request.Timeout = 5000;
-                    System.Drawing.Image img = System.Drawing.Image.FromStream(request.GetResponse().GetResponseStream());
+                    System.Drawing.Image img;
+                    using (WebResponse response = request.GetResponse())
+                    using (System.Drawing.Image downloaded = System.Drawing.Image.FromStream(response.GetResponseStream()))
+                    {
+                        img = new Bitmap(downloaded);
+                    }
                     Graphics graphics = Graphics.FromImage(img);
                     graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
                     // The logo is scaled to 96x96 whatever the snapshot size, so on a 1280x720
