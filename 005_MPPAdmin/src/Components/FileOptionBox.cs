@@ -114,10 +114,14 @@ namespace MPPAdmin.Components {
 
 			if (this.fileType == (int)FILETYPE.PDF) {
 				PdfDocument pdfDoc = new PdfDocument(new PdfReader(name));
-				int n = pdfDoc.GetNumberOfPages();
-				// Replaces the designer maximum with the real page count and preselects all pages.
-				this.pdfNumPages.Maximum = pdfDoc.GetNumberOfPages();
-				this.pdfNumPages.Value = this.pdfNumPages.Maximum;
+				try {
+					int n = pdfDoc.GetNumberOfPages();
+					// Replaces the designer maximum with the real page count and preselects all pages.
+					this.pdfNumPages.Maximum = pdfDoc.GetNumberOfPages();
+					this.pdfNumPages.Value = this.pdfNumPages.Maximum;
+				} finally {
+					pdfDoc.Close();
+				}
 			}
 
 			if (this.fileType == (int)FILETYPE.URL) {
