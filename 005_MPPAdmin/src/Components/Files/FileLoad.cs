@@ -299,6 +299,17 @@ namespace MPPAdmin.Components.Files
 
         private void TransferFile(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e?.Error != null)
+            {
+                stateLabel.Text = Resources.FileTransferFailString;
+                progressBar.Visible = false;
+                foreach (var btn in mainPanel.Controls.OfType<Button>())
+                {
+                    btn.BackColor = SystemColors.Control;
+                    btn.Enabled = true;
+                }
+                return;
+            }
             stateLabel.Text = Resources.FileTransferInprogressString;
             progressBar.Visible = true;
             progPanel.Location = IsRecovery ? new Point(388, progPanel.Location.Y) : new Point(310, progPanel.Location.Y);
