@@ -36,6 +36,7 @@ namespace MPPAdmin.Components.Misc
             worker.DoWork += Worker_DoWork;
             worker.RunWorkerCompleted += Worker_RunWorkerCompleted;
             worker.WorkerSupportsCancellation = true;
+            this.FormClosed += (s, ev) => isActive = false;
             isActive = false;
             // Preselect channel 1 so SelectedIndex is never -1 when Run passes it to the worker.
             chSel.SelectedIndex = 0;
@@ -56,18 +57,26 @@ namespace MPPAdmin.Components.Misc
                 {
                     // ListBox items may only be changed on the UI thread, so the entry and the
                     // flip of the expected state are posted there.
-                    this.BeginInvoke(new MethodInvoker(() =>
+                    try
                     {
-                        string uf = isUnderFlow ? "underflow" : "OK";
-                        display.Items.Add(String.Format("fifo {0} at {1}\n\r", uf, DateTime.Now));
-                        isUnderFlow = !isUnderFlow;
-                        // The log is capped by clearing it entirely once it passes 1000 entries,
-                        // not by trimming old lines.
-                        if (display.Items.Count > 1000)
+                        this.BeginInvoke(new MethodInvoker(() =>
                         {
-                            display.Items.Clear();
-                        }
-                    }));
+                            string uf = isUnderFlow ? "underflow" : "OK";
+                            display.Items.Add(String.Format("fifo {0} at {1}\n\r", uf, DateTime.Now));
+                            isUnderFlow = !isUnderFlow;
+                            // The log is capped by clearing it entirely once it passes 1000 entries,
+                            // not by trimming old lines.
+                            if (display.Items.Count > 1000)
+                            {
+                                display.Items.Clear();
+                            }
+                        }));
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // The window is gone, so polling ends.
+                        break;
+                    }
                 }
                 // 100 ms between polls, about ten status commands per second.
                 Thread.Sleep(100);
@@ -76,6 +85,13 @@ namespace MPPAdmin.Components.Misc
 
         private void Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            runBtn.Enabled = true;
+            if (e.Error != null)
+            {
+                isActive = false;
+                runBtn.Text = "Run";
+                display.Items.Add(String.Format("monitor stopped at {0}: {1}\n\r", DateTime.Now, e.Error.Message));
+            }
         }
 
         private void runBtn_Click(object sender, EventArgs e)
@@ -83,6 +99,7 @@ namespace MPPAdmin.Components.Misc
             // Stopping only clears isActive. The worker leaves its loop after the current pass.
             isActive = !isActive;
             runBtn.Text = isActive ? "Stop" : "Run";
+            runBtn.Enabled = isActive;
             if(isActive)
             {
                 display.Items.Clear();
@@ -127,6 +144,7 @@ namespace MPPAdmin.Components.Misc
         /// <summary>
         /// Standalone entry point. The window opens only if the connection succeeds.
         /// </summary>
+        [STAThread]
         static void Main(string[] args)
         {
             TcpCom tcp = new TcpCom();
