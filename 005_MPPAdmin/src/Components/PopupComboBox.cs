@@ -45,7 +45,8 @@ namespace MPPAdmin.Components
 
       private void OkPressed(object sender, EventArgs e)
       {
-         this.selValue = valueCombo.SelectedItem.ToString();
+         if (valueCombo.SelectedItem != null)
+            this.selValue = valueCombo.SelectedItem.ToString();
          this.Close();
       }
 
