@@ -44,7 +44,12 @@ namespace BrariLio.Command
             int received_data = data.Length;
             while (received_data < Convert.ToInt32(file_length))
             {
+                // The first field is cleared before each read; an empty or error reply leaves it
+                // empty, which ends the loop.
+                receive_params_array[0] = null;
                 ReceiveAns();
+                if (string.IsNullOrEmpty(receive_params_array[0]))
+                    break;
                 // Each extra reply carries its next chunk in position 0, not position 1.
                 data += receive_params_array[0];
                 received_data = data.Length;
