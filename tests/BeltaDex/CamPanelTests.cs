@@ -210,6 +210,11 @@ namespace Suite.Tests.BeltaDex
                 Get<Button>(monitor, "closeButton").PerformClick();
                 Assert.False(monitor.IsMMIOpen);
                 Assert.False(menu.Visible);
+
+                // Opened again at once, while the page worker still sleeps: the menu comes back.
+                Get<Button>(monitor, "openButton").PerformClick();
+                Pump(() => { ui.Drain(); return menu.Visible && choices.Items.Count == 2; });
+                Get<Button>(monitor, "closeButton").PerformClick();
             }
         }
 

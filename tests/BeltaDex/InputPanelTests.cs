@@ -302,7 +302,14 @@ namespace Suite.Tests.BeltaDex
                 Assert.Equal("10.10.1.77", string.Join(".", new[] { "ipBox1", "ipBox2", "ipBox3", "ipBox4" }.Select(b => Get<TextBox>(d, b).Text)));
                 WhenShown<ConfigInfo>(i => { info = Get<Label>(i, "infoText").Text; i.Close(); });
                 Call(d, "InfoButtonClick");
-                Get<TextBox>(d, "ipBox4").Text = "80";
+                // Pasted past the key filter: letters give 0, a number too long gives 255.
+                TextBox mask = Get<TextBox>(d, "maskBox4"), ip = Get<TextBox>(d, "ipBox4");
+                mask.Text = "0x";
+                Dialogs.Raise(mask, "OnValidated");
+                ip.Text = "4294967296";
+                Dialogs.Raise(ip, "OnValidated");
+                Assert.Equal(new[] { "0", "255" }, new[] { mask.Text, ip.Text });
+                ip.Text = "80";
                 Answer(DialogResult.Yes);
                 Get<Button>(d, "okButton").PerformClick();
             });
@@ -332,6 +339,12 @@ namespace Suite.Tests.BeltaDex
             Expect();
             Call(add, "AddressValidated");
             Assert.Equal("", text.Text);
+            // OK on the emptied box says so again and adds no link.
+            string added = null;
+            add.AddedLinkEvent += (value, descr) => added = value;
+            Expect();
+            Get<Button>(add, "OkButton").PerformClick();
+            Assert.Null(added);
             add.Dispose();
 
             // An emptied link of the list is refused and gets its address back.
@@ -361,7 +374,7 @@ namespace Suite.Tests.BeltaDex
             ThrowDialogFailure();
 
             string notValid = global::BeltaDex.Properties.Resources.msgAddressNotValid;
-            Assert.Equal(new[] { notValid, notValid, global::BeltaDex.Properties.Resources.msgNetConfigError, global::BeltaDex.Properties.Resources.msgIpInAddrDuplicate }, shown);
+            Assert.Equal(new[] { notValid, notValid, notValid, global::BeltaDex.Properties.Resources.msgNetConfigError, global::BeltaDex.Properties.Resources.msgIpInAddrDuplicate }, shown);
             var net = new GetNetwork { IsBridge = true };
             Assert.True(Command.ExecuteCommand(net));
             Assert.Equal("10.10.1.77", net.Network_address);                    // nothing sent

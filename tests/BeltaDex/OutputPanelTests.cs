@@ -121,6 +121,16 @@ namespace Suite.Tests.BeltaDex
             Dialogs.Find<Button>(rf, "editButton").PerformClick();
             Dialogs.PickChannel("30", 4);
             Dialogs.Find<Button>(rf, "chButton").PerformClick();
+            // Roll-off 0.18 picked, then 6800 typed: 6.8 x 1.18 = 8.02, the 8 MHz band (Cancel
+            // sends nothing).
+            Dialogs.On<DVBCOutSetSubPanel>(f =>
+            {
+                Dialogs.Find<ComboBox>(f, "RolloffBox").SelectedIndex = 2;
+                Dialogs.Find<NumericUpDown>(f, "symRateValue").Value = 6800;
+                Assert.Equal("8 MHz", Dialogs.Find<ComboBox>(f, "bandBox").Text);
+                Dialogs.Find<Button>(f, "cancButton").PerformClick();
+            });
+            Dialogs.Find<Button>(rf, "editButton").PerformClick();
 
             var get = new DVBCGetOutput(0);
             Assert.True(Command.ExecuteCommand(get));

@@ -127,12 +127,15 @@ namespace Suite.Tests.BeltaDex
                 Dialogs.Answer("OK");
                 Dialogs.Find<Button>(f, "upButton").PerformClick();
 
+                // The name is typed, the box clicked again, then left: the new name still counts.
                 TextBox name = Dialogs.Find<TextBox>(f, "id_0");
+                Dialogs.Raise(name, "OnEnter");
                 Dialogs.Raise(name, "OnClick");
                 name.Text = "Sport HD";
+                Dialogs.Raise(name, "OnClick");
                 Dialogs.Raise(name, "OnValidated");
-                // LCN 3 is channel 1's: its mark shows and OK refuses it.
-                Pick(Dialogs.Find<ComboBox>(f, "lcn_0"), "3");
+                // LCN 3 is channel 1's, picked with the arrow keys: its mark shows, OK refuses it.
+                Dialogs.Find<ComboBox>(f, "lcn_0").SelectedItem = "3";
                 Assert.True(Dialogs.Find<PictureBox>(f, "pic_0").Visible);
                 NextPopup();
                 Dialogs.Find<Button>(f, "okButton").PerformClick();

@@ -83,6 +83,8 @@ namespace Suite.Tests.MPPAdmin
         /// <summary>clicks one of FileLoad's buttons and waits until the upload has ended</summary>
         void Click(string button)
         {
+            // the name picked last would open its folder instead
+            Field<OpenFileDialog>(Load, "fileDialog").FileName = "";
             Field<OpenFileDialog>(Load, "fileDialog").InitialDirectory = Dialogs.EmptyFolder;
             Field<Button>(Load, button).PerformClick();
             Assert.True(Pump(() => Field<Button>(Load, "addVideoBtn").Enabled && !Field<ProgBar>(Load, "progressBar").Visible, 120000));
@@ -164,6 +166,19 @@ namespace Suite.Tests.MPPAdmin
             string show = OnUnit(2, "show.ts");
             Assert.Equal("00:00:09", Common.GetFilePlaytime("show.ts", 2));
             Assert.Equal(new[] { "blue", "red", "green" }, new[] { 1.5, 4.5, 7.5 }.Select(t => ColourAt(show, t)));
+
+            // an image that cannot be read: the failed conversion is told, and nothing is sent
+            string broken = Path.Combine(media, "broken.png");
+            File.WriteAllText(broken, "no image");
+            dialogs.Expect<Form>(f => dialogs.PickFiles(f, broken));
+            dialogs.Expect<FileOptionBox>(box =>
+            {
+                Field<TextBox>(box, "nameBox").Text = "broken";
+                Field<Button>(box, "OkButton").PerformClick();
+            });
+            Click("addImageBtn");
+            Assert.Equal(Res("FileTransferFailString"), Field<Label>(Load, "stateLabel").Text);
+            Assert.False(File.Exists(OnUnit(2, "broken.ts")));
         }
 
         [Fact]
@@ -441,6 +456,9 @@ namespace Suite.Tests.MPPAdmin
 
         void Tick(object sender, EventArgs e)
         {
+            // a dialog shown again (Mono's file dialog keeps its form) is a new one to answer
+            foreach (Form gone in shown.Keys.Where(f => !f.Visible).ToList())
+                shown.Remove(gone);
             Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && (!shown.ContainsKey(f) || shown[f].IsRunning));
             if (top == null)
                 return;

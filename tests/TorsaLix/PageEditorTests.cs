@@ -305,7 +305,7 @@ namespace Suite.Tests.TorsaLix
                 Iu c = Draw(mi, "iframe", new Rectangle(400, 100, 50, 50));
                 Action<string, Iu, Iu[]> press = (button, iu, expected) =>
                 {
-                    Select(iu);
+                    if (iu != null) Select(iu);
                     Find<Button>(mi, button).PerformClick();
                     Assert.Equal(expected, list);
                     Assert.Equal(expected, canvas.Controls.OfType<Iu>());
@@ -314,6 +314,9 @@ namespace Suite.Tests.TorsaLix
                 press("zIndexBtn", a, new[] { c, a, b });
                 press("backBtn", a, new[] { c, b, a });
                 press("frontBtn", a, new[] { a, c, b });
+                // still selected where it went: a goes back, then to the front again
+                press("backBtn", null, new[] { c, b, a });
+                press("frontBtn", null, new[] { a, c, b });
                 AnswerBox("OK");
                 press("cancBtn", c, new[] { a, b });
 
