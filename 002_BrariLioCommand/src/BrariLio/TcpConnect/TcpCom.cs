@@ -23,7 +23,7 @@ namespace BrariLio.TcpConnect
         private static byte[] buffer_in;
         private static byte[] buffer_out;
         private static bool isConnected;
-        private static bool isLocal;
+        private static bool closeOnFailure;
         private static string terminator = "\r\n";
 
         public static string Terminator
@@ -47,9 +47,8 @@ namespace BrariLio.TcpConnect
 
             IAsyncResult result;
 
-            // The flag is stored inverted: isLocal is true when local is false, and only then do
-            // send and receive failures close the socket.
-            isLocal = !local;
+            // Only a connection that is not local closes its socket when a send or receive fails.
+            closeOnFailure = !local;
 
             myClient.SendTimeout = 5000;
             myClient.ReceiveTimeout = 5000;
@@ -131,7 +130,7 @@ namespace BrariLio.TcpConnect
                 {
                     Debugger.ManageEvent("Cannot send message - Connection lost at " + DateTime.Now.TimeOfDay.ToString(), 0, "SendMessage");
 
-                    if (isLocal)
+                    if (closeOnFailure)
                         myClient.Close();
 
                     isConnected = false;
@@ -174,7 +173,7 @@ namespace BrariLio.TcpConnect
                             Debugger.ManageEvent("received abnormal message at " + DateTime.Now.TimeOfDay.ToString(), 0, "ReceiveMessage");
 
                         
-                        if (isLocal)
+                        if (closeOnFailure)
                             myClient.Close();
 
                         isConnected = false;
@@ -191,7 +190,7 @@ namespace BrariLio.TcpConnect
                     {
                         Debugger.ManageEvent("Cannot receive message - Connection lost at " + DateTime.Now.TimeOfDay.ToString(), 0, "ReceiveMessage");
 
-                        if (isLocal)
+                        if (closeOnFailure)
                             myClient.Close();
 
                         isConnected = false;
