@@ -730,39 +730,39 @@ namespace TorsaLix.Page
                 if (drawingIuType != null)
                 {
                     // Activator needs a public parameterless constructor.
-                    object draggedIu = Activator.CreateInstance(drawingIuType);
+                    object drawnIu = Activator.CreateInstance(drawingIuType);
                     // Set by reflection, so the type must expose public settable IsAbsolutePos and
                     // IsPlaced properties.
-                    draggedIu.GetType().GetProperty("IsAbsolutePos").SetValue(draggedIu, true);
-                    draggedIu.GetType().GetProperty("IsPlaced").SetValue(draggedIu, true);
+                    drawnIu.GetType().GetProperty("IsAbsolutePos").SetValue(drawnIu, true);
+                    drawnIu.GetType().GetProperty("IsPlaced").SetValue(drawnIu, true);
 
-                    AssociateIuEvents(draggedIu);
+                    AssociateIuEvents(drawnIu);
 
                     Rectangle rect = GetRectangle();
-                    ((Iu)draggedIu).Location = new Point(rect.X, rect.Y);
-                    ((Iu)draggedIu).Size = rect.Size;
-                    ((Iu)draggedIu).SizeRelative = new SizeF((float)Math.Round(((double)rect.Width) / canvas.Width, 3), (float)Math.Round(((double)rect.Height) / canvas.Height, 3));
-                    ((Iu)draggedIu).LocRelative = new PointF((float)Math.Round(((double)rect.X) / canvas.Width, 3), (float)Math.Round(((double)rect.Y) / canvas.Height, 3));
-                    ((Iu)draggedIu).BorderEnable = true;
-                    ((Iu)draggedIu).BorderColor = Color.Black;
-                    ((Iu)draggedIu).BorderSize = 2;
-                    ((Iu)draggedIu).BackColor = iuBackColor;
+                    ((Iu)drawnIu).Location = new Point(rect.X, rect.Y);
+                    ((Iu)drawnIu).Size = rect.Size;
+                    ((Iu)drawnIu).SizeRelative = new SizeF((float)Math.Round(((double)rect.Width) / canvas.Width, 3), (float)Math.Round(((double)rect.Height) / canvas.Height, 3));
+                    ((Iu)drawnIu).LocRelative = new PointF((float)Math.Round(((double)rect.X) / canvas.Width, 3), (float)Math.Round(((double)rect.Y) / canvas.Height, 3));
+                    ((Iu)drawnIu).BorderEnable = true;
+                    ((Iu)drawnIu).BorderColor = Color.Black;
+                    ((Iu)drawnIu).BorderSize = 2;
+                    ((Iu)drawnIu).BackColor = iuBackColor;
 
                     //debug 
                     Console.WriteLine("canvas size " + canvas.Size.ToString());
-                    Console.WriteLine("iu size " + ((Iu)draggedIu).Size.ToString());
-                    Console.WriteLine("iu relative size " + ((Iu)draggedIu).SizeRelative.ToString());
-                    Console.WriteLine("iu location " + ((Iu)draggedIu).Location.ToString());
-                    Console.WriteLine("iu relative location " + ((Iu)draggedIu).LocRelative.ToString());
+                    Console.WriteLine("iu size " + ((Iu)drawnIu).Size.ToString());
+                    Console.WriteLine("iu relative size " + ((Iu)drawnIu).SizeRelative.ToString());
+                    Console.WriteLine("iu location " + ((Iu)drawnIu).Location.ToString());
+                    Console.WriteLine("iu relative location " + ((Iu)drawnIu).LocRelative.ToString());
 
 
                     //add iu only if right area is greater than 0
                     if (rect.Width > 0 && rect.Height > 0)
                     {
-                        iuList.Insert(0, (Iu)draggedIu);
-                        canvas.Controls.Add((Iu)draggedIu);
+                        iuList.Insert(0, (Iu)drawnIu);
+                        canvas.Controls.Add((Iu)drawnIu);
                         // Front-of-widgets slot, matching index 0 in iuList.
-                        canvas.Controls.SetChildIndex((Iu)draggedIu, this.currFirstWidgetIndex);
+                        canvas.Controls.SetChildIndex((Iu)drawnIu, this.currFirstWidgetIndex);
                     }
                     this.CanvasEditedEvent();
                 }
@@ -784,33 +784,33 @@ namespace TorsaLix.Page
             Type dragdropIuType = Type.GetType(e.Data.GetFormats()[0]);
             if (dragdropIuType != null && typeof(Iu).IsAssignableFrom(dragdropIuType))
             {
-                object dragdropedIu = Activator.CreateInstance(dragdropIuType);
-                dragdropedIu.GetType().GetProperty("IsAbsolutePos").SetValue(dragdropedIu, true);
-                dragdropedIu.GetType().GetProperty("IsPlaced").SetValue(dragdropedIu, true);
+                object droppedIu = Activator.CreateInstance(dragdropIuType);
+                droppedIu.GetType().GetProperty("IsAbsolutePos").SetValue(droppedIu, true);
+                droppedIu.GetType().GetProperty("IsPlaced").SetValue(droppedIu, true);
 
-                AssociateIuEvents(dragdropedIu);
+                AssociateIuEvents(droppedIu);
 
-                ((Iu)dragdropedIu).Size = new Size(100, 100);
-                ((Iu)dragdropedIu).Location = canvas.PointToClient(Cursor.Position);
-                ((Iu)dragdropedIu).SizeRelative = new SizeF((float)Math.Round(((double)((Iu)dragdropedIu).Width) / canvas.Width, 3), (float)Math.Round(((double)((Iu)dragdropedIu).Height) / canvas.Height, 3));
-                ((Iu)dragdropedIu).LocRelative = new PointF((float)Math.Round(((double)((Iu)dragdropedIu).Location.X) / canvas.Width, 3), (float)Math.Round(((double)((Iu)dragdropedIu).Location.Y) / canvas.Height, 3));
-                ((Iu)dragdropedIu).BorderEnable = true;
-                ((Iu)dragdropedIu).BorderColor = Color.Black;
-                ((Iu)dragdropedIu).BorderSize = 2;
-                ((Iu)dragdropedIu).BackColor = iuBackColor;
+                ((Iu)droppedIu).Size = new Size(100, 100);
+                ((Iu)droppedIu).Location = canvas.PointToClient(Cursor.Position);
+                ((Iu)droppedIu).SizeRelative = new SizeF((float)Math.Round(((double)((Iu)droppedIu).Width) / canvas.Width, 3), (float)Math.Round(((double)((Iu)droppedIu).Height) / canvas.Height, 3));
+                ((Iu)droppedIu).LocRelative = new PointF((float)Math.Round(((double)((Iu)droppedIu).Location.X) / canvas.Width, 3), (float)Math.Round(((double)((Iu)droppedIu).Location.Y) / canvas.Height, 3));
+                ((Iu)droppedIu).BorderEnable = true;
+                ((Iu)droppedIu).BorderColor = Color.Black;
+                ((Iu)droppedIu).BorderSize = 2;
+                ((Iu)droppedIu).BackColor = iuBackColor;
 
                 //debug 
                 Console.WriteLine("canvas size " + canvas.Size.ToString());
-                Console.WriteLine("iu size " + ((Iu)dragdropedIu).Size.ToString());
-                Console.WriteLine("iu relative size " + ((Iu)dragdropedIu).SizeRelative.ToString());
-                Console.WriteLine("iu location " + ((Iu)dragdropedIu).Location.ToString());
-                Console.WriteLine("iu relative location " + ((Iu)dragdropedIu).LocRelative.ToString());
+                Console.WriteLine("iu size " + ((Iu)droppedIu).Size.ToString());
+                Console.WriteLine("iu relative size " + ((Iu)droppedIu).SizeRelative.ToString());
+                Console.WriteLine("iu location " + ((Iu)droppedIu).Location.ToString());
+                Console.WriteLine("iu relative location " + ((Iu)droppedIu).LocRelative.ToString());
 
                 // A dropped widget is 100 x 100 px with its top-left at the cursor. For example,
                 // on an 800-wide canvas that is 0.125 of the width.
-                iuList.Insert(0, (Iu)dragdropedIu);
-                canvas.Controls.Add((Iu)dragdropedIu);
-                canvas.Controls.SetChildIndex((Iu)dragdropedIu, this.currFirstWidgetIndex);
+                iuList.Insert(0, (Iu)droppedIu);
+                canvas.Controls.Add((Iu)droppedIu);
+                canvas.Controls.SetChildIndex((Iu)droppedIu, this.currFirstWidgetIndex);
                 this.CanvasEditedEvent();
             }
             canvas.Invalidate();
@@ -822,20 +822,20 @@ namespace TorsaLix.Page
             // The change event is raised even when no overlapping widget was found.
             if (this.selectedIu >= 0)
             {
-                int chidIndex = canvas.Controls.GetChildIndex(iuList[selectedIu]);
-                Rectangle selectedRect = canvas.Controls[chidIndex].Bounds;
+                int childIndex = canvas.Controls.GetChildIndex(iuList[selectedIu]);
+                Rectangle selectedRect = canvas.Controls[childIndex].Bounds;
 
                 // only the controls in front of the selection (a widget behind it would send it back)
-                for (int i = 0; i < chidIndex; i++)
+                for (int i = 0; i < childIndex; i++)
                 {
                     // Only controls whose direct base type is TorsaLix.Iu count. Rulers, bars and
                     // the copy ghost are skipped, and so are deeper subclasses.
-                    if (i != chidIndex && canvas.Controls[i].GetType().BaseType.ToString().Equals("TorsaLix.Iu") && selectedRect.IntersectsWith(canvas.Controls[i].Bounds))
+                    if (i != childIndex && canvas.Controls[i].GetType().BaseType.ToString().Equals("TorsaLix.Iu") && selectedRect.IntersectsWith(canvas.Controls[i].Bounds))
                     {
                         int controlIndex = iuList.IndexOf((Iu)canvas.Controls[i]);
                         // The selected widget takes the child slot of the first overlapping widget
                         // found, scanning from the front.
-                        canvas.Controls.SetChildIndex(canvas.Controls[chidIndex], i);
+                        canvas.Controls.SetChildIndex(canvas.Controls[childIndex], i);
                         iuList.Insert(controlIndex, iuList[selectedIu]);
                         iuList.RemoveAt(selectedIu + 1);
                         this.selectedIu = controlIndex;
@@ -864,7 +864,7 @@ namespace TorsaLix.Page
         }
 
         // Move to bottom
-        private void BacktBtnClick(object sender, EventArgs e)
+        private void BackBtnClick(object sender, EventArgs e)
         {
             if (this.selectedIu >= 0)
             {
@@ -1040,7 +1040,7 @@ namespace TorsaLix.Page
             resources.ApplyResources(this.backBtn, "backBtn");
             this.backBtn.Name = "backBtn";
             this.backBtn.UseVisualStyleBackColor = true;
-            this.backBtn.Click += new EventHandler(this.BacktBtnClick);
+            this.backBtn.Click += new EventHandler(this.BackBtnClick);
             // 
             // frontBtn
             // 
