@@ -235,10 +235,10 @@ namespace TorsaLix
     public Boolean DeviceUpdate()
     {
       // modal dialog to stop app until update finish
-      FwUpgrade.FwMain FwDevUpdteDialog = new FwUpgrade.FwMain();
-      FwDevUpdteDialog.ShowDialog();
-      Boolean result = FwDevUpdteDialog.OperationResult;
-      FwDevUpdteDialog.Dispose();
+      FwUpgrade.FwMain FwDevUpdateDialog = new FwUpgrade.FwMain();
+      FwDevUpdateDialog.ShowDialog();
+      Boolean result = FwDevUpdateDialog.OperationResult;
+      FwDevUpdateDialog.Dispose();
       return result;
     }
     #endregion

@@ -41,7 +41,7 @@ namespace TorsaLix
             // The id is parsed again from the link text, not read from txtSourceId. A link that
             // does not parse stores an empty "src", and a failed reachability check does not stop
             // OK.
-            parList["src"] = VimeoExctractSourceId(txtLink.Text);
+            parList["src"] = VimeoExtractSourceId(txtLink.Text);
             parList["loop"] = chkLoop.Checked ? 1 : 0;
             parList["mute"] = chkMute.Checked ? 1 : 0;
 	        parList["format"] = formatCbox.SelectedIndex;
@@ -82,7 +82,7 @@ namespace TorsaLix
             already_select = false;
             string currentLink = txtLink.Text;
 
-            string currentSource = VimeoExctractSourceId(currentLink);
+            string currentSource = VimeoExtractSourceId(currentLink);
             
             if (currentSource!="")
             {
@@ -104,7 +104,7 @@ namespace TorsaLix
             }
         }
 
-        private string VimeoExctractSourceId(string url)
+        private string VimeoExtractSourceId(string url)
         {
             string path = "";
 

@@ -40,7 +40,7 @@ namespace TorsaLix
             this.label4 = new System.Windows.Forms.Label();
             this.autoHeightCBox = new System.Windows.Forms.CheckBox();
             this.lblDescription = new System.Windows.Forms.Label();
-            this.cityEdit = new TorsaLix.CustomCityLoaction();
+            this.cityEdit = new TorsaLix.CustomCityLocation();
             this.logoBox = new System.Windows.Forms.PictureBox();
             this.mainPanel.SuspendLayout();
             this.customGroupBox1.SuspendLayout();
@@ -143,7 +143,7 @@ namespace TorsaLix
         private MPPAdmin.Components.CustomGroupBox customGroupBox1;
         private System.Windows.Forms.Button OkBtn;
         private System.Windows.Forms.Button CancBtn;
-        private TorsaLix.CustomCityLoaction cityEdit;
+        private TorsaLix.CustomCityLocation cityEdit;
         private System.Windows.Forms.Label lblDescription;
         private Label label1;
         private Label label4;

@@ -40,7 +40,7 @@ namespace TorsaLix
         {
             // The id is parsed again from the link text. A link that does not parse stores an
             // empty "src", and a failed reachability check does not stop OK.
-            parList["src"] = YoutubeExctractSourceId(txtLink.Text);            
+            parList["src"] = YoutubeExtractSourceId(txtLink.Text);            
             parList["loop"] = chkLoop.Checked ? 1 : 0;
             parList["mute"] = chkMute.Checked ? 1 : 0;
 	        parList["format"] = formatCbox.SelectedIndex;
@@ -79,7 +79,7 @@ namespace TorsaLix
             already_select=false;
             string currentLink = txtLink.Text;
 
-            string currentSource = YoutubeExctractSourceId(currentLink);
+            string currentSource = YoutubeExtractSourceId(currentLink);
             
             if (currentSource!="") {
                 txtLink.BackColor = System.Drawing.SystemColors.Window;
@@ -100,7 +100,7 @@ namespace TorsaLix
 			
 		}
 
-        private string YoutubeExctractSourceId(string url)
+        private string YoutubeExtractSourceId(string url)
         {
             string path = "";
 

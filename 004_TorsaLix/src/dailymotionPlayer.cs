@@ -46,7 +46,7 @@ namespace TorsaLix
                 // thread that started the worker, so ChangeImage is called there.
                 BackgroundWorker bw = new BackgroundWorker();
                 bw.DoWork += new DoWorkEventHandler(DownloadSnapshot);
-                bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(CheckSnapahot);
+                bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(CheckSnapshot);
                 bw.RunWorkerAsync(src_id);
             }
             // Altrimenti visualizzo l'immagine di default
@@ -108,7 +108,7 @@ namespace TorsaLix
             }
         }
 
-        private void CheckSnapahot(object sender, RunWorkerCompletedEventArgs e)
+        private void CheckSnapshot(object sender, RunWorkerCompletedEventArgs e)
         {
             // Error, cancellation and a null result all end on the default picture, so the widget
             // never stays blank after a refresh.

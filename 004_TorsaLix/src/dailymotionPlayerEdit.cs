@@ -53,7 +53,7 @@ namespace TorsaLix {
         void OkBtnClick(object sender, EventArgs e) {
             // The id is extracted again from the link text, so a link that is not recognised saves
             // an empty src.
-            parList["src"] = DailymotionExctractSourceId(txtLink.Text); ;
+            parList["src"] = DailymotionExtractSourceId(txtLink.Text); ;
             parList["loop"] = chkLoop.Checked ? 1 : 0;
             parList["mute"] = chkMute.Checked ? 1 : 0;
             parList["format"] = formatCbox.SelectedIndex;
@@ -87,7 +87,7 @@ namespace TorsaLix {
             already_select = false;
             string url = txtLink.Text;
 
-            string sourceId = DailymotionExctractSourceId(url);
+            string sourceId = DailymotionExtractSourceId(url);
             if (sourceId != "") {
                 txtLink.BackColor = SystemColors.Window;
                 txtSourceId.Text = sourceId;
@@ -103,7 +103,7 @@ namespace TorsaLix {
             }
         }
 
-        private string DailymotionExctractSourceId(string url) {
+        private string DailymotionExtractSourceId(string url) {
             string sourceId = "";
             Regex regex = new Regex(@"^.+dailymotion\.com\/(video|hub)\/([^_]+)[^#]*(#video=([^_&]+))?|(dai\.ly\/([^_]+))");
 

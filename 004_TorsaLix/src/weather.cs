@@ -5,7 +5,7 @@ namespace TorsaLix
 {
     /// <summary>
     /// Weather of a city (its id, latitude, longitude and name from the city table of
-    /// CustomCityLoaction) shown by the player; edited through weatherEdit. The preview shows
+    /// CustomCityLocation) shown by the player; edited through weatherEdit. The preview shows
     /// the city's name.
     /// </summary>
     public class weather : Iu

@@ -37,7 +37,7 @@ namespace MPPAdmin
         private List<List<string>> generalFileList;                                 // general file list for playlist counting etc.
 
         // recover variables
-        private FileTransfer recoverFiletranfer = null;                             // reference to file recovery tranfer UI (while recovering a full configuration from backup files)
+        private FileTransfer recoverFileTransfer = null;                             // reference to file recovery tranfer UI (while recovering a full configuration from backup files)
         /// <summary>
         /// RestoreConfig resets both recover counters to 0. Only NextRestoreFileHandler advances
         /// them, one step per transfer status event.
@@ -146,7 +146,7 @@ namespace MPPAdmin
             this.statusCtrl.Initialize(Convert.ToByte(config.type));
             this.statusCtrl.newProgSetEvent += this.SetProgHandler;
             this.editInProgress = false;
-            // Channel references are refreshed before values; CfgFileTranferredEvent keeps the
+            // Channel references are refreshed before values; CfgFileTransferredEvent keeps the
             // same order.
             this.statusCtrl.UpdateChannelRef();
             this.statusCtrl.UpdateValues(true);
@@ -293,15 +293,15 @@ namespace MPPAdmin
             }
 
             // recover out config
-            recoverFiletranfer = new FileTransfer();
-            recoverFiletranfer.FileTransferStatusEvent += this.NextRestoreFileHandler;
+            recoverFileTransfer = new FileTransfer();
+            recoverFileTransfer.FileTransferStatusEvent += this.NextRestoreFileHandler;
             recoverPhase = 0;
             recoverProg = 0;
             string savePathOut = Path.Combine(Config.tempFolder, "out", "0", "config.json");
             // Only the out config transfer is started here; its status events drive the rest of
             // the sequence in NextRestoreFileHandler. Transfer types 0, 1 and 2 match the file
             // types read in SaveConfig.
-            recoverFiletranfer.TransferStart(savePathOut, 2, this.isRemoteConnection, true);
+            recoverFileTransfer.TransferStart(savePathOut, 2, this.isRemoteConnection, true);
         }
         #endregion
 
@@ -334,7 +334,7 @@ namespace MPPAdmin
                 {
                     // restore file
                     string savePath = Path.Combine(Config.tempFolder, "in", this.recoverProg.ToString(), "config.json");
-                    this.recoverFiletranfer.TransferStart(savePath, 0, this.isRemoteConnection, true, this.recoverProg);
+                    this.recoverFileTransfer.TransferStart(savePath, 0, this.isRemoteConnection, true, this.recoverProg);
                     recoverProg++;
                 }
                 else
@@ -353,7 +353,7 @@ namespace MPPAdmin
                 {
                     // restore file
                     string savePath = Path.Combine(Config.tempFolder, "in", this.recoverProg.ToString(), "scheduler.json");
-                    this.recoverFiletranfer.TransferStart(savePath, 1, this.isRemoteConnection, true, this.recoverProg);
+                    this.recoverFileTransfer.TransferStart(savePath, 1, this.isRemoteConnection, true, this.recoverProg);
                     recoverProg++;
                 }
                 else
@@ -551,7 +551,7 @@ namespace MPPAdmin
             if (scheduler==null)
             {
                 // update status after transfer
-                fileTransfer.FileTransferStatusEvent += this.FileTranferUpdateHandler;
+                fileTransfer.FileTransferStatusEvent += this.FileTransferUpdateHandler;
             }
             bool firstRes= fileTransfer.TransferStart(savePath, 0, this.isRemoteConnection,true, config.program,true);
             if (scheduler!=null)
@@ -565,7 +565,7 @@ namespace MPPAdmin
                 }
                 // wait for config file to be sent
                 System.Threading.Thread.Sleep(1500);
-                fileTransfer.FileTransferStatusEvent += this.FileTranferUpdateHandler;
+                fileTransfer.FileTransferStatusEvent += this.FileTransferUpdateHandler;
                 // firstRes is overwritten here, so when a scheduler is sent the refresh below
                 // follows the scheduler transfer result.
                 firstRes = fileTransfer.TransferStart(savePath2, 1, this.isRemoteConnection, true, config.program,true);
@@ -587,7 +587,7 @@ namespace MPPAdmin
         /// <param name="value">int value up to 100</param>
         /// <param name="status">true when successful</param>
         /// <param name="start">true when started</param>
-        private void FileTranferUpdateHandler(int value, bool status, bool start)
+        private void FileTransferUpdateHandler(int value, bool status, bool start)
         {
             // update user interface
             if (value==100 && status)
@@ -623,8 +623,8 @@ namespace MPPAdmin
             // start config transfer
             FileTransfer fileTransfer = new FileTransfer();
             // The editor stays open until the first status event of this transfer, and
-            // CfgFileTranferredEvent closes it.
-            fileTransfer.FileTransferStatusEvent += this.CfgFileTranferredEvent;
+            // CfgFileTransferredEvent closes it.
+            fileTransfer.FileTransferStatusEvent += this.CfgFileTransferredEvent;
             fileTransfer.TransferStart(savePath, 2, this.isRemoteConnection, true);
             File.Delete(savePath);
         }
@@ -635,7 +635,7 @@ namespace MPPAdmin
         /// <param name="value">transfer progress value</param>
         /// <param name="status">transfer success flag</param>
         /// <param name="start">transfer start flag</param>
-        private void CfgFileTranferredEvent(int value, bool status, bool start)
+        private void CfgFileTransferredEvent(int value, bool status, bool start)
         {
             // update status on successful transfer
             if (status && value == 100)

@@ -177,12 +177,12 @@ namespace TorsaLix.Utilities
             valueLabel.Text = (isPerc ? 100 : bottScale).ToString(labelFormat) + scaleLabel;
             int startPosition = forceAlign ? forceAlignValue : (int)CreateGraphics().MeasureString(valueLabel.Text, valueLabel.Font).Width;
             Point upperLeft = new Point(startPosition + valueLabel.Location.X + 2, 2);
-            Size basESize = new Size();
+            Size baseSize = new Size();
             // The bar count is the pixel room left after the label and 3 pixels, divided by the
             // slot width. For example, (377 - 40 - 3) / (5 + 0) = 66 bars.
             maxBarLines = (Width - startPosition - 3) / (lineWidth + barSpace);
-            basESize = new Size((lineWidth + barSpace) * maxBarLines, lineHeight);
-            baseRect = new Rectangle(upperLeft, basESize);
+            baseSize = new Size((lineWidth + barSpace) * maxBarLines, lineHeight);
+            baseRect = new Rectangle(upperLeft, baseSize);
         }
 
         private void ResizeEventHandler(object sender, EventArgs e)
@@ -299,10 +299,10 @@ namespace TorsaLix.Utilities
                     {
                         borderAdjust = 0;
                     }
-                    Point gradinetLocation = new Point(baseRect.Location.X + borderAdjust, baseRect.Location.Y + borderAdjust);
+                    Point gradientLocation = new Point(baseRect.Location.X + borderAdjust, baseRect.Location.Y + borderAdjust);
                     // The width spans the whole slots of lit bars, spaces included. For example,
                     // 43 × 5 = 215 pixels less the adjustment.
-                    Rectangle gradientRectangle = new Rectangle(gradinetLocation, new Size((lineWidth + barSpace) * barsToDraw - borderAdjust, lineHeight- borderAdjust));
+                    Rectangle gradientRectangle = new Rectangle(gradientLocation, new Size((lineWidth + barSpace) * barsToDraw - borderAdjust, lineHeight- borderAdjust));
                     g.FillRectangle(br, gradientRectangle);
                     if (drawBorder)
                     {

@@ -318,13 +318,13 @@ namespace MPPAdmin.Components
 
          BrariLio.Command.Command.ExecuteCommand(removeFile);
          MPPAdmin.Conversion.FileTransfer fTrans = new Conversion.FileTransfer();
-         fTrans.FileTransferStatusEvent += new MPPAdmin.Conversion.FileTransfer.FileTransferUpdate(FileTranferUpdateHandler);
+         fTrans.FileTransferStatusEvent += new MPPAdmin.Conversion.FileTransfer.FileTransferUpdate(FileTransferUpdateHandler);
          fTrans.TransferStart(plistPath, 4, this.isRemoteConn, false, 0, true);
          // Cleared once the transfer starts, not when it completes.
          this.isEdited = false; 
       }
 
-      private void FileTranferUpdateHandler(int value, bool status, bool start)
+      private void FileTransferUpdateHandler(int value, bool status, bool start)
       {
          // Closes only on 100% with a success status; other updates are ignored.
          if ((value == 100) & status)

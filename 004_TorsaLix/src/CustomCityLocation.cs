@@ -11,7 +11,7 @@ namespace TorsaLix
     /// id;name;country;lat;lon, ids as the player's weather service numbers its cities) and
     /// shows its id and coordinates.
     /// </summary>
-    public class CustomCityLoaction : UserControl
+    public class CustomCityLocation : UserControl
     {
         private class City
         {
@@ -24,7 +24,7 @@ namespace TorsaLix
         private readonly ComboBox cityBox = new ComboBox();
         private readonly Label infoLabel = new Label();
 
-        public CustomCityLoaction()
+        public CustomCityLocation()
         {
             cityBox.Name = "cityBox";
             cityBox.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -36,7 +36,7 @@ namespace TorsaLix
             infoLabel.SetBounds(0, 30, 320, 22);
             Controls.Add(cityBox);
             Controls.Add(infoLabel);
-            using (Stream s = typeof(CustomCityLoaction).Assembly.GetManifestResourceStream("TorsaLix.cities.csv"))
+            using (Stream s = typeof(CustomCityLocation).Assembly.GetManifestResourceStream("TorsaLix.cities.csv"))
             using (StreamReader r = new StreamReader(s))
             {
                 r.ReadLine();
