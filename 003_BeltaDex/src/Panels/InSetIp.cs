@@ -219,8 +219,8 @@ namespace BeltaDex.Panels
 			}
 			
 			//connessioni update
-			int oldLockProc = Convert.ToInt32(statusCommand.Lock_process);
-			int oldLockServ = Convert.ToInt32(statusCommand.Lock_service);
+			int lockProcBits = Convert.ToInt32(statusCommand.Lock_process);
+			int lockServBits = Convert.ToInt32(statusCommand.Lock_service);
 			for (int i = 0; i < streamNumber; i++)
 			{
 				// The panels are looked up by the "stream_i" names set in UpdateStreamList, so
@@ -231,7 +231,7 @@ namespace BeltaDex.Panels
 				// locked, service not) shows orange, 3 shows green. For example, Lock_process 5
 				// (101) and Lock_service 1 (001) give stream 1 green, stream 2 red and stream 3
 				// orange.
-				switch (Convert.ToByte(((oldLockProc & 1) << 1) | (oldLockServ & 1)))
+				switch (Convert.ToByte(((lockProcBits & 1) << 1) | (lockServBits & 1)))
 				{
 					case 0:
 						proc.BackColor = ConfigTable.systemColorRed;
@@ -247,8 +247,8 @@ namespace BeltaDex.Panels
 						break;
 				}
 				// Shift right so the next stream's bits sit in bit 0.
-				oldLockProc >>= 1;
-				oldLockServ >>= 1;
+				lockProcBits >>= 1;
+				lockServBits >>= 1;
 			}
 
 			//enable/disable changes in list

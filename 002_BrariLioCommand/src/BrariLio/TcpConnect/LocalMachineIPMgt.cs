@@ -129,14 +129,14 @@ namespace BrariLio.TcpConnect
         /// </summary>
         public static bool PingHost(string address)
         {
-            var pingsender = false;
+            var pingSucceeded = false;
 
             using (var ping = new Ping())
             {
                 try
                 {
-                    pingsender = ping.Send(address, BrariLio.Configuration.Config.pingTimeout).Status == IPStatus.Success;
-                    Debugger.ManageEvent("Pinged " + address + " - Returned: " + pingsender.ToString(), 2, "PingHost");
+                    pingSucceeded = ping.Send(address, BrariLio.Configuration.Config.pingTimeout).Status == IPStatus.Success;
+                    Debugger.ManageEvent("Pinged " + address + " - Returned: " + pingSucceeded.ToString(), 2, "PingHost");
                 }
                 catch (PingException)
                 {
@@ -145,7 +145,7 @@ namespace BrariLio.TcpConnect
                 }
             }
 
-            return (pingsender);
+            return (pingSucceeded);
         }
 
         /// <summary>
