@@ -207,10 +207,10 @@ namespace MPPAdmin
             // 1); the out config (file type 2) is read once, for channel 0. RestoreConfig and
             // NextRestoreFileHandler expect this layout under the temp folder:
             // in/<channel>/config.json, in/<channel>/scheduler.json and out/0/config.json.
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < Config.channelCount; i++)
             {
                 // read input configs
-                getConfig.File_type = ((byte)0).ToString();
+                getConfig.File_type = Common.Common.inConfigType.ToString();
                 getConfig.Channel = i.ToString();
                 // A failed read skips the file without notice, so the archive can lack that file.
                 if (Command.ExecuteCommand(getConfig))
@@ -224,7 +224,7 @@ namespace MPPAdmin
                         File.WriteAllBytes(tpath, data);
                     }
                 }
-                getConfig.File_type = ((byte)1).ToString();
+                getConfig.File_type = Common.Common.schedulerConfigType.ToString();
                 getConfig.Channel = i.ToString();
                 if (Command.ExecuteCommand(getConfig))
                 {
@@ -238,7 +238,7 @@ namespace MPPAdmin
             }
 
             // read out config
-            getConfig.File_type = ((byte)2).ToString();
+            getConfig.File_type = Common.Common.outConfigType.ToString();
             getConfig.Channel = "0";
             if (Command.ExecuteCommand(getConfig))
             {
@@ -301,7 +301,7 @@ namespace MPPAdmin
             // Only the out config transfer is started here; its status events drive the rest of
             // the sequence in NextRestoreFileHandler. Transfer types 0, 1 and 2 match the file
             // types read in SaveConfig.
-            recoverFileTransfer.TransferStart(savePathOut, 2, this.isRemoteConnection, true);
+            recoverFileTransfer.TransferStart(savePathOut, Common.Common.outConfigType, this.isRemoteConnection, true);
         }
         #endregion
 
@@ -330,11 +330,11 @@ namespace MPPAdmin
                 // Worked count: events 1 to 4 send the config.json of in/0 to in/3. Event 5
                 // switches to phase 2 and sends in/0 scheduler.json in the same call, events 6 to
                 // 8 send schedulers 1 to 3, and event 9 switches to phase 3 and cleans up.
-                if (this.recoverProg< 4)
+                if (this.recoverProg< Config.channelCount)
                 {
                     // restore file
                     string savePath = Path.Combine(Config.tempFolder, "in", this.recoverProg.ToString(), "config.json");
-                    this.recoverFileTransfer.TransferStart(savePath, 0, this.isRemoteConnection, true, this.recoverProg);
+                    this.recoverFileTransfer.TransferStart(savePath, Common.Common.inConfigType, this.isRemoteConnection, true, this.recoverProg);
                     recoverProg++;
                 }
                 else
@@ -349,11 +349,11 @@ namespace MPPAdmin
             // next file within the same event.
             if (this.recoverPhase == 2)
             {
-                if (this.recoverProg < 4)
+                if (this.recoverProg < Config.channelCount)
                 {
                     // restore file
                     string savePath = Path.Combine(Config.tempFolder, "in", this.recoverProg.ToString(), "scheduler.json");
-                    this.recoverFileTransfer.TransferStart(savePath, 1, this.isRemoteConnection, true, this.recoverProg);
+                    this.recoverFileTransfer.TransferStart(savePath, Common.Common.schedulerConfigType, this.isRemoteConnection, true, this.recoverProg);
                     recoverProg++;
                 }
                 else
@@ -553,7 +553,7 @@ namespace MPPAdmin
                 // update status after transfer
                 fileTransfer.FileTransferStatusEvent += this.FileTransferUpdateHandler;
             }
-            bool firstRes= fileTransfer.TransferStart(savePath, 0, this.isRemoteConnection,true, config.program,true);
+            bool firstRes= fileTransfer.TransferStart(savePath, Common.Common.inConfigType, this.isRemoteConnection,true, config.program,true);
             if (scheduler!=null)
             {
                 // generate and send scheduler file
@@ -568,7 +568,7 @@ namespace MPPAdmin
                 fileTransfer.FileTransferStatusEvent += this.FileTransferUpdateHandler;
                 // firstRes is overwritten here, so when a scheduler is sent the refresh below
                 // follows the scheduler transfer result.
-                firstRes = fileTransfer.TransferStart(savePath2, 1, this.isRemoteConnection, true, config.program,true);
+                firstRes = fileTransfer.TransferStart(savePath2, Common.Common.schedulerConfigType, this.isRemoteConnection, true, config.program,true);
             }
 
             // update program data
@@ -625,7 +625,7 @@ namespace MPPAdmin
             // The editor stays open until the first status event of this transfer, and
             // CfgFileTransferredEvent closes it.
             fileTransfer.FileTransferStatusEvent += this.CfgFileTransferredEvent;
-            fileTransfer.TransferStart(savePath, 2, this.isRemoteConnection, true);
+            fileTransfer.TransferStart(savePath, Common.Common.outConfigType, this.isRemoteConnection, true);
             File.Delete(savePath);
         }
 
