@@ -48,11 +48,11 @@ namespace BrariLio.TcpConnect
 
             List<string> devList = new List<string>();
 
-            IPEndPoint remEp = new IPEndPoint(IPAddress.Any, 9000);
+            IPEndPoint remEp = new IPEndPoint(IPAddress.Any, Config.discoveryPort);
 
             // Waits a fixed 2 s for replies, then drains only what has already arrived; later
             // replies are not read.
-            Thread.Sleep(2000);
+            Thread.Sleep(Config.discoveryTimeout);
             try
             {
                 while (udp.Available > 0)
