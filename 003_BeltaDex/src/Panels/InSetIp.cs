@@ -252,7 +252,7 @@ namespace BeltaDex.Panels
 			}
 
 			//enable/disable changes in list
-			serList.DisableDrag = (pwStatus ? false : true);		
+			serList.DisableDrag = !pwStatus;		
 
 		}
 
