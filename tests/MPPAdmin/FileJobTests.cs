@@ -179,6 +179,15 @@ namespace Suite.Tests.MPPAdmin
             Click("addImageBtn");
             Assert.Equal(Res("FileTransferFailString"), Field<Label>(Load, "stateLabel").Text);
             Assert.False(File.Exists(OnUnit(2, "broken.ts")));
+            // and the next slideshow is made
+            dialogs.Expect<Form>(f => dialogs.PickFiles(f, images[1]));
+            dialogs.Expect<FileOptionBox>(box =>
+            {
+                Field<TextBox>(box, "nameBox").Text = "green";
+                Field<Button>(box, "OkButton").PerformClick();
+            });
+            Click("addImageBtn");
+            Assert.True(File.Exists(OnUnit(2, "green.ts")));
         }
 
         [Fact]

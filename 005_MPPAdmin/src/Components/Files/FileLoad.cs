@@ -301,6 +301,8 @@ namespace MPPAdmin.Components.Files
         {
             if (e?.Error != null)
             {
+                // The slideshow's numbered copies would stop every later conversion.
+                Common.Common.DeleteTempFiles();
                 stateLabel.Text = Resources.FileTransferFailString;
                 progressBar.Visible = false;
                 foreach (var btn in mainPanel.Controls.OfType<Button>())
