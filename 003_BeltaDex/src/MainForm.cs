@@ -190,9 +190,9 @@ namespace BeltaDex
             // The language item shows the flag of the other language: an Italian setting shows the
             // English flag.
             if (Settings.Default.UserLang.Contains("it"))
-                langSubMenuItem.Image = (Image)Resources.flag_en;
+                langSubMenuItem.Image = Resources.flag_en;
             else
-                langSubMenuItem.Image = (Image)Resources.flag_it;
+                langSubMenuItem.Image = Resources.flag_it;
             centralAreaLayout.Controls.Container.Visible = false;
             sumContainer.Visible = false;
             tellTaleLayout.Visible = false;
@@ -209,11 +209,11 @@ namespace BeltaDex
             // version query leaves no soft-restart or forced-exit request pending.
             forceRefresh = false;
             forceExit = false;
-            myCookie = (string)null;
-            newRemoteDev = (string)null;
+            myCookie = null;
+            newRemoteDev = null;
             isClosing = false;
             eventMgr = new EventManager();
-            if (!Command.ExecuteCommand((Command)version))
+            if (!Command.ExecuteCommand(version))
                 return;
             // Result -1 means the hardware is not supported and 0 means this software is too old
             // for the unit. Both end the session through EndThreadEventhandler with no address.
@@ -225,7 +225,7 @@ namespace BeltaDex
                 {
                     StartPosition = FormStartPosition.CenterScreen
                 }.ShowDialog();
-                newAddrToSet = (string)null;
+                newAddrToSet = null;
                 EndThreadEventhandler();
             }
             else
@@ -237,7 +237,7 @@ namespace BeltaDex
                     PopupMessage popupMessage = new PopupMessage(Resources.msgVendorNotMatch);
                     int num1 = (int)popupMessage.ShowDialog();
                     popupMessage.Dispose();
-                    newAddrToSet = (string)null;
+                    newAddrToSet = null;
                     EndThreadEventhandler();
                     return;
                 }
@@ -252,7 +252,7 @@ namespace BeltaDex
                     {
                         StartPosition = FormStartPosition.CenterScreen
                     }.ShowDialog();
-                    newAddrToSet = (string)null;
+                    newAddrToSet = null;
                     EndThreadEventhandler();
                 }
                 else
@@ -261,14 +261,14 @@ namespace BeltaDex
                     // A new cookie is registered on every (re)initialization, making this the
                     // current session on the device.
                     myCookie = CreateAccessSignature();
-                    Command.ExecuteCommand((Command)new SetCookie()
+                    Command.ExecuteCommand(new SetCookie()
                     {
                         Cookie = myCookie
                     });
                     summaryPanel.Initialize(version, tcpConnMgr.IpAddress, tcpConnMgr.IsRemoteConnection);
                     summaryPanel.UpdateConnTellTale(tcpConnMgr.IsConnected, tcpConnMgr.IsRemoteConnection);
                     identifyButton.Enabled = !tcpConnMgr.IsRemoteConnection;
-                    if (!Command.ExecuteCommand((Command)getPw))
+                    if (!Command.ExecuteCommand(getPw))
                     {
                         isPw = false;
                         isPwActive = false;
@@ -295,7 +295,7 @@ namespace BeltaDex
                         ttPanel = new TelltalePanel();
                         ttPanel.Dock = DockStyle.Fill;
                         ttPanel.Initialize(numIn, numOutStatus, numCam);
-                        tellTaleLayout.Controls.Add((Control)ttPanel);
+                        tellTaleLayout.Controls.Add(ttPanel);
                         // The thread is created only after ttPanel and all panels exist, since
                         // ThreadMethod uses them from its first cycle.
                         SecondaryThread = new Thread(new ThreadStart(ThreadMethod));
@@ -308,7 +308,7 @@ namespace BeltaDex
                         quickBtn.Select();
                         // Called with null arguments only to set menu item enable and visibility
                         // for the new connection.
-                        MainMenuItemClicked((object)null, (ToolStripItemClickedEventArgs)null);
+                        MainMenuItemClicked(null, null);
                         SecondaryThread.Start();
                     }
                     else
@@ -317,8 +317,8 @@ namespace BeltaDex
                         identifyButton.Visible = false;
                         quickBtn.Visible = false;
                         altDeviceBridge = new AltDeviceControl(version.PCode, tcpConnMgr.IpAddress, tcpConnMgr.IsRemoteConnection);
-                        mainLayout.Controls.Add((Control)altDeviceBridge.GetCurrentInterface());
-                        tellTaleLayout.Controls.Add((Control)altDeviceBridge.InitGetTellTalePanel());
+                        mainLayout.Controls.Add(altDeviceBridge.GetCurrentInterface());
+                        tellTaleLayout.Controls.Add(altDeviceBridge.InitGetTellTalePanel());
                         summaryPanel.UpdateForAltDevice(altDeviceBridge.IsCloudMenuAvail(version.PCode), altDeviceBridge.IsTempAvail(version.PCode));
                         tellTaleLayout.Visible = true;
                         sumContainer.Visible = true;
@@ -335,7 +335,7 @@ namespace BeltaDex
                             };
                             SecondaryThread = new Thread(threadStartAction);
                             threadContinue = true;
-                            MainMenuItemClicked((object)null, (ToolStripItemClickedEventArgs)null);
+                            MainMenuItemClicked(null, null);
                             SecondaryThread.Start();
                         }
                     }
@@ -457,7 +457,7 @@ namespace BeltaDex
                     inSetTer[(int)num1].SetPrivilege(pwFlag);
                     TabPage tabPage1 = new TabPage();
                     tabPage1.Name = index1.ToString();
-                    tabPage1.Controls.Add((Control)inSetTer[(int)num1]);
+                    tabPage1.Controls.Add(inSetTer[(int)num1]);
                     tabPage1.Text = inSetTer[(int)num1].InName;
                     tabPage1.BackColor = SystemColors.Control;
                     inSetTer[(int)num1].Width = tabPage1.Width - 3;
@@ -480,7 +480,7 @@ namespace BeltaDex
                     inSetSat[(int)num3].SetPrivilege(pwFlag);
                     TabPage tabPage2 = new TabPage();
                     tabPage2.Name = index2.ToString();
-                    tabPage2.Controls.Add((Control)inSetSat[(int)num3]);
+                    tabPage2.Controls.Add(inSetSat[(int)num3]);
                     tabPage2.Text = inSetSat[(int)num3].InName;
                     tabPage2.BackColor = SystemColors.Control;
                     inSetSat[(int)num3].Width = tabPage2.Width - 3;
@@ -504,7 +504,7 @@ namespace BeltaDex
                     inSetIp[num4].SetPrivilege(pwFlag);
                     TabPage tabPage = new TabPage();
                     tabPage.Name = index3.ToString();
-                    tabPage.Controls.Add((Control)inSetIp[num4]);
+                    tabPage.Controls.Add(inSetIp[num4]);
                     tabPage.Text = inSetIp[num4].InName;
                     tabPage.BackColor = SystemColors.Control;
                     inSetIp[num4].Width = tabPage.Width - 3;
@@ -553,7 +553,7 @@ namespace BeltaDex
                 tableLayoutPanel.RowCount = num5 / tableLayoutPanel.ColumnCount;
                 for (int index = 0; index < tableLayoutPanel.RowCount; ++index)
                     tableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Percent, (float)(100 / tableLayoutPanel.RowCount)));
-                tabPage.Controls.Add((Control)tableLayoutPanel);
+                tabPage.Controls.Add(tableLayoutPanel);
                 outputTabGroup.TabPages.Add(tabPage);
                 // While more channels remain than fit on a page, the page gets a ".n" suffix and
                 // the loop stays on the same output. chPerOutput counts pages within that output
@@ -594,7 +594,7 @@ namespace BeltaDex
                 outStatus[index2].UpdateDecrValues += new Common.Common.NotifyOutSerListForLcnDecr(eventMgr.OutListDecrChangeHandler);
                 outStatus[index2].RequestInServiceInfo += new Common.Common.NotifyString(eventMgr.InServiceRequestHandler);
                 outStatus[index2].SetPrivilege(pwFlag);
-                outputTabGroup.TabPages[(int)chPerOutput].Controls[0].Controls.Add((Control)outStatus[index2]);
+                outputTabGroup.TabPages[(int)chPerOutput].Controls[0].Controls.Add(outStatus[index2]);
                 if (++num6 > (int)chPerOut[(int)index1])
                 {
                     ++index1;
@@ -634,7 +634,7 @@ namespace BeltaDex
                     for (int index = 0; index < tableLayoutPanel.ColumnCount; ++index)
                         tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, (float)(100 / tableLayoutPanel.ColumnCount)));
                     tableLayoutPanel.RowCount = 1;
-                    tabPage.Controls.Add((Control)tableLayoutPanel);
+                    tabPage.Controls.Add(tableLayoutPanel);
                     outputTabGroup.TabPages.Add(tabPage);
                     for (byte index2 = 0; index2 < (byte)2; ++index2)
                     {
@@ -646,7 +646,7 @@ namespace BeltaDex
                             camSetStatus[(int)num4].Height = 0;
                             camSetStatus[(int)num4].CamRemoveService += new CamSetStatus.CamServiceNotify(eventMgr.CamServiceClearHandler);
                             camSetStatus[(int)num4].CamRemoveAllServices += new Common.Common.NotifyByte(eventMgr.CamAllServicesClearHandler);
-                            outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Controls.Add((Control)camSetStatus[(int)num4]);
+                            outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Controls.Add(camSetStatus[(int)num4]);
                         }
                         ++num4;
                     }
@@ -670,7 +670,7 @@ namespace BeltaDex
             for (int index = 0; index < tableLayoutPanel1.ColumnCount; ++index)
                 tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, (float)(100 / tableLayoutPanel1.ColumnCount)));
             tableLayoutPanel1.RowCount = 1;
-            tabPage1.Controls.Add((Control)tableLayoutPanel1);
+            tabPage1.Controls.Add(tableLayoutPanel1);
             outputTabGroup.TabPages.Add(tabPage1);
             outSetRF = new OutSetRF[(int)numRFOut];
             outSetIP = new OutSetIP[(int)numIpOut];
@@ -691,7 +691,7 @@ namespace BeltaDex
                     outSetRF[(int)num8].SetPrivilege(pwFlag);
                     outSetRF[(int)num8].OutChFreqVariation += new OutSetRF.ChFreqChange(eventMgr.OutSetChangeHandler);
                     outSetRF[(int)num8].OutChNumberVariation += new Common.Common.NotifyByte(eventMgr.OutChNumChangeHandler);
-                    outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Controls.Add((Control)outSetRF[(int)num8]);
+                    outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Controls.Add(outSetRF[(int)num8]);
                     ++num8;
                 }
                 ++index4;
@@ -710,7 +710,7 @@ namespace BeltaDex
                     outSetIP[num9].SetPrivilege(pwFlag);
                     outSetIP[num9].OutIpAddrVariation += new OutSetIP.IPAddressChange(eventMgr.OutSetChangeHandler);
                     outSetIP[num9].OutChNumberVariation += new Common.Common.NotifyByte(eventMgr.OutChNumChangeHandler);
-                    outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Controls.Add((Control)outSetIP[num9]);
+                    outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Controls.Add(outSetIP[num9]);
                     outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Padding = new Padding(0, 0, SystemInformation.VerticalScrollBarWidth, 0);
                     ++num9;
                 }
@@ -726,7 +726,7 @@ namespace BeltaDex
                     outSetASI[num10].Initialize(index6);
                     outSetASI[num10].SetPrivilege(pwFlag);
                     outSetASI[num10].InModeVariation += new OutSetRF.ChFreqChange(eventMgr.OutSetChangeHandler);
-                    outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Controls.Add((Control)outSetASI[num10]);
+                    outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Controls.Add(outSetASI[num10]);
                     ++num10;
                 }
                 ++index6;
@@ -750,7 +750,7 @@ namespace BeltaDex
                 }
                 catch (Exception ex)
                 {
-                    Debugger.ManageEvent("Exception: " + ex.ToString(), 1, nameof(UpdateSelectedInputPanel), (object)null);
+                    Debugger.ManageEvent("Exception: " + ex.ToString(), 1, nameof(UpdateSelectedInputPanel), null);
                 }
             }
             else
@@ -762,7 +762,7 @@ namespace BeltaDex
                 {
                     // Input panels share no base type here, so UpdateValues is found by reflection
                     // with no arguments. Any exception from a page is ignored.
-                    selectedTab.Controls[0].GetType().GetMethod("UpdateValues").Invoke(selectedTab.Controls[0], (object[])null);
+                    selectedTab.Controls[0].GetType().GetMethod("UpdateValues").Invoke(selectedTab.Controls[0], null);
                 }
                 catch (Exception)
                 {
@@ -782,7 +782,7 @@ namespace BeltaDex
                 }
                 catch (Exception ex)
                 {
-                    Debugger.ManageEvent("Exception: " + ex.ToString(), 1, nameof(UpdateSelectedOutputPanels), (object)null);
+                    Debugger.ManageEvent("Exception: " + ex.ToString(), 1, nameof(UpdateSelectedOutputPanels), null);
                 }
             }
             else
@@ -797,7 +797,7 @@ namespace BeltaDex
                     for (int index = 0; index < selectedTab.Controls[0].Controls.Count; ++index)
                     {
                         System.Reflection.MethodInfo method = selectedTab.Controls[0].Controls[index].GetType().GetMethod("UpdateValues");
-                        if (method != (System.Reflection.MethodInfo)null)
+                        if (method != null)
                             method.Invoke(selectedTab.Controls[0].Controls[index], new object[1]
                             {
                 (object) eventMgr.refreshSerList
@@ -970,11 +970,11 @@ namespace BeltaDex
         private void DisplayLockIcon()
         {
             if (getPw.Pw_enable.Equals("0"))
-                lockImg.Image = (Image)Resources.nolock;
+                lockImg.Image = Resources.nolock;
             else if (getPw.Pw_valid.Equals("0"))
-                lockImg.Image = (Image)Resources._lock;
+                lockImg.Image = Resources._lock;
             else
-                lockImg.Image = (Image)Resources.unlock;
+                lockImg.Image = Resources.unlock;
         }
 
         /// <summary>
@@ -1002,7 +1002,7 @@ namespace BeltaDex
 
         private void MainFormLoad(object sender, EventArgs e) => tcpConnMgr.ShowDialog();
 
-        private void IdentifyButtonClick(object sender, EventArgs e) => Command.ExecuteCommand((Command)new GetIdentify());
+        private void IdentifyButtonClick(object sender, EventArgs e) => Command.ExecuteCommand(new GetIdentify());
 
         private void IdentifyButtonMouseHover(object sender, EventArgs e) => new ToolTip().SetToolTip((Control)sender, Resources.IdentifyToolTip);
 
@@ -1259,7 +1259,7 @@ namespace BeltaDex
                 int num = (int)pwFormPwOn.ShowDialog();
                 pwFormPwOn.Dispose();
             }
-            Command.ExecuteCommand((Command)getPw);
+            Command.ExecuteCommand(getPw);
             DisplayLockIcon();
             PwChangeManagement();
         }
@@ -1279,7 +1279,7 @@ namespace BeltaDex
             Reboot reboot = new Reboot();
             if (MessageBox.Show(Resources.msgConfirmOperation, Resources.captionAttention, MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
-            Command.ExecuteCommand((Command)reboot);
+            Command.ExecuteCommand(reboot);
             // Only for a normal device whose first input slot has type 0 does the UI wait
             // ConfigTable.ipRebootTime after the reboot command. The UI thread is blocked for that
             // whole time.
@@ -1301,7 +1301,7 @@ namespace BeltaDex
             ResetDefault resetDefault = new ResetDefault();
             if (MessageBox.Show(Resources.msgConfirmReset, Resources.captionAttention, MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
-            Command.ExecuteCommand((Command)resetDefault);
+            Command.ExecuteCommand(resetDefault);
         }
 
         private void reportSubMenuItem_Click(object sender, EventArgs e) => new GenerateReport.GenerateReport(version.Input_type, version.Output_type, numCam, version.Serial, version.Hw_version, version.Sw_version, version.Vendor, SwEnableActivateFeature.EnableProviderName);
@@ -1405,7 +1405,7 @@ namespace BeltaDex
                     // newAddrToSet is cleared right after use, so a later lost-connection event
                     // does not reuse a stale address.
                     tcpConnMgr.ManageConnection(newAddrToSet);
-                    newAddrToSet = (string)null;
+                    newAddrToSet = null;
                     // Panels are rebuilt here only for a local connection that is up; a remote or
                     // failed connection returns with the form emptied.
                     if (!tcpConnMgr.IsConnected || tcpConnMgr.IsRemoteConnection)
@@ -1414,7 +1414,7 @@ namespace BeltaDex
                 }
                 else
                 {
-                    newAddrToSet = (string)null;
+                    newAddrToSet = null;
                     tcpConnMgr.ManageConnection(newAddrToSet);
                     FormCollection openForms = Application.OpenForms;
                     for (int index = openForms.Count - 1; index >= 0; --index)
@@ -1492,8 +1492,8 @@ namespace BeltaDex
             {
                 if (!suspendRefresh)
                 {
-                    Debugger.ManageEvent("New monitor cycle", 2, nameof(ThreadMethod), (object)null);
-                    Command.ExecuteCommand((Command)globalStat);
+                    Debugger.ManageEvent("New monitor cycle", 2, nameof(ThreadMethod), null);
+                    Command.ExecuteCommand(globalStat);
                     // threadContinue is checked again between steps so a stop request takes effect
                     // before the next device command or UI update. This keeps the exit short
                     // enough for the 1 s Join in MainFormClosing.
@@ -1546,13 +1546,13 @@ namespace BeltaDex
             {
                 SelectDevice selectDevice = new SelectDevice();
                 selectDevice.Device_serial = newRemoteDev;
-                if (!Command.ExecuteCommand((Command)selectDevice) && selectDevice.Generated_error.Contains("ERROR 99"))
+                if (!Command.ExecuteCommand(selectDevice) && selectDevice.Generated_error.Contains("ERROR 99"))
                 {
                     PopupMessage popupMessage = new PopupMessage(Resources.msgRemoteDevLost);
                     int num = (int)popupMessage.ShowDialog();
                     popupMessage.Dispose();
                     selectDevice.Device_serial = version.Serial;
-                    Command.ExecuteCommand((Command)selectDevice);
+                    Command.ExecuteCommand(selectDevice);
                 }
             }
             // Once the form is closing, no Invoke is made onto it. EndThreadEventhandler would
@@ -1583,7 +1583,7 @@ namespace BeltaDex
             else if (!keyTimer.Enabled)
                 keyTimer.Start();
             if (e.Control && e.KeyCode != Keys.ControlKey)
-                keysComb = keysComb + (object)e.KeyCode;
+                keysComb = keysComb + e.KeyCode;
             if (!keysComb.Equals("CALVOBEX"))
                 return;
             TestPw testPw = new TestPw();
@@ -1689,11 +1689,11 @@ namespace BeltaDex
             this.mainLayout.SuspendLayout();
             this.SuspendLayout();
             resources.ApplyResources((object)this.topLayout, "topLayout");
-            this.topLayout.Controls.Add((Control)this.menuPanel, 0, 0);
-            this.topLayout.Controls.Add((Control)this.sumContainer, 1, 0);
+            this.topLayout.Controls.Add(this.menuPanel, 0, 0);
+            this.topLayout.Controls.Add(this.sumContainer, 1, 0);
             this.topLayout.Name = "topLayout";
             resources.ApplyResources((object)this.menuPanel, "menuPanel");
-            this.menuPanel.Controls.Add((Control)this.mainMenu);
+            this.menuPanel.Controls.Add(this.mainMenu);
             this.menuPanel.Name = "menuPanel";
             resources.ApplyResources((object)this.mainMenu, "mainMenu");
             this.mainMenu.Items.AddRange(new ToolStripItem[6]
@@ -1850,10 +1850,10 @@ namespace BeltaDex
             this.universalModeSubMenuItem.Name = "universalModeSubMenuItem";
             this.universalModeSubMenuItem.Click += new EventHandler(this.universalModeSubMenuItem_Click);
             resources.ApplyResources((object)this.sumContainer, "sumContainer");
-            this.sumContainer.Controls.Add((Control)this.lockImg);
-            this.sumContainer.Controls.Add((Control)this.quickBtn);
-            this.sumContainer.Controls.Add((Control)this.identifyButton);
-            this.sumContainer.Controls.Add((Control)this.summaryPanel);
+            this.sumContainer.Controls.Add(this.lockImg);
+            this.sumContainer.Controls.Add(this.quickBtn);
+            this.sumContainer.Controls.Add(this.identifyButton);
+            this.sumContainer.Controls.Add(this.summaryPanel);
             this.sumContainer.Name = "sumContainer";
             this.sumContainer.TabStop = true;
             resources.ApplyResources((object)this.lockImg, "lockImg");
@@ -1867,7 +1867,7 @@ namespace BeltaDex
             resources.ApplyResources((object)this.quickBtn, "quickBtn");
             this.quickBtn.BackColor = SystemColors.ControlLightLight;
             this.quickBtn.FlatAppearance.BorderColor = Color.FromArgb(0, 0, 64);
-            this.quickBtn.Image = (Image)Resources.fast_settings;
+            this.quickBtn.Image = Resources.fast_settings;
             this.quickBtn.Name = "quickBtn";
             this.quickBtn.UseVisualStyleBackColor = false;
             this.quickBtn.Click += new EventHandler(this.QuickButtonClick);
@@ -1877,7 +1877,7 @@ namespace BeltaDex
             this.identifyButton.FlatAppearance.BorderColor = SystemColors.ControlDarkDark;
             this.identifyButton.FlatAppearance.MouseDownBackColor = SystemColors.ControlDarkDark;
             this.identifyButton.FlatAppearance.MouseOverBackColor = SystemColors.ControlDarkDark;
-            this.identifyButton.Image = (Image)Resources.find;
+            this.identifyButton.Image = Resources.find;
             this.identifyButton.Name = "identifyButton";
             this.identifyButton.UseVisualStyleBackColor = false;
             this.identifyButton.Click += new EventHandler(this.IdentifyButtonClick);
@@ -1886,8 +1886,8 @@ namespace BeltaDex
             this.summaryPanel.Name = "summaryPanel";
             this.summaryPanel.TabStop = false;
             resources.ApplyResources((object)this.centralAreaLayout, "centralAreaLayout");
-            this.centralAreaLayout.Controls.Add((Control)this.outputTabGroup, 1, 0);
-            this.centralAreaLayout.Controls.Add((Control)this.inputTabGroup, 0, 0);
+            this.centralAreaLayout.Controls.Add(this.outputTabGroup, 1, 0);
+            this.centralAreaLayout.Controls.Add(this.inputTabGroup, 0, 0);
             this.centralAreaLayout.Name = "centralAreaLayout";
             resources.ApplyResources((object)this.outputTabGroup, "outputTabGroup");
             this.outputTabGroup.Name = "outputTabGroup";
@@ -1901,16 +1901,16 @@ namespace BeltaDex
             this.inputTabGroup.SizeMode = TabSizeMode.FillToRight;
             this.inputTabGroup.SelectedIndexChanged += new EventHandler(this.inputTabGroup_SelectedIndexChanged);
             resources.ApplyResources((object)this.mainLayout, "mainLayout");
-            this.mainLayout.Controls.Add((Control)this.centralAreaLayout, 0, 1);
-            this.mainLayout.Controls.Add((Control)this.topLayout, 0, 0);
-            this.mainLayout.Controls.Add((Control)this.tellTaleLayout, 0, 2);
+            this.mainLayout.Controls.Add(this.centralAreaLayout, 0, 1);
+            this.mainLayout.Controls.Add(this.topLayout, 0, 0);
+            this.mainLayout.Controls.Add(this.tellTaleLayout, 0, 2);
             this.mainLayout.Name = "mainLayout";
             resources.ApplyResources((object)this.tellTaleLayout, "tellTaleLayout");
             this.tellTaleLayout.Name = "tellTaleLayout";
             resources.ApplyResources((object)this, "$this");
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = SystemColors.Control;
-            this.Controls.Add((Control)this.mainLayout);
+            this.Controls.Add(this.mainLayout);
             this.KeyPreview = true;
             this.Name = "MainForm";
             this.FormClosing += new FormClosingEventHandler(this.MainFormClosing);
