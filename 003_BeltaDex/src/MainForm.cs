@@ -175,8 +175,8 @@ namespace BeltaDex
         {
             InitializeComponent();
             WindowState = FormWindowState.Maximized;
-            Text = ConfigTable.vendorList[(int)Config.VendorCode].SwName + " - Ver. " + Config.swVer;
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Text = ConfigTable.vendorList[Config.VendorCode].SwName + " - Ver. " + Config.swVer;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
             version = new GetVersion();
             getPw = new GetPasswordStatus();
             globalStat = new GetGlobalStatus();
@@ -244,10 +244,10 @@ namespace BeltaDex
                 if (num == 0)
                 {
                     string messageTxt;
-                    if (Config.VendorCode == (byte)0)
+                    if (Config.VendorCode == 0)
                         messageTxt = Resources.msgSwObsoleteCALVOBEX;
                     else
-                        messageTxt = Resources.msgSwObsolete + " " + ConfigTable.vendorList[(int)Config.VendorCode].SwName;
+                        messageTxt = Resources.msgSwObsolete + " " + ConfigTable.vendorList[Config.VendorCode].SwName;
                     int num1 = (int)new PopupMessage(messageTxt)
                     {
                         StartPosition = FormStartPosition.CenterScreen
@@ -345,17 +345,17 @@ namespace BeltaDex
 
         private void DecodeConfig(GetVersion version)
         {
-            numSatIn = (byte)0;
-            numTerIn = (byte)0;
-            numIpIn = (byte)0;
-            numRFOut = (byte)0;
-            numIpOut = (byte)0;
-            numAsiOut = (byte)0;
-            numOut = (byte)0;
-            numIn = (byte)0;
-            numCam = (byte)0;
-            numOutStatus = (byte)0;
-            totChOut = (byte)0;
+            numSatIn = 0;
+            numTerIn = 0;
+            numIpIn = 0;
+            numRFOut = 0;
+            numIpOut = 0;
+            numAsiOut = 0;
+            numOut = 0;
+            numIn = 0;
+            numCam = 0;
+            numOutStatus = 0;
+            totChOut = 0;
             inType = new byte[8];
             outType = new byte[2];
             chPerOut = new byte[2];
@@ -426,9 +426,9 @@ namespace BeltaDex
             foreach (string s in version.Cam)
             {
                 byte num = Convert.ToByte(s);
-                if (((int)num & 15) == 1)
+                if ((num & 15) == 1)
                     ++numCam;
-                if ((int)(byte)((uint)num >> 4) == 1)
+                if ((byte)((uint)num >> 4) == 1)
                     ++numCam;
             }
             AddInputPanel(version);
@@ -437,12 +437,12 @@ namespace BeltaDex
 
         private void AddInputPanel(GetVersion version)
         {
-            if (numTerIn > (byte)0)
-                inSetTer = new InSetTer[(int)numTerIn];
-            if (numSatIn > (byte)0)
-                inSetSat = new InSetSat[(int)numSatIn];
-            if (numIpIn > (byte)0)
-                inSetIp = new InSetIp[(int)numIpIn];
+            if (numTerIn > 0)
+                inSetTer = new InSetTer[numTerIn];
+            if (numSatIn > 0)
+                inSetSat = new InSetSat[numSatIn];
+            if (numIpIn > 0)
+                inSetIp = new InSetIp[numIpIn];
             List<TabPage> tabPageList = new List<TabPage>();
             int index1 = 0;
             byte num1 = 0;
@@ -451,17 +451,17 @@ namespace BeltaDex
                 string inputType = version.Input_type[index1];
                 if (inputType.Equals("1") || inputType.Equals("5"))
                 {
-                    inSetTer[(int)num1] = new InSetTer();
-                    inSetTer[(int)num1].Initialize(index1);
-                    inSetTer[(int)num1].serList.DraggedServiceEvent += new ServiceList.NotifyDraggedSer(eventMgr.DragServiceHandler);
-                    inSetTer[(int)num1].SetPrivilege(pwFlag);
+                    inSetTer[num1] = new InSetTer();
+                    inSetTer[num1].Initialize(index1);
+                    inSetTer[num1].serList.DraggedServiceEvent += new ServiceList.NotifyDraggedSer(eventMgr.DragServiceHandler);
+                    inSetTer[num1].SetPrivilege(pwFlag);
                     TabPage tabPage1 = new TabPage();
                     tabPage1.Name = index1.ToString();
-                    tabPage1.Controls.Add(inSetTer[(int)num1]);
-                    tabPage1.Text = inSetTer[(int)num1].InName;
+                    tabPage1.Controls.Add(inSetTer[num1]);
+                    tabPage1.Text = inSetTer[num1].InName;
                     tabPage1.BackColor = SystemColors.Control;
-                    inSetTer[(int)num1].Width = tabPage1.Width - 3;
-                    inSetTer[(int)num1].Height = tabPage1.Height - 3;
+                    inSetTer[num1].Width = tabPage1.Width - 3;
+                    inSetTer[num1].Height = tabPage1.Height - 3;
                     tabPageList.Add(tabPage1);
                     ++num1;
                 }
@@ -474,17 +474,17 @@ namespace BeltaDex
                 string inputType = version.Input_type[index2];
                 if (inputType.Equals("2") || inputType.Equals("4") || inputType.Equals("7"))
                 {
-                    inSetSat[(int)num3] = new InSetSat();
-                    inSetSat[(int)num3].Initialize(index2, Convert.ToByte(version.Input_type[index2]), SwEnableActivateFeature.EnableDcssOpt);
-                    inSetSat[(int)num3].serList.DraggedServiceEvent += new ServiceList.NotifyDraggedSer(eventMgr.DragServiceHandler);
-                    inSetSat[(int)num3].SetPrivilege(pwFlag);
+                    inSetSat[num3] = new InSetSat();
+                    inSetSat[num3].Initialize(index2, Convert.ToByte(version.Input_type[index2]), SwEnableActivateFeature.EnableDcssOpt);
+                    inSetSat[num3].serList.DraggedServiceEvent += new ServiceList.NotifyDraggedSer(eventMgr.DragServiceHandler);
+                    inSetSat[num3].SetPrivilege(pwFlag);
                     TabPage tabPage2 = new TabPage();
                     tabPage2.Name = index2.ToString();
-                    tabPage2.Controls.Add(inSetSat[(int)num3]);
-                    tabPage2.Text = inSetSat[(int)num3].InName;
+                    tabPage2.Controls.Add(inSetSat[num3]);
+                    tabPage2.Text = inSetSat[num3].InName;
                     tabPage2.BackColor = SystemColors.Control;
-                    inSetSat[(int)num3].Width = tabPage2.Width - 3;
-                    inSetSat[(int)num3].Height = tabPage2.Height - 3;
+                    inSetSat[num3].Width = tabPage2.Width - 3;
+                    inSetSat[num3].Height = tabPage2.Height - 3;
                     tabPageList.Add(tabPage2);
                     ++num3;
                 }
@@ -492,7 +492,7 @@ namespace BeltaDex
             }
             int index3 = 0;
             int num4 = 0;
-            while (num4 < (int)numIpIn)
+            while (num4 < numIpIn)
             {
                 string str = version.Input_type[index3];
                 byte num2 = 3;
@@ -523,11 +523,11 @@ namespace BeltaDex
 
         private void AddOutputPanel(GetVersion version)
         {
-            if (numOut <= (byte)0)
+            if (numOut <= 0)
                 return;
             // Page size for the output status tabs: 4 channels per page when all outputs together
             // have fewer than 8 channels, otherwise 8.
-            byte num2 = totChOut < (byte)8 ? (byte)4 : (byte)8;
+            byte num2 = totChOut < 8 ? (byte)4 : (byte)8;
             byte chPerOutput = 0;
             byte num3 = 0;
             while (num3 < numOut)
@@ -535,9 +535,9 @@ namespace BeltaDex
                 TabPage tabPage = new TabPage();
                 tabPage.Margin = new Padding(0);
                 tabPage.Padding = new Padding(0, 0, 0, 3);
-                tabPage.Name = "OutStatusTabPage" + (num3 + (byte)1).ToString() + "-" + chPerOutput.ToString();
+                tabPage.Name = "OutStatusTabPage" + (num3 + 1).ToString() + "-" + chPerOutput.ToString();
                 TableLayoutPanel tableLayoutPanel = new TableLayoutPanel();
-                tableLayoutPanel.Name = "OutStatusLayout" + (num3 + (byte)1).ToString() + "-" + chPerOutput.ToString();
+                tableLayoutPanel.Name = "OutStatusLayout" + (num3 + 1).ToString() + "-" + chPerOutput.ToString();
                 tableLayoutPanel.CellBorderStyle = TableLayoutPanelCellBorderStyle.Single;
                 tableLayoutPanel.Dock = DockStyle.Fill;
                 tableLayoutPanel.Margin = new Padding(0);
@@ -548,8 +548,8 @@ namespace BeltaDex
                 // caps it at the page size. Example with chPerOut {12, 4}, so pages of 8: output 1
                 // gives page "1.1" with 8 channels (4 rows) and page "1.2" with 4 (2 rows); output
                 // 2 gives page "2" with 4.
-                int num4 = (int)chPerOut[(int)num3] - (int)num2 * (int)chPerOutput;
-                int num5 = Math.Min((int)num2, num4);
+                int num4 = chPerOut[num3] - num2 * chPerOutput;
+                int num5 = Math.Min(num2, num4);
                 tableLayoutPanel.RowCount = num5 / tableLayoutPanel.ColumnCount;
                 for (int index = 0; index < tableLayoutPanel.RowCount; ++index)
                     tableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Percent, (float)(100 / tableLayoutPanel.RowCount)));
@@ -558,24 +558,24 @@ namespace BeltaDex
                 // While more channels remain than fit on a page, the page gets a ".n" suffix and
                 // the loop stays on the same output. chPerOutput counts pages within that output
                 // and goes back to 0 when the output is finished.
-                if (num4 > (int)num2)
+                if (num4 > num2)
                 {
-                    tabPage.Text = Resources.labelOutStatusPage + " " + (num3 + (byte)1).ToString() + "." + ((int)chPerOutput + 1).ToString();
+                    tabPage.Text = Resources.labelOutStatusPage + " " + (num3 + 1).ToString() + "." + (chPerOutput + 1).ToString();
                     ++chPerOutput;
                 }
                 else
                 {
-                    if ((int)chPerOutput > 0)
-                        tabPage.Text = Resources.labelOutStatusPage + " " + (num3 + (byte)1).ToString() + "." + ((int)chPerOutput + 1).ToString();
+                    if (chPerOutput > 0)
+                        tabPage.Text = Resources.labelOutStatusPage + " " + (num3 + 1).ToString() + "." + (chPerOutput + 1).ToString();
                     else
-                        tabPage.Text = Resources.labelOutStatusPage + " " + (num3 + (byte)1).ToString();
-                    chPerOutput = (byte)0;
+                        tabPage.Text = Resources.labelOutStatusPage + " " + (num3 + 1).ToString();
+                    chPerOutput = 0;
                     ++num3;
                 }
             }
             for (int index = 0; index < chPerOut.Length; ++index)
                 numOutStatus += chPerOut[index];
-            outStatus = new OutStatus[(int)numOutStatus];
+            outStatus = new OutStatus[numOutStatus];
             chEnableStatus = new bool[outStatus.Length];
             // chPerOutput is reused from here on as the index of the tab page that receives each
             // OutStatus. It starts at 0 because the loop above always leaves it reset. num6 counts
@@ -587,31 +587,31 @@ namespace BeltaDex
             for (int index2 = 0; index2 < outStatus.Length; ++index2)
             {
                 outStatus[index2] = new OutStatus();
-                outStatus[index2].Initialize((byte)index2, index1, outType[(int)index1], chPerOut, numCam, eventMgr.LcnList);
+                outStatus[index2].Initialize((byte)index2, index1, outType[index1], chPerOut, numCam, eventMgr.LcnList);
                 outStatus[index2].serList.DroppedService += new Common.Common.NotifyFromChannelWithType(eventMgr.DropServiceHandler);
                 outStatus[index2].UpdateInList += new Common.Common.NotifyOutSerList(eventMgr.OutListChangeHandler);
                 outStatus[index2].UpdateLcnValues += new Common.Common.NotifyOutSerListForLcnDecr(eventMgr.OutListLcnChangeHandler);
                 outStatus[index2].UpdateDecrValues += new Common.Common.NotifyOutSerListForLcnDecr(eventMgr.OutListDecrChangeHandler);
                 outStatus[index2].RequestInServiceInfo += new Common.Common.NotifyString(eventMgr.InServiceRequestHandler);
                 outStatus[index2].SetPrivilege(pwFlag);
-                outputTabGroup.TabPages[(int)chPerOutput].Controls[0].Controls.Add(outStatus[index2]);
-                if (++num6 > (int)chPerOut[(int)index1])
+                outputTabGroup.TabPages[chPerOutput].Controls[0].Controls.Add(outStatus[index2]);
+                if (++num6 > chPerOut[index1])
                 {
                     ++index1;
                     num6 = 1;
                     ++chPerOutput;
-                    num7 = (byte)0;
+                    num7 = 0;
                 }
                 if (++num7 > num2)
                 {
-                    num7 = (byte)0;
+                    num7 = 0;
                     ++chPerOutput;
                 }
             }
             // Decoder pages hold two modules each. The ".n" suffix is added only with more than 2
             // modules: 3 modules give pages ".1" (modules 0, 1) and ".2" (module 2).
-            camSetStatus = new CamSetStatus[(int)numCam];
-            if (numCam > (byte)0)
+            camSetStatus = new CamSetStatus[numCam];
+            if (numCam > 0)
             {
                 byte num4 = 0;
                 byte num5 = 0;
@@ -623,7 +623,7 @@ namespace BeltaDex
                     tabPage.Name = "camSettingsTabPage";
                     tabPage.Text = Resources.labelCamSetPage;
                     ++num5;
-                    if (numCam > (byte)2)
+                    if (numCam > 2)
                         tabPage.Text = tabPage.Text + "." + num5.ToString();
                     TableLayoutPanel tableLayoutPanel = new TableLayoutPanel();
                     tableLayoutPanel.Name = "CamSetLayout";
@@ -636,17 +636,17 @@ namespace BeltaDex
                     tableLayoutPanel.RowCount = 1;
                     tabPage.Controls.Add(tableLayoutPanel);
                     outputTabGroup.TabPages.Add(tabPage);
-                    for (byte index2 = 0; index2 < (byte)2; ++index2)
+                    for (byte index2 = 0; index2 < 2; ++index2)
                     {
                         if (num4 < numCam)
                         {
-                            camSetStatus[(int)num4] = new CamSetStatus();
-                            camSetStatus[(int)num4].Initialize(num4, outType);
-                            camSetStatus[(int)num4].SetPrivilege(pwFlag);
-                            camSetStatus[(int)num4].Height = 0;
-                            camSetStatus[(int)num4].CamRemoveService += new CamSetStatus.CamServiceNotify(eventMgr.CamServiceClearHandler);
-                            camSetStatus[(int)num4].CamRemoveAllServices += new Common.Common.NotifyByte(eventMgr.CamAllServicesClearHandler);
-                            outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Controls.Add(camSetStatus[(int)num4]);
+                            camSetStatus[num4] = new CamSetStatus();
+                            camSetStatus[num4].Initialize(num4, outType);
+                            camSetStatus[num4].SetPrivilege(pwFlag);
+                            camSetStatus[num4].Height = 0;
+                            camSetStatus[num4].CamRemoveService += new CamSetStatus.CamServiceNotify(eventMgr.CamServiceClearHandler);
+                            camSetStatus[num4].CamRemoveAllServices += new Common.Common.NotifyByte(eventMgr.CamAllServicesClearHandler);
+                            outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Controls.Add(camSetStatus[num4]);
                         }
                         ++num4;
                     }
@@ -666,45 +666,45 @@ namespace BeltaDex
             tableLayoutPanel1.Dock = DockStyle.Fill;
             tableLayoutPanel1.Margin = new Padding(0);
             tableLayoutPanel1.AutoScroll = true;
-            tableLayoutPanel1.ColumnCount = (int)numOut;
+            tableLayoutPanel1.ColumnCount = numOut;
             for (int index = 0; index < tableLayoutPanel1.ColumnCount; ++index)
                 tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, (float)(100 / tableLayoutPanel1.ColumnCount)));
             tableLayoutPanel1.RowCount = 1;
             tabPage1.Controls.Add(tableLayoutPanel1);
             outputTabGroup.TabPages.Add(tabPage1);
-            outSetRF = new OutSetRF[(int)numRFOut];
-            outSetIP = new OutSetIP[(int)numIpOut];
-            outSetASI = new OutSetASI[(int)numAsiOut];
+            outSetRF = new OutSetRF[numRFOut];
+            outSetIP = new OutSetIP[numIpOut];
+            outSetASI = new OutSetASI[numAsiOut];
             int index4 = 0;
             byte num8 = 0;
             while (num8 < numRFOut)
             {
-                if ((int)outType[index4] != 5 && (int)outType[index4] != 6)
+                if (outType[index4] != 5 && outType[index4] != 6)
                 {
-                    outSetRF[(int)num8] = new OutSetRF();
+                    outSetRF[num8] = new OutSetRF();
                     // The second argument is this output's channel count. The third is the
                     // previous output's count, or 0 for the first output.
                     if (index4 == 0)
-                        outSetRF[(int)num8].Initialize(index4, chPerOut[index4], (byte)0, numOut, outType[index4], SwEnableActivateFeature.EnableDvbcOut);
+                        outSetRF[num8].Initialize(index4, chPerOut[index4], 0, numOut, outType[index4], SwEnableActivateFeature.EnableDvbcOut);
                     else
-                        outSetRF[(int)num8].Initialize(index4, chPerOut[index4], chPerOut[index4 - 1], numOut, outType[index4], SwEnableActivateFeature.EnableDvbcOut);
-                    outSetRF[(int)num8].SetPrivilege(pwFlag);
-                    outSetRF[(int)num8].OutChFreqVariation += new OutSetRF.ChFreqChange(eventMgr.OutSetChangeHandler);
-                    outSetRF[(int)num8].OutChNumberVariation += new Common.Common.NotifyByte(eventMgr.OutChNumChangeHandler);
-                    outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Controls.Add(outSetRF[(int)num8]);
+                        outSetRF[num8].Initialize(index4, chPerOut[index4], chPerOut[index4 - 1], numOut, outType[index4], SwEnableActivateFeature.EnableDvbcOut);
+                    outSetRF[num8].SetPrivilege(pwFlag);
+                    outSetRF[num8].OutChFreqVariation += new OutSetRF.ChFreqChange(eventMgr.OutSetChangeHandler);
+                    outSetRF[num8].OutChNumberVariation += new Common.Common.NotifyByte(eventMgr.OutChNumChangeHandler);
+                    outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Controls.Add(outSetRF[num8]);
                     ++num8;
                 }
                 ++index4;
             }
             int index5 = 0;
             int num9 = 0;
-            while (num9 < (int)numIpOut)
+            while (num9 < numIpOut)
             {
-                if ((int)outType[index5] == 5)
+                if (outType[index5] == 5)
                 {
                     outSetIP[num9] = new OutSetIP();
                     if (index5 == 0)
-                        outSetIP[num9].Initialize(index5, (byte)0, tcpConnMgr.IpAddress);
+                        outSetIP[num9].Initialize(index5, 0, tcpConnMgr.IpAddress);
                     else
                         outSetIP[num9].Initialize(index5, chPerOut[index5 - 1], tcpConnMgr.IpAddress);
                     outSetIP[num9].SetPrivilege(pwFlag);
@@ -718,9 +718,9 @@ namespace BeltaDex
             }
             int index6 = 0;
             int num10 = 0;
-            while (num10 < (int)numAsiOut)
+            while (num10 < numAsiOut)
             {
-                if ((int)outType[index6] == 6)
+                if (outType[index6] == 6)
                 {
                     outSetASI[num10] = new OutSetASI();
                     outSetASI[num10].Initialize(index6);
@@ -1057,7 +1057,7 @@ namespace BeltaDex
             descrSubMenuItem.Visible = (version.PCode != null && isAltDevice && altDeviceBridge.IsDescrMenuAvail(version.PCode));
             pwSubMenuItem.Enabled = tcpConnMgr.IsConnected;
             fwSubMenuItem.Enabled = tcpConnMgr.IsConnected && pwFlag;
-            swCheckSubMenuItem.Visible = Config.VendorCode == (byte)0;
+            swCheckSubMenuItem.Visible = Config.VendorCode == 0;
             advSubMenuItem.Visible = (version.PCode != null && SwEnableActivateFeature.EnableAdvMenu);
             fwSubMenuItem.Visible = (version.PCode != null && (!isAltDevice || altDeviceBridge.IsUpdateMenuAvail(version.PCode)));
         }
@@ -1510,7 +1510,7 @@ namespace BeltaDex
                     // is refreshed on every cycle.
                     if (globalStat.ChangeFlag)
                         eventMgr.GlobalCmdListChange(globalStat);
-                    if (numAsiOut > (byte)0)
+                    if (numAsiOut > 0)
                         eventMgr.GlobalInputListChange(globalStat);
                     if (!threadContinue)
                         break;
