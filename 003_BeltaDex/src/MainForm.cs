@@ -221,7 +221,7 @@ namespace BeltaDex
             int num = SwEnableActivateFeature.CheckHwCompatibility(version);
             if (num == -1)
             {
-                int num1 = (int)new PopupMessage(Resources.msgDeviceNotSupported + "\r\n" + Resources.msgDeviceObsolete)
+                new PopupMessage(Resources.msgDeviceNotSupported + "\r\n" + Resources.msgDeviceObsolete)
                 {
                     StartPosition = FormStartPosition.CenterScreen
                 }.ShowDialog();
@@ -235,7 +235,7 @@ namespace BeltaDex
                 if (!Config.vendorCheckSkip && !Convert.ToByte(version.Vendor).Equals(Config.VendorCode))
                 {
                     PopupMessage popupMessage = new PopupMessage(Resources.msgVendorNotMatch);
-                    int num1 = (int)popupMessage.ShowDialog();
+                    popupMessage.ShowDialog();
                     popupMessage.Dispose();
                     newAddrToSet = null;
                     EndThreadEventhandler();
@@ -248,7 +248,7 @@ namespace BeltaDex
                         messageTxt = Resources.msgSwObsoleteCALVOBEX;
                     else
                         messageTxt = Resources.msgSwObsolete + " " + ConfigTable.vendorList[Config.VendorCode].SwName;
-                    int num1 = (int)new PopupMessage(messageTxt)
+                    new PopupMessage(messageTxt)
                     {
                         StartPosition = FormStartPosition.CenterScreen
                     }.ShowDialog();
@@ -832,7 +832,7 @@ namespace BeltaDex
                 }
                 if (flag)
                 {
-                    int num = (int)new PopupMessage(Resources.msgNotSavedChanges)
+                    new PopupMessage(Resources.msgNotSavedChanges)
                     {
                         StartPosition = FormStartPosition.CenterScreen
                     }.ShowDialog();
@@ -1010,7 +1010,7 @@ namespace BeltaDex
         {
             QuickActionsPanel quickActionsPanel = new QuickActionsPanel(outType, numCam);
             quickActionsPanel.QuickActionEvent += new Common.Common.NotifyQuickAction(eventMgr.QuickActionHandler);
-            int num = (int)quickActionsPanel.ShowDialog();
+            quickActionsPanel.ShowDialog();
             quickActionsPanel.Dispose();
         }
 
@@ -1087,7 +1087,7 @@ namespace BeltaDex
                 };
                 localDeviceSelect.Initialize(tcpConnMgr.AllDeviceList, tcpConnMgr.IpAddress);
                 localDeviceSelect.LocalDeviceSwitch += new BrariLio.TcpConnect.TcpCom.TcpNotify(TcpConnEventHandler);
-                int num = (int)localDeviceSelect.ShowDialog();
+                localDeviceSelect.ShowDialog();
                 localDeviceSelect.Dispose();
             }
             else
@@ -1098,7 +1098,7 @@ namespace BeltaDex
                 };
                 remoteDeviceSelect.Initialize(tcpConnMgr.AllDeviceList, version.Serial);
                 remoteDeviceSelect.RemoteDeviceSwitch += new Common.Common.NotifyString(RemoteDevSwitchHandler);
-                int num = (int)remoteDeviceSelect.ShowDialog();
+                remoteDeviceSelect.ShowDialog();
                 remoteDeviceSelect.Dispose();
             }
         }
@@ -1131,7 +1131,7 @@ namespace BeltaDex
                 {
                     StartPosition = FormStartPosition.CenterParent
                 };
-                int num = (int)readConfXml.ShowDialog();
+                readConfXml.ShowDialog();
                 suspendRefresh = false;
                 readConfXml.Dispose();
                 if (readConfXml.OperationResult)
@@ -1162,7 +1162,7 @@ namespace BeltaDex
                     StartPosition = FormStartPosition.CenterParent
                 };
                 writeConfXml.Initialize(version.Input_type, version.Output_type, outType, chPerOut, numCam, SwEnableActivateFeature.EnableParental, SwEnableActivateFeature.EnableCustomSerId, SwEnableActivateFeature.EnableForceTableVer, SwEnableActivateFeature.EnableProviderName);
-                int num = (int)writeConfXml.ShowDialog();
+                writeConfXml.ShowDialog();
                 writeConfXml.Dispose();
             }
             else
@@ -1173,7 +1173,7 @@ namespace BeltaDex
         {
             IPSettingsPanel ipSettingsPanel = new IPSettingsPanel(false, null);
             ipSettingsPanel.NewIpAddrEvent += new BrariLio.TcpConnect.TcpCom.TcpNotify(ChangedIpHandler);
-            int num = (int)ipSettingsPanel.ShowDialog();
+            ipSettingsPanel.ShowDialog();
             ipSettingsPanel.Dispose();
         }
 
@@ -1190,7 +1190,7 @@ namespace BeltaDex
         private void advSubMenuItem_Click(object sender, EventArgs e)
         {
             AdvancedSettings_3x advancedSettings3x = new AdvancedSettings_3x(numIn, SwEnableActivateFeature.EnableAdvLnb, SwEnableActivateFeature.EnableAdvRtc);
-            int num = (int)advancedSettings3x.ShowDialog();
+            advancedSettings3x.ShowDialog();
             advancedSettings3x.Dispose();
         }
 
@@ -1200,7 +1200,7 @@ namespace BeltaDex
             {
                 StartPosition = FormStartPosition.CenterParent
             };
-            int num = (int)cloudSettings.ShowDialog();
+            cloudSettings.ShowDialog();
             cloudSettings.Dispose();
         }
 
@@ -1210,7 +1210,7 @@ namespace BeltaDex
             {
                 StartPosition = FormStartPosition.CenterParent
             };
-            int num = (int)deviceDescr.ShowDialog();
+            deviceDescr.ShowDialog();
             deviceDescr.Dispose();
         }
 
@@ -1220,7 +1220,7 @@ namespace BeltaDex
             {
                 StartPosition = FormStartPosition.CenterParent
             };
-            int num = (int)clockSync.ShowDialog();
+            clockSync.ShowDialog();
             clockSync.Dispose();
             summaryPanel.UpdateTime();
         }
@@ -1238,7 +1238,7 @@ namespace BeltaDex
                 {
                     StartPosition = FormStartPosition.CenterParent
                 };
-                int num = (int)pwFormNoPw.ShowDialog();
+                pwFormNoPw.ShowDialog();
                 pwFormNoPw.Dispose();
             }
             else if (getPw.Pw_enable.Equals("1") && getPw.Pw_valid.Equals("0"))
@@ -1247,7 +1247,7 @@ namespace BeltaDex
                 {
                     StartPosition = FormStartPosition.CenterParent
                 };
-                int num = (int)pwFormPwOff.ShowDialog();
+                pwFormPwOff.ShowDialog();
                 pwFormPwOff.Dispose();
             }
             else
@@ -1256,7 +1256,7 @@ namespace BeltaDex
                 {
                     StartPosition = FormStartPosition.CenterParent
                 };
-                int num = (int)pwFormPwOn.ShowDialog();
+                pwFormPwOn.ShowDialog();
                 pwFormPwOn.Dispose();
             }
             Command.ExecuteCommand(getPw);
@@ -1321,7 +1321,7 @@ namespace BeltaDex
             if (!isAltDevice)
             {
                 FwMain fwMain = new FwMain();
-                int num = (int)fwMain.ShowDialog();
+                fwMain.ShowDialog();
                 fwMain.Dispose();
             }
             else
@@ -1345,7 +1345,7 @@ namespace BeltaDex
         private void swCheckSubMenuItem_Click(object sender, EventArgs e)
         {
             NewSwVerInfo newSwVerInfo = new NewSwVerInfo(UtilityMethods.CheckNewSwVer());
-            int num = (int)newSwVerInfo.ShowDialog();
+            newSwVerInfo.ShowDialog();
             newSwVerInfo.Dispose();
         }
 
@@ -1362,7 +1362,7 @@ namespace BeltaDex
             {
                 StartPosition = FormStartPosition.CenterParent
             };
-            int num = (int)aboutForm.ShowDialog();
+            aboutForm.ShowDialog();
             aboutForm.Dispose();
         }
 
@@ -1422,7 +1422,7 @@ namespace BeltaDex
                         if (!openForms[index].Name.Equals("MainForm"))
                             openForms[index].Close();
                     }
-                    int num = (int)MessageBox.Show(Resources.msgConnAbortedNewUser, Resources.captionAttention, MessageBoxButtons.OK);
+                    MessageBox.Show(Resources.msgConnAbortedNewUser, Resources.captionAttention, MessageBoxButtons.OK);
                 }
             }
             else
@@ -1549,7 +1549,7 @@ namespace BeltaDex
                 if (!Command.ExecuteCommand(selectDevice) && selectDevice.Generated_error.Contains("ERROR 99"))
                 {
                     PopupMessage popupMessage = new PopupMessage(Resources.msgRemoteDevLost);
-                    int num = (int)popupMessage.ShowDialog();
+                    popupMessage.ShowDialog();
                     popupMessage.Dispose();
                     selectDevice.Device_serial = version.Serial;
                     Command.ExecuteCommand(selectDevice);
@@ -1587,7 +1587,7 @@ namespace BeltaDex
             if (!keysComb.Equals("CALVOBEX"))
                 return;
             TestPw testPw = new TestPw();
-            int num = (int)testPw.ShowDialog();
+            testPw.ShowDialog();
             if (testPw.IsPwOk)
                 factoryMenuItem.Visible = true;
             testPw.Dispose();
@@ -1610,7 +1610,7 @@ namespace BeltaDex
             suspendRefresh = true;
             centralAreaLayout.Controls.Container.Visible = false;
             tellTaleLayout.Visible = false;
-            int num = (int)new TunerTest(inType)
+            new TunerTest(inType)
             {
                 WindowState = FormWindowState.Maximized
             }.ShowDialog();
