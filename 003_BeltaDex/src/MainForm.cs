@@ -218,8 +218,8 @@ namespace BeltaDex
             // Result -1 means the hardware is not supported and 0 means this software is too old
             // for the unit. Both end the session through EndThreadEventhandler with no address.
             // Any other value continues.
-            int num = SwEnableActivateFeature.CheckHwCompatibility(version);
-            if (num == -1)
+            int hwCompatibility = SwEnableActivateFeature.CheckHwCompatibility(version);
+            if (hwCompatibility == -1)
             {
                 new PopupMessage(Resources.msgDeviceNotSupported + "\r\n" + Resources.msgDeviceObsolete)
                 {
@@ -241,7 +241,7 @@ namespace BeltaDex
                     EndThreadEventhandler();
                     return;
                 }
-                if (num == 0)
+                if (hwCompatibility == 0)
                 {
                     string messageTxt;
                     if (Config.VendorCode == 0)
@@ -323,11 +323,11 @@ namespace BeltaDex
                         tellTaleLayout.Visible = true;
                         sumContainer.Visible = true;
                         lockImg.Visible = altDeviceBridge.SetPasswordStatus(pwFlag);
-                        string str = altDeviceBridge.SetThreadJob(summaryPanel);
+                        string jobMethodName = altDeviceBridge.SetThreadJob(summaryPanel);
                         // The bridge names the job method as a string. It is looked up by
                         // reflection and run on SecondaryThread with this form as its only
                         // argument.
-                        System.Reflection.MethodInfo method = altDeviceBridge.GetType().GetMethod(str);
+                        System.Reflection.MethodInfo method = altDeviceBridge.GetType().GetMethod(jobMethodName);
                         {
                             ThreadStart threadStartAction = () =>
                             {
@@ -425,10 +425,10 @@ namespace BeltaDex
             // 1 counts one module. Example: "17" (0x11) counts 2, "16" counts 1 and "1" counts 1.
             foreach (string s in version.Cam)
             {
-                byte num = Convert.ToByte(s);
-                if ((num & 15) == 1)
+                byte camByte = Convert.ToByte(s);
+                if ((camByte & 15) == 1)
                     ++numCam;
-                if ((byte)((uint)num >> 4) == 1)
+                if ((byte)((uint)camByte >> 4) == 1)
                     ++numCam;
             }
             AddInputPanel(version);
@@ -444,75 +444,75 @@ namespace BeltaDex
             if (numIpIn > 0)
                 inSetIp = new InSetIp[numIpIn];
             List<TabPage> tabPageList = new List<TabPage>();
-            int index1 = 0;
-            byte num1 = 0;
-            while (num1 < numTerIn)
+            int terSlot = 0;
+            byte terCount = 0;
+            while (terCount < numTerIn)
             {
-                string inputType = version.Input_type[index1];
+                string inputType = version.Input_type[terSlot];
                 if (inputType.Equals("1") || inputType.Equals("5"))
                 {
-                    inSetTer[num1] = new InSetTer();
-                    inSetTer[num1].Initialize(index1);
-                    inSetTer[num1].serList.DraggedServiceEvent += new ServiceList.NotifyDraggedSer(eventMgr.DragServiceHandler);
-                    inSetTer[num1].SetPrivilege(pwFlag);
+                    inSetTer[terCount] = new InSetTer();
+                    inSetTer[terCount].Initialize(terSlot);
+                    inSetTer[terCount].serList.DraggedServiceEvent += new ServiceList.NotifyDraggedSer(eventMgr.DragServiceHandler);
+                    inSetTer[terCount].SetPrivilege(pwFlag);
                     TabPage tabPage1 = new TabPage();
-                    tabPage1.Name = index1.ToString();
-                    tabPage1.Controls.Add(inSetTer[num1]);
-                    tabPage1.Text = inSetTer[num1].InName;
+                    tabPage1.Name = terSlot.ToString();
+                    tabPage1.Controls.Add(inSetTer[terCount]);
+                    tabPage1.Text = inSetTer[terCount].InName;
                     tabPage1.BackColor = SystemColors.Control;
-                    inSetTer[num1].Width = tabPage1.Width - 3;
-                    inSetTer[num1].Height = tabPage1.Height - 3;
+                    inSetTer[terCount].Width = tabPage1.Width - 3;
+                    inSetTer[terCount].Height = tabPage1.Height - 3;
                     tabPageList.Add(tabPage1);
-                    ++num1;
+                    ++terCount;
                 }
-                ++index1;
+                ++terSlot;
             }
-            int index2 = 0;
-            byte num3 = 0;
-            while (num3 < numSatIn)
+            int satSlot = 0;
+            byte satCount = 0;
+            while (satCount < numSatIn)
             {
-                string inputType = version.Input_type[index2];
+                string inputType = version.Input_type[satSlot];
                 if (inputType.Equals("2") || inputType.Equals("4") || inputType.Equals("7"))
                 {
-                    inSetSat[num3] = new InSetSat();
-                    inSetSat[num3].Initialize(index2, Convert.ToByte(version.Input_type[index2]), SwEnableActivateFeature.EnableDcssOpt);
-                    inSetSat[num3].serList.DraggedServiceEvent += new ServiceList.NotifyDraggedSer(eventMgr.DragServiceHandler);
-                    inSetSat[num3].SetPrivilege(pwFlag);
+                    inSetSat[satCount] = new InSetSat();
+                    inSetSat[satCount].Initialize(satSlot, Convert.ToByte(version.Input_type[satSlot]), SwEnableActivateFeature.EnableDcssOpt);
+                    inSetSat[satCount].serList.DraggedServiceEvent += new ServiceList.NotifyDraggedSer(eventMgr.DragServiceHandler);
+                    inSetSat[satCount].SetPrivilege(pwFlag);
                     TabPage tabPage2 = new TabPage();
-                    tabPage2.Name = index2.ToString();
-                    tabPage2.Controls.Add(inSetSat[num3]);
-                    tabPage2.Text = inSetSat[num3].InName;
+                    tabPage2.Name = satSlot.ToString();
+                    tabPage2.Controls.Add(inSetSat[satCount]);
+                    tabPage2.Text = inSetSat[satCount].InName;
                     tabPage2.BackColor = SystemColors.Control;
-                    inSetSat[num3].Width = tabPage2.Width - 3;
-                    inSetSat[num3].Height = tabPage2.Height - 3;
+                    inSetSat[satCount].Width = tabPage2.Width - 3;
+                    inSetSat[satCount].Height = tabPage2.Height - 3;
                     tabPageList.Add(tabPage2);
-                    ++num3;
+                    ++satCount;
                 }
-                ++index2;
+                ++satSlot;
             }
-            int index3 = 0;
-            int num4 = 0;
-            while (num4 < numIpIn)
+            int ipSlot = 0;
+            int ipCount = 0;
+            while (ipCount < numIpIn)
             {
-                string str = version.Input_type[index3];
-                byte num2 = 3;
-                if (str.Equals(num2.ToString()))
+                string inputType = version.Input_type[ipSlot];
+                byte ipTypeCode = 3;
+                if (inputType.Equals(ipTypeCode.ToString()))
                 {
-                    inSetIp[num4] = new InSetIp();
-                    inSetIp[num4].Initialize(index3);
-                    inSetIp[num4].serList.DraggedServiceEvent += new ServiceList.NotifyDraggedSer(eventMgr.DragServiceHandler);
-                    inSetIp[num4].SetPrivilege(pwFlag);
+                    inSetIp[ipCount] = new InSetIp();
+                    inSetIp[ipCount].Initialize(ipSlot);
+                    inSetIp[ipCount].serList.DraggedServiceEvent += new ServiceList.NotifyDraggedSer(eventMgr.DragServiceHandler);
+                    inSetIp[ipCount].SetPrivilege(pwFlag);
                     TabPage tabPage = new TabPage();
-                    tabPage.Name = index3.ToString();
-                    tabPage.Controls.Add(inSetIp[num4]);
-                    tabPage.Text = inSetIp[num4].InName;
+                    tabPage.Name = ipSlot.ToString();
+                    tabPage.Controls.Add(inSetIp[ipCount]);
+                    tabPage.Text = inSetIp[ipCount].InName;
                     tabPage.BackColor = SystemColors.Control;
-                    inSetIp[num4].Width = tabPage.Width - 3;
-                    inSetIp[num4].Height = tabPage.Height - 3;
+                    inSetIp[ipCount].Width = tabPage.Width - 3;
+                    inSetIp[ipCount].Height = tabPage.Height - 3;
                     tabPageList.Add(tabPage);
-                    ++num4;
+                    ++ipCount;
                 }
-                ++index3;
+                ++ipSlot;
             }
             // Pages are created grouped by input kind, and each is named after its slot index in
             // Input_type. The sort then orders them through those names with TabNameComparison.
@@ -527,30 +527,30 @@ namespace BeltaDex
                 return;
             // Page size for the output status tabs: 4 channels per page when all outputs together
             // have fewer than 8 channels, otherwise 8.
-            byte num2 = totChOut < 8 ? (byte)4 : (byte)8;
+            byte pageSize = totChOut < 8 ? (byte)4 : (byte)8;
             byte chPerOutput = 0;
-            byte num3 = 0;
-            while (num3 < numOut)
+            byte outIndex = 0;
+            while (outIndex < numOut)
             {
                 TabPage tabPage = new TabPage();
                 tabPage.Margin = new Padding(0);
                 tabPage.Padding = new Padding(0, 0, 0, 3);
-                tabPage.Name = "OutStatusTabPage" + (num3 + 1).ToString() + "-" + chPerOutput.ToString();
+                tabPage.Name = "OutStatusTabPage" + (outIndex + 1).ToString() + "-" + chPerOutput.ToString();
                 TableLayoutPanel tableLayoutPanel = new TableLayoutPanel();
-                tableLayoutPanel.Name = "OutStatusLayout" + (num3 + 1).ToString() + "-" + chPerOutput.ToString();
+                tableLayoutPanel.Name = "OutStatusLayout" + (outIndex + 1).ToString() + "-" + chPerOutput.ToString();
                 tableLayoutPanel.CellBorderStyle = TableLayoutPanelCellBorderStyle.Single;
                 tableLayoutPanel.Dock = DockStyle.Fill;
                 tableLayoutPanel.Margin = new Padding(0);
                 tableLayoutPanel.ColumnCount = 2;
                 for (int index = 0; index < tableLayoutPanel.ColumnCount; ++index)
                     tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, (float)(100 / tableLayoutPanel.ColumnCount)));
-                // num4 is the number of this output's channels not yet placed on a page, and num5
-                // caps it at the page size. Example with chPerOut {12, 4}, so pages of 8: output 1
-                // gives page "1.1" with 8 channels (4 rows) and page "1.2" with 4 (2 rows); output
-                // 2 gives page "2" with 4.
-                int num4 = chPerOut[num3] - num2 * chPerOutput;
-                int num5 = Math.Min(num2, num4);
-                tableLayoutPanel.RowCount = num5 / tableLayoutPanel.ColumnCount;
+                // channelsLeft is the number of this output's channels not yet placed on a page,
+                // and pageChannels caps it at the page size. Example with chPerOut {12, 4}, so
+                // pages of 8: output 1 gives page "1.1" with 8 channels (4 rows) and page "1.2"
+                // with 4 (2 rows); output 2 gives page "2" with 4.
+                int channelsLeft = chPerOut[outIndex] - pageSize * chPerOutput;
+                int pageChannels = Math.Min(pageSize, channelsLeft);
+                tableLayoutPanel.RowCount = pageChannels / tableLayoutPanel.ColumnCount;
                 for (int index = 0; index < tableLayoutPanel.RowCount; ++index)
                     tableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Percent, (float)(100 / tableLayoutPanel.RowCount)));
                 tabPage.Controls.Add(tableLayoutPanel);
@@ -558,19 +558,19 @@ namespace BeltaDex
                 // While more channels remain than fit on a page, the page gets a ".n" suffix and
                 // the loop stays on the same output. chPerOutput counts pages within that output
                 // and goes back to 0 when the output is finished.
-                if (num4 > num2)
+                if (channelsLeft > pageSize)
                 {
-                    tabPage.Text = Resources.labelOutStatusPage + " " + (num3 + 1).ToString() + "." + (chPerOutput + 1).ToString();
+                    tabPage.Text = Resources.labelOutStatusPage + " " + (outIndex + 1).ToString() + "." + (chPerOutput + 1).ToString();
                     ++chPerOutput;
                 }
                 else
                 {
                     if (chPerOutput > 0)
-                        tabPage.Text = Resources.labelOutStatusPage + " " + (num3 + 1).ToString() + "." + (chPerOutput + 1).ToString();
+                        tabPage.Text = Resources.labelOutStatusPage + " " + (outIndex + 1).ToString() + "." + (chPerOutput + 1).ToString();
                     else
-                        tabPage.Text = Resources.labelOutStatusPage + " " + (num3 + 1).ToString();
+                        tabPage.Text = Resources.labelOutStatusPage + " " + (outIndex + 1).ToString();
                     chPerOutput = 0;
-                    ++num3;
+                    ++outIndex;
                 }
             }
             for (int index = 0; index < chPerOut.Length; ++index)
@@ -578,33 +578,34 @@ namespace BeltaDex
             outStatus = new OutStatus[numOutStatus];
             chEnableStatus = new bool[outStatus.Length];
             // chPerOutput is reused from here on as the index of the tab page that receives each
-            // OutStatus. It starts at 0 because the loop above always leaves it reset. num6 counts
-            // channels within the current output, num7 counts channels on the current page, and
-            // either one running over moves placement to the next page.
-            int num6 = 1;
-            byte index1 = 0;
-            byte num7 = 1;
-            for (int index2 = 0; index2 < outStatus.Length; ++index2)
+            // OutStatus. It starts at 0 because the loop above always leaves it reset.
+            // channelInOutput counts channels within the current output, channelOnPage counts
+            // channels on the current page, and either one running over moves placement to the next
+            // page.
+            int channelInOutput = 1;
+            byte channelOutIndex = 0;
+            byte channelOnPage = 1;
+            for (int channel = 0; channel < outStatus.Length; ++channel)
             {
-                outStatus[index2] = new OutStatus();
-                outStatus[index2].Initialize((byte)index2, index1, outType[index1], chPerOut, numCam, eventMgr.LcnList);
-                outStatus[index2].serList.DroppedService += new Common.Common.NotifyFromChannelWithType(eventMgr.DropServiceHandler);
-                outStatus[index2].UpdateInList += new Common.Common.NotifyOutSerList(eventMgr.OutListChangeHandler);
-                outStatus[index2].UpdateLcnValues += new Common.Common.NotifyOutSerListForLcnDecr(eventMgr.OutListLcnChangeHandler);
-                outStatus[index2].UpdateDecrValues += new Common.Common.NotifyOutSerListForLcnDecr(eventMgr.OutListDecrChangeHandler);
-                outStatus[index2].RequestInServiceInfo += new Common.Common.NotifyString(eventMgr.InServiceRequestHandler);
-                outStatus[index2].SetPrivilege(pwFlag);
-                outputTabGroup.TabPages[chPerOutput].Controls[0].Controls.Add(outStatus[index2]);
-                if (++num6 > chPerOut[index1])
+                outStatus[channel] = new OutStatus();
+                outStatus[channel].Initialize((byte)channel, channelOutIndex, outType[channelOutIndex], chPerOut, numCam, eventMgr.LcnList);
+                outStatus[channel].serList.DroppedService += new Common.Common.NotifyFromChannelWithType(eventMgr.DropServiceHandler);
+                outStatus[channel].UpdateInList += new Common.Common.NotifyOutSerList(eventMgr.OutListChangeHandler);
+                outStatus[channel].UpdateLcnValues += new Common.Common.NotifyOutSerListForLcnDecr(eventMgr.OutListLcnChangeHandler);
+                outStatus[channel].UpdateDecrValues += new Common.Common.NotifyOutSerListForLcnDecr(eventMgr.OutListDecrChangeHandler);
+                outStatus[channel].RequestInServiceInfo += new Common.Common.NotifyString(eventMgr.InServiceRequestHandler);
+                outStatus[channel].SetPrivilege(pwFlag);
+                outputTabGroup.TabPages[chPerOutput].Controls[0].Controls.Add(outStatus[channel]);
+                if (++channelInOutput > chPerOut[channelOutIndex])
                 {
-                    ++index1;
-                    num6 = 1;
+                    ++channelOutIndex;
+                    channelInOutput = 1;
                     ++chPerOutput;
-                    num7 = 0;
+                    channelOnPage = 0;
                 }
-                if (++num7 > num2)
+                if (++channelOnPage > pageSize)
                 {
-                    num7 = 0;
+                    channelOnPage = 0;
                     ++chPerOutput;
                 }
             }
@@ -613,8 +614,8 @@ namespace BeltaDex
             camSetStatus = new CamSetStatus[numCam];
             if (numCam > 0)
             {
-                byte num4 = 0;
-                byte num5 = 0;
+                byte camIndex = 0;
+                byte camPage = 0;
                 do
                 {
                     TabPage tabPage = new TabPage();
@@ -622,9 +623,9 @@ namespace BeltaDex
                     tabPage.Padding = new Padding(0, 0, 0, 3);
                     tabPage.Name = "camSettingsTabPage";
                     tabPage.Text = Resources.labelCamSetPage;
-                    ++num5;
+                    ++camPage;
                     if (numCam > 2)
-                        tabPage.Text = tabPage.Text + "." + num5.ToString();
+                        tabPage.Text = tabPage.Text + "." + camPage.ToString();
                     TableLayoutPanel tableLayoutPanel = new TableLayoutPanel();
                     tableLayoutPanel.Name = "CamSetLayout";
                     tableLayoutPanel.CellBorderStyle = TableLayoutPanelCellBorderStyle.Single;
@@ -636,22 +637,22 @@ namespace BeltaDex
                     tableLayoutPanel.RowCount = 1;
                     tabPage.Controls.Add(tableLayoutPanel);
                     outputTabGroup.TabPages.Add(tabPage);
-                    for (byte index2 = 0; index2 < 2; ++index2)
+                    for (byte pageSlot = 0; pageSlot < 2; ++pageSlot)
                     {
-                        if (num4 < numCam)
+                        if (camIndex < numCam)
                         {
-                            camSetStatus[num4] = new CamSetStatus();
-                            camSetStatus[num4].Initialize(num4, outType);
-                            camSetStatus[num4].SetPrivilege(pwFlag);
-                            camSetStatus[num4].Height = 0;
-                            camSetStatus[num4].CamRemoveService += new CamSetStatus.CamServiceNotify(eventMgr.CamServiceClearHandler);
-                            camSetStatus[num4].CamRemoveAllServices += new Common.Common.NotifyByte(eventMgr.CamAllServicesClearHandler);
-                            outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Controls.Add(camSetStatus[num4]);
+                            camSetStatus[camIndex] = new CamSetStatus();
+                            camSetStatus[camIndex].Initialize(camIndex, outType);
+                            camSetStatus[camIndex].SetPrivilege(pwFlag);
+                            camSetStatus[camIndex].Height = 0;
+                            camSetStatus[camIndex].CamRemoveService += new CamSetStatus.CamServiceNotify(eventMgr.CamServiceClearHandler);
+                            camSetStatus[camIndex].CamRemoveAllServices += new Common.Common.NotifyByte(eventMgr.CamAllServicesClearHandler);
+                            outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Controls.Add(camSetStatus[camIndex]);
                         }
-                        ++num4;
+                        ++camIndex;
                     }
                 }
-                while (num4 < numCam);
+                while (camIndex < numCam);
             }
             // The last tab holds one settings column per output. The loops below add controls to
             // it through TabCount - 1.
@@ -675,61 +676,61 @@ namespace BeltaDex
             outSetRF = new OutSetRF[numRFOut];
             outSetIP = new OutSetIP[numIpOut];
             outSetASI = new OutSetASI[numAsiOut];
-            int index4 = 0;
-            byte num8 = 0;
-            while (num8 < numRFOut)
+            int rfOutIndex = 0;
+            byte rfCount = 0;
+            while (rfCount < numRFOut)
             {
-                if (outType[index4] != 5 && outType[index4] != 6)
+                if (outType[rfOutIndex] != 5 && outType[rfOutIndex] != 6)
                 {
-                    outSetRF[num8] = new OutSetRF();
+                    outSetRF[rfCount] = new OutSetRF();
                     // The second argument is this output's channel count. The third is the
                     // previous output's count, or 0 for the first output.
-                    if (index4 == 0)
-                        outSetRF[num8].Initialize(index4, chPerOut[index4], 0, numOut, outType[index4], SwEnableActivateFeature.EnableDvbcOut);
+                    if (rfOutIndex == 0)
+                        outSetRF[rfCount].Initialize(rfOutIndex, chPerOut[rfOutIndex], 0, numOut, outType[rfOutIndex], SwEnableActivateFeature.EnableDvbcOut);
                     else
-                        outSetRF[num8].Initialize(index4, chPerOut[index4], chPerOut[index4 - 1], numOut, outType[index4], SwEnableActivateFeature.EnableDvbcOut);
-                    outSetRF[num8].SetPrivilege(pwFlag);
-                    outSetRF[num8].OutChFreqVariation += new OutSetRF.ChFreqChange(eventMgr.OutSetChangeHandler);
-                    outSetRF[num8].OutChNumberVariation += new Common.Common.NotifyByte(eventMgr.OutChNumChangeHandler);
-                    outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Controls.Add(outSetRF[num8]);
-                    ++num8;
+                        outSetRF[rfCount].Initialize(rfOutIndex, chPerOut[rfOutIndex], chPerOut[rfOutIndex - 1], numOut, outType[rfOutIndex], SwEnableActivateFeature.EnableDvbcOut);
+                    outSetRF[rfCount].SetPrivilege(pwFlag);
+                    outSetRF[rfCount].OutChFreqVariation += new OutSetRF.ChFreqChange(eventMgr.OutSetChangeHandler);
+                    outSetRF[rfCount].OutChNumberVariation += new Common.Common.NotifyByte(eventMgr.OutChNumChangeHandler);
+                    outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Controls.Add(outSetRF[rfCount]);
+                    ++rfCount;
                 }
-                ++index4;
+                ++rfOutIndex;
             }
-            int index5 = 0;
-            int num9 = 0;
-            while (num9 < numIpOut)
+            int ipOutIndex = 0;
+            int ipCount = 0;
+            while (ipCount < numIpOut)
             {
-                if (outType[index5] == 5)
+                if (outType[ipOutIndex] == 5)
                 {
-                    outSetIP[num9] = new OutSetIP();
-                    if (index5 == 0)
-                        outSetIP[num9].Initialize(index5, 0, tcpConnMgr.IpAddress);
+                    outSetIP[ipCount] = new OutSetIP();
+                    if (ipOutIndex == 0)
+                        outSetIP[ipCount].Initialize(ipOutIndex, 0, tcpConnMgr.IpAddress);
                     else
-                        outSetIP[num9].Initialize(index5, chPerOut[index5 - 1], tcpConnMgr.IpAddress);
-                    outSetIP[num9].SetPrivilege(pwFlag);
-                    outSetIP[num9].OutIpAddrVariation += new OutSetIP.IPAddressChange(eventMgr.OutSetChangeHandler);
-                    outSetIP[num9].OutChNumberVariation += new Common.Common.NotifyByte(eventMgr.OutChNumChangeHandler);
-                    outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Controls.Add(outSetIP[num9]);
+                        outSetIP[ipCount].Initialize(ipOutIndex, chPerOut[ipOutIndex - 1], tcpConnMgr.IpAddress);
+                    outSetIP[ipCount].SetPrivilege(pwFlag);
+                    outSetIP[ipCount].OutIpAddrVariation += new OutSetIP.IPAddressChange(eventMgr.OutSetChangeHandler);
+                    outSetIP[ipCount].OutChNumberVariation += new Common.Common.NotifyByte(eventMgr.OutChNumChangeHandler);
+                    outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Controls.Add(outSetIP[ipCount]);
                     outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Padding = new Padding(0, 0, SystemInformation.VerticalScrollBarWidth, 0);
-                    ++num9;
+                    ++ipCount;
                 }
-                ++index5;
+                ++ipOutIndex;
             }
-            int index6 = 0;
-            int num10 = 0;
-            while (num10 < numAsiOut)
+            int asiOutIndex = 0;
+            int asiCount = 0;
+            while (asiCount < numAsiOut)
             {
-                if (outType[index6] == 6)
+                if (outType[asiOutIndex] == 6)
                 {
-                    outSetASI[num10] = new OutSetASI();
-                    outSetASI[num10].Initialize(index6);
-                    outSetASI[num10].SetPrivilege(pwFlag);
-                    outSetASI[num10].InModeVariation += new OutSetRF.ChFreqChange(eventMgr.OutSetChangeHandler);
-                    outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Controls.Add(outSetASI[num10]);
-                    ++num10;
+                    outSetASI[asiCount] = new OutSetASI();
+                    outSetASI[asiCount].Initialize(asiOutIndex);
+                    outSetASI[asiCount].SetPrivilege(pwFlag);
+                    outSetASI[asiCount].InModeVariation += new OutSetRF.ChFreqChange(eventMgr.OutSetChangeHandler);
+                    outputTabGroup.TabPages[outputTabGroup.TabCount - 1].Controls[0].Controls.Add(outSetASI[asiCount]);
+                    ++asiCount;
                 }
-                ++index6;
+                ++asiOutIndex;
             }
         }
 
@@ -816,21 +817,21 @@ namespace BeltaDex
         /// </summary>
         private void OutputTabGroupDeselecting(object sender, TabControlCancelEventArgs e)
         {
-            bool flag = false;
+            bool editInProgress = false;
             TabPage selectedTab = (sender as TabControl).SelectedTab;
             if (selectedTab != null)
             {
                 foreach (OutSetIP outSetIp in selectedTab.Controls[0].Controls.OfType<OutSetIP>())
                 {
                     if (outSetIp.EditInProgress)
-                        flag = true;
+                        editInProgress = true;
                 }
                 foreach (OutSetASI outSetAsi in selectedTab.Controls[0].Controls.OfType<OutSetASI>())
                 {
                     if (outSetAsi.EditInProgress)
-                        flag = true;
+                        editInProgress = true;
                 }
-                if (flag)
+                if (editInProgress)
                 {
                     new PopupMessage(Resources.msgNotSavedChanges)
                     {
