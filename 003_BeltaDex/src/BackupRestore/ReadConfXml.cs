@@ -37,7 +37,7 @@ namespace BeltaDex.BackupRestore
         public ReadConfXml(bool parental, bool customSerId, bool forceTableVer, bool providerName, bool dcss)
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
             this.parental = parental;
             this.customSerId = customSerId;
             this.forceTableVer = forceTableVer;

@@ -32,7 +32,7 @@ namespace BeltaDex.BackupRestore
         public SignageBackup()
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
         }
 
         private static void Fetch(SSHManager ssh, string remoteDir, string localDir)

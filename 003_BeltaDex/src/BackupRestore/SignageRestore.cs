@@ -32,7 +32,7 @@ namespace BeltaDex.BackupRestore
         {
             this.magsInstance = magsInstance;
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
         }
 
         private void BrowseButtonClick(object sender, EventArgs e)

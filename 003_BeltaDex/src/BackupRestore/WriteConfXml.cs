@@ -42,7 +42,7 @@ namespace BeltaDex.BackupRestore
         public WriteConfXml()
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
         }
 
         /// <summary>

@@ -35,7 +35,7 @@ namespace BeltaDex.FwUpgrade
         public FwMain()
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
         }
 
         private void BrowseButtonClick(object sender, EventArgs e)

@@ -20,7 +20,7 @@ namespace BeltaDex.Panels
         public AboutForm()
         {
             InitializeComponent();
-            VendorDetail vendor = ConfigTable.vendorList[(int)Config.VendorCode];
+            VendorDetail vendor = ConfigTable.vendorList[Config.VendorCode];
             Icon = vendor.IcoName;
             logoBox.Image = vendor.LogoImg;
             nameLabel.Text = vendor.SwName;

@@ -53,7 +53,7 @@ namespace BeltaDex.Panels
         public AddService(int outCh, byte numCam, InServiceDetail ser, List<string> lcnList, byte type, bool par, bool customId, bool provider)
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Configuration.Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Configuration.Config.VendorCode].IcoName;
             AcceptButton = okButton;
             this.outCh = outCh;
             this.ser = ser;

@@ -31,7 +31,7 @@ namespace BeltaDex.Panels
         public AdvancedSettings_3x(byte numIn, bool lnbOption, bool rtcOption)
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
             lnbLabel.Visible = lnbCombo.Visible = lnbOption;
             rtcLabel.Visible = rtcCombo.Visible = rtcOption;
             for (int i = 1; i <= numIn; i++)

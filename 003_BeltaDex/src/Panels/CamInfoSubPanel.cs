@@ -15,7 +15,7 @@ namespace BeltaDex.Panels
         public CamInfoSubPanel()
         {
             InitializeComponent();
-            this.Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            this.Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
             this.AcceptButton = okButton;
         }
 

@@ -65,20 +65,20 @@ namespace BeltaDex.Panels
             InitializeComponent();
 
             // Vendor colors
-            speedLabel1.ForeColor = ConfigTable.vendorList[(int)Config.VendorCode].HighlightColor;
-            speedLabel2.ForeColor = ConfigTable.vendorList[(int)Config.VendorCode].HighlightColor;
-            speedLabel3.ForeColor = ConfigTable.vendorList[(int)Config.VendorCode].HighlightColor;
-            speedLabel4.ForeColor = ConfigTable.vendorList[(int)Config.VendorCode].HighlightColor;
-            zeroLabel.ForeColor = ConfigTable.vendorList[(int)Config.VendorCode].HighlightColor;
-            MidSpeed.ForeColor = ConfigTable.vendorList[(int)Config.VendorCode].HighlightColor;
-            fifoLabel.ForeColor = ConfigTable.vendorList[(int)Config.VendorCode].HighlightColor;
-            ovLabel.ForeColor = ConfigTable.vendorList[(int)Config.VendorCode].HighlightColor;
-            pidLabel.ForeColor = ConfigTable.vendorList[(int)Config.VendorCode].HighlightColor;
-            maxSpeed.BackColor = ConfigTable.vendorList[(int)Config.VendorCode].BackColor;
-            speedMeter.ScaleColor = ConfigTable.vendorList[(int)Config.VendorCode].BackColor;
-            speedMeter.NeedleColor = ConfigTable.vendorList[(int)Config.VendorCode].HighlightColor;
-            speedMeter.SpeedColor = ConfigTable.vendorList[(int)Config.VendorCode].HighlightColor;
-            speedValue.ForeColor = ConfigTable.vendorList[(int)Config.VendorCode].HighlightColor;
+            speedLabel1.ForeColor = ConfigTable.vendorList[Config.VendorCode].HighlightColor;
+            speedLabel2.ForeColor = ConfigTable.vendorList[Config.VendorCode].HighlightColor;
+            speedLabel3.ForeColor = ConfigTable.vendorList[Config.VendorCode].HighlightColor;
+            speedLabel4.ForeColor = ConfigTable.vendorList[Config.VendorCode].HighlightColor;
+            zeroLabel.ForeColor = ConfigTable.vendorList[Config.VendorCode].HighlightColor;
+            MidSpeed.ForeColor = ConfigTable.vendorList[Config.VendorCode].HighlightColor;
+            fifoLabel.ForeColor = ConfigTable.vendorList[Config.VendorCode].HighlightColor;
+            ovLabel.ForeColor = ConfigTable.vendorList[Config.VendorCode].HighlightColor;
+            pidLabel.ForeColor = ConfigTable.vendorList[Config.VendorCode].HighlightColor;
+            maxSpeed.BackColor = ConfigTable.vendorList[Config.VendorCode].BackColor;
+            speedMeter.ScaleColor = ConfigTable.vendorList[Config.VendorCode].BackColor;
+            speedMeter.NeedleColor = ConfigTable.vendorList[Config.VendorCode].HighlightColor;
+            speedMeter.SpeedColor = ConfigTable.vendorList[Config.VendorCode].HighlightColor;
+            speedValue.ForeColor = ConfigTable.vendorList[Config.VendorCode].HighlightColor;
 
             // Double buffering avoids flicker from the frequent repaints of the gauges.
             DoubleBuffered = true;
@@ -129,8 +129,8 @@ namespace BeltaDex.Panels
             pidBar.Initialize(Convert.ToInt32(getPar.Max_pid),
                               fifoPanel.Width - 22,
                               0,
-                              ConfigTable.vendorList[(int)Config.VendorCode].HighlightColor,
-                              ConfigTable.vendorList[(int)Config.VendorCode].HighlightColor,
+                              ConfigTable.vendorList[Config.VendorCode].HighlightColor,
+                              ConfigTable.vendorList[Config.VendorCode].HighlightColor,
                               ConfigTable.systemColorRed,
                               ConfigTable.systemColorLightGray,
                               false,
@@ -359,7 +359,7 @@ namespace BeltaDex.Panels
                 ovCount.Text = getInfo.Ov_counter;
                 // The overflow counter is compared as text, so only the exact string "0" gets the
                 // highlight color.
-                ovCount.ForeColor = getInfo.Ov_counter == "0" ? ConfigTable.vendorList[(int)Config.VendorCode].HighlightColor : ConfigTable.systemColorRed;
+                ovCount.ForeColor = getInfo.Ov_counter == "0" ? ConfigTable.vendorList[Config.VendorCode].HighlightColor : ConfigTable.systemColorRed;
 
                 
                 // The info button is enabled only when Conn_status is "2".
@@ -545,8 +545,8 @@ namespace BeltaDex.Panels
             pidBar.Initialize(Convert.ToInt32(getPar.Max_pid),
                               fifoPanel.Width - 22,
                               0,
-                              ConfigTable.vendorList[(int)Config.VendorCode].HighlightColor,
-                              ConfigTable.vendorList[(int)Config.VendorCode].HighlightColor,
+                              ConfigTable.vendorList[Config.VendorCode].HighlightColor,
+                              ConfigTable.vendorList[Config.VendorCode].HighlightColor,
                               ConfigTable.systemColorRed,
                               ConfigTable.systemColorLightGray,
                               false,

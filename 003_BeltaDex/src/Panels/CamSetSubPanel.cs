@@ -18,7 +18,7 @@ namespace BeltaDex.Panels
         public CamSetSubPanel()
         {
             InitializeComponent();
-            this.Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            this.Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
             this.AcceptButton = okButton;
             this.CancelButton = cancButton;
         }

@@ -36,7 +36,7 @@ namespace BeltaDex.Panels
         public ClockSync(bool pwFlag)
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
             syncButton.Enabled = pwFlag;
             ntpGroup.Enabled = pwFlag;
         }

@@ -25,7 +25,7 @@ namespace BeltaDex.Panels
         public CloudSettings()
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
         }
 
         private void FormLoad(object sender, EventArgs e)

@@ -18,7 +18,7 @@ namespace BeltaDex.Panels
 		public ConfigInfo()
 		{
 			InitializeComponent();
-			Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+			Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
 		}
 
 		private void OkButtonClick(object sender, EventArgs e)

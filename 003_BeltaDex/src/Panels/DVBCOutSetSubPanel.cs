@@ -67,7 +67,7 @@ namespace BeltaDex.Panels
             //
             InitializeComponent();
 			this.AcceptButton = okButton;
-            this.Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            this.Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
             this.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom
                              | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             // Assigning DataSource raises SelectedIndexChanged. The handlers stay detached until

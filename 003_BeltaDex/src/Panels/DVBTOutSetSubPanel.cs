@@ -69,7 +69,7 @@ namespace BeltaDex.Panels
 		{
 			InitializeComponent();
 
-            this.Icon = ConfigTable.vendorList[((int)Config.VendorCode)].IcoName;
+            this.Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
             this.Anchor = (AnchorStyles.Bottom | AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
             this.AcceptButton = okButton;
 			customPanel();		

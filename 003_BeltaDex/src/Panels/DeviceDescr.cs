@@ -25,7 +25,7 @@ namespace BeltaDex.Panels
         public DeviceDescr(string pCode)
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
             if (Resources.ResourceManager.GetObject("_" + pCode.Replace('.', '_') + "_pic") is Image picture)
                 devicePic.Image = picture;
         }

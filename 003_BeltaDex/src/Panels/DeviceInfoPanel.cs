@@ -34,8 +34,8 @@ namespace BeltaDex.Panels
             InitializeComponent();
             // The icon and logo follow the configured vendor, not the vendor reported by the
             // device.
-            this.Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
-            logoBox.Image = ConfigTable.vendorList[(int)Config.VendorCode].LogoImg;
+            this.Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
+            logoBox.Image = ConfigTable.vendorList[Config.VendorCode].LogoImg;
         }
 
         /// <summary>

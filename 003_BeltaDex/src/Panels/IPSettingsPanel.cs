@@ -43,7 +43,7 @@ namespace BeltaDex.Panels
         public IPSettingsPanel(bool discovered, string[] devInfo)
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
             this.discovered = discovered;
             this.devInfo = devInfo;
         }

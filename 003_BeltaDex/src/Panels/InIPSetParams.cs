@@ -58,7 +58,7 @@ namespace BeltaDex.Panels
         public InIpSetParams(string devAddr)
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
             deviceAddr = devAddr;
         }
         private void PanelLoad(object sender, EventArgs e)

@@ -50,7 +50,7 @@ namespace BeltaDex.Panels
             // Required for Windows Form Designer support
             //
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Configuration.Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Configuration.Config.VendorCode].IcoName;
         
             myCh = ch;
             usbInUseFileList = new List<string>();

@@ -40,7 +40,7 @@ namespace BeltaDex.Panels
 		public InSatMisSet(int ch)
 		{
 			InitializeComponent();
-			Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+			Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
 			thisNumCh = ch;
 			plsCombo.DataSource = ConfigTable.plsType;
 			// get current multistream settings

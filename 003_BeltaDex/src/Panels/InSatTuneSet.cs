@@ -41,7 +41,7 @@ namespace BeltaDex.Panels
 		public InSatTuneSet(int ch, bool dcssAvail)
 		{
 			InitializeComponent();
-			Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+			Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
 			thisNumCh = ch;
 			this.dcssAvail = dcssAvail;
 			dcssLabel.Visible = dcss.Visible = dcssAvail;

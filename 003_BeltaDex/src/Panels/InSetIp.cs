@@ -74,7 +74,7 @@ namespace BeltaDex.Panels
 			dnlBar.SetFont = 10;
 			dnlBar.ForceAlignValue = 43;
 
-			fifoBar.Initialize(100, statusPanel.Width - 5, 0, ConfigTable.vendorList[(int)Configuration.Config.VendorCode].HighlightColor, ConfigTable.systemColorYellow, ConfigTable.systemColorRed, ConfigTable.systemColorLightGray, true, "");
+			fifoBar.Initialize(100, statusPanel.Width - 5, 0, ConfigTable.vendorList[Configuration.Config.VendorCode].HighlightColor, ConfigTable.systemColorYellow, ConfigTable.systemColorRed, ConfigTable.systemColorLightGray, true, "");
 			fifoBar.SetFont = 10;
 			fifoBar.DrawBorder = false;
 			fifoBar.GradientScale = true;
@@ -177,7 +177,7 @@ namespace BeltaDex.Panels
 		private void SpeedBarSetup(int newSpeed)
 		{
 			btmSpeed = newSpeed;
-			speedBar.Initialize(btmSpeed, statusPanel.Width - 50, 0, ConfigTable.vendorList[(int)Configuration.Config.VendorCode].HighlightColor, ConfigTable.systemColorYellow, ConfigTable.systemColorRed, ConfigTable.systemColorLightGray, false, "Mbps");
+			speedBar.Initialize(btmSpeed, statusPanel.Width - 50, 0, ConfigTable.vendorList[Configuration.Config.VendorCode].HighlightColor, ConfigTable.systemColorYellow, ConfigTable.systemColorRed, ConfigTable.systemColorLightGray, false, "Mbps");
 			speedBar.SetFont = 10;
 			speedBar.DrawBorder = false;
 			speedBar.GradientScale = true;

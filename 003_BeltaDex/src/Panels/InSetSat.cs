@@ -74,7 +74,7 @@ namespace BeltaDex.Panels
 		{
 			InitializeComponent();
 			Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-			freqValue.ForeColor = ConfigTable.vendorList[(int)Configuration.Config.VendorCode].HighlightColor;
+			freqValue.ForeColor = ConfigTable.vendorList[Configuration.Config.VendorCode].HighlightColor;
 			// Level and quality as InSetTer shows them: dBuV and dB.
 			levelBar.InitializeFull(97, levelBar.Width, 1, ConfigTable.systemColorRed, ConfigTable.systemColorYellow, ConfigTable.systemColorGreen, ConfigTable.systemColorLightGray, false, 5, 10, "dBuV");
 			levelBar.LowThreshold = 4;

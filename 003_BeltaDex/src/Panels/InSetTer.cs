@@ -36,8 +36,8 @@ namespace BeltaDex.Panels
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
 
-            freqLabel.ForeColor = (BeltaDex.Configuration.ConfigTable.vendorList[(int)BeltaDex.Configuration.Config.VendorCode] as VendorDetail).HighlightColor;
-            freqValue.ForeColor = (BeltaDex.Configuration.ConfigTable.vendorList[(int)BeltaDex.Configuration.Config.VendorCode] as VendorDetail).HighlightColor;
+            freqLabel.ForeColor = (BeltaDex.Configuration.ConfigTable.vendorList[BeltaDex.Configuration.Config.VendorCode] as VendorDetail).HighlightColor;
+            freqValue.ForeColor = (BeltaDex.Configuration.ConfigTable.vendorList[BeltaDex.Configuration.Config.VendorCode] as VendorDetail).HighlightColor;
 
             this.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 

@@ -65,7 +65,7 @@ namespace BeltaDex.Panels
 		public InTerChList(int ch)
 		{
 			InitializeComponent();
-			Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+			Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
 			thisNumCh = ch;
 			// Binding raises SelectedIndexChanged, and ValueChanged would search the list before
 			// Listload has parsed it.

@@ -20,7 +20,7 @@ namespace BeltaDex.Panels
         public LangSelect()
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
             enButton.Image = Resources.flag_en;
             itButton.Image = Resources.flag_it;
         }

@@ -29,7 +29,7 @@ namespace BeltaDex.Panels
         public LogDisplay()
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
         }
 
         public void ProvideInfo(string serial)

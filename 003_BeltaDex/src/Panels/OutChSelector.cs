@@ -40,7 +40,7 @@ namespace BeltaDex.Panels
 		{
 			InitializeComponent();
 
-			Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+			Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
 			StartPosition = FormStartPosition.CenterParent;
 			AcceptButton = sendButton;
 

@@ -27,7 +27,7 @@ namespace BeltaDex.Panels
         public PwFormNoPw()
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
         }
 
         /// <summary>

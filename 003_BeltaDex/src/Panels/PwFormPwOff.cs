@@ -33,7 +33,7 @@ namespace BeltaDex.Panels
         public PwFormPwOff()
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
         }
 
         private void FormLoad(object sender, EventArgs e)

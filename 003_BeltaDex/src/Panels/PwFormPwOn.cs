@@ -28,7 +28,7 @@ namespace BeltaDex.Panels
         public PwFormPwOn()
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
         }
 
         private void ChangeButtonClick(object sender, EventArgs e)

@@ -26,7 +26,7 @@ namespace BeltaDex.Panels
         public QuickActionsPanel(byte[] outType, byte numCam)
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
             StartPosition = FormStartPosition.CenterParent;
             CancelButton = cancButton;
             delLcnButton.Enabled = outType.Any(x => x != 0 && x != 5);

@@ -118,7 +118,7 @@ namespace BeltaDex.Panels
 				node.Tag = ser;
 				if (activeSer.TryGetValue(ser.Sid, out string decr))
 				{
-					node.ForeColor = ConfigTable.vendorList[(int)Configuration.Config.VendorCode].HighlightColor;
+					node.ForeColor = ConfigTable.vendorList[Configuration.Config.VendorCode].HighlightColor;
 					// Scrambled TV, radio and data (4-6) decrypted by a CAM: their "_dec" icons (13-15).
 					if (decr != "0" && image >= 4 && image <= 6)
 						image += 9;

@@ -89,7 +89,7 @@ namespace BeltaDex.Panels
         public ServiceParamsSet(int outCh, int numCam, List<string> globLcnList, byte outType, bool parEn, bool customNameEn, bool providerEn)
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
             StartPosition = FormStartPosition.CenterParent;
             myCh = outCh;
             chOutType = outType;

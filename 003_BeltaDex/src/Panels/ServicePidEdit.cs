@@ -56,7 +56,7 @@ namespace BeltaDex.Panels
 			InitializeComponent();	
 			
 						
-            this.Icon = ConfigTable.vendorList[((int)Configuration.Config.VendorCode)].IcoName;			
+            this.Icon = ConfigTable.vendorList[Configuration.Config.VendorCode].IcoName;			
 			
 			myServiceinOut=serInOut;
 			myServiceInInput=serInInput;

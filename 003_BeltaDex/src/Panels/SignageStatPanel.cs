@@ -38,7 +38,7 @@ namespace BeltaDex.Panels
         public void Initialize(SignageGetGlobalStatus status)
         {
             foreach (ProgBar bar in new[] { cpuBar, memBar, diskBar })
-                bar.InitializeSimple(100, 160, 1, ConfigTable.vendorList[(int)Config.VendorCode].HighlightColor, ConfigTable.systemColorLightGray);
+                bar.InitializeSimple(100, 160, 1, ConfigTable.vendorList[Config.VendorCode].HighlightColor, ConfigTable.systemColorLightGray);
             UpdateValues(status);
         }
 

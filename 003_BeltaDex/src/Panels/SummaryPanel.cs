@@ -23,7 +23,7 @@ namespace BeltaDex.Panels
         {
             InitializeComponent();
             // Replaces the designer logo with the one for the configured vendor code.
-            pictureBox1.Image = ConfigTable.vendorList[(int)Config.VendorCode].LogoImg;
+            pictureBox1.Image = ConfigTable.vendorList[Config.VendorCode].LogoImg;
 
             excludeTempColor = false;
         }

@@ -21,7 +21,7 @@ namespace BeltaDex.TcpConnect
         public ChangeServer()
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
             AcceptButton = okButton;
             addrBox.Text = Settings.Default.CloudAddress;
         }

@@ -27,7 +27,7 @@ namespace BeltaDex.TcpConnect
         public LocalDeviceSelect()
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
         }
 
         public void Initialize(string[] allDeviceList, string ip)

@@ -84,7 +84,7 @@ namespace BeltaDex.TcpConnect
         public RemoteConnect()
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
 
             lvwColumnSorter = new ListViewColumnSorter();
             deviceList.ListViewItemSorter = lvwColumnSorter;

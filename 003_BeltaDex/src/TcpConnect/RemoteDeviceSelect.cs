@@ -26,7 +26,7 @@ namespace BeltaDex.TcpConnect
         public RemoteDeviceSelect()
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
         }
 
         public void Initialize(string[] allDeviceList, string serial)

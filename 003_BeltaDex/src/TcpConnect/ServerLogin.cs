@@ -67,7 +67,7 @@ namespace BeltaDex.TcpConnect
             InitializeComponent();
             // Enter triggers the connect button.
             AcceptButton = connButton;
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
 
             // Setting Text raises BoxTextChanged, attached in InitializeComponent, so the connect
             // button follows the stored values. Text set in code does not pass through the

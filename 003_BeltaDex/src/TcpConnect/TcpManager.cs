@@ -72,7 +72,7 @@ namespace BeltaDex.TcpConnect
         public TcpManager()
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
             AcceptButton = connButton;
         }
 

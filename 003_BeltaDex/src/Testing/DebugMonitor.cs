@@ -19,7 +19,7 @@ namespace BeltaDex.Testing
         public DebugMonitor()
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
         }
 
         public void ShowMe()

@@ -39,7 +39,7 @@ namespace BeltaDex.Testing
         public TunerTest(byte[] inType)
         {
             InitializeComponent();
-            Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
             this.inType = inType;
             satGrid.SelectedObject = satConfig;
             terGrid.SelectedObject = terConfig;

@@ -23,7 +23,7 @@ namespace BeltaDex.Utilities
         public CustomInputBox(string message, int maxLength, string title, string value)
         {
             InitializeComponent();
-            this.Icon = ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            this.Icon = ConfigTable.vendorList[Config.VendorCode].IcoName;
             this.StartPosition = FormStartPosition.CenterParent;
             this.AcceptButton = okButton;
             this.CancelButton = cancelButton;
