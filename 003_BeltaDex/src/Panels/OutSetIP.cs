@@ -624,8 +624,8 @@ namespace BeltaDex.Panels
 
                                 //Write Stream
                                 //Choose type of streaming 2^0 IP RTP 2^1 IP UDP - Rest bit related to encode or non
-                                string streamTitle = (Convert.ToInt32(chState.Frame_mode) % 2 == 0) ? "udp" : "rtp";
-                                fileBuilder.AppendLine(streamTitle + "://@" + chState.Dest_ip + ":" + chState.Dest_port);
+                                string scheme = (Convert.ToInt32(chState.Frame_mode) % 2 == 0) ? "udp" : "rtp";
+                                fileBuilder.AppendLine(scheme + "://@" + chState.Dest_ip + ":" + chState.Dest_port);
 
                                 fileBuilder.AppendLine();
                             }

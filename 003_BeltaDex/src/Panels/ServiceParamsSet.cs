@@ -445,34 +445,34 @@ namespace BeltaDex.Panels
                 }
                 else
                 {
-                    CheckBox check1 = new CheckBox();
-                    CheckBox check2 = new CheckBox();
-                    CheckBox check3 = new CheckBox();
-                    check1.Name = "table1_" + i.ToString();
-                    check2.Name = "table2_" + i.ToString();
-                    check3.Name = "table3_" + i.ToString();
-                    check1.Text = "SDT";
-                    check2.Text = "EIT";
-                    check3.Text = "TDT";
-                    check1.Width = 45;
-                    check2.Width = 45;
-                    check3.Width = 45;
-                    check1.TabStop = false;
-                    check2.TabStop = false;
-                    check3.TabStop = false;
+                    CheckBox sdtCheck = new CheckBox();
+                    CheckBox eitCheck = new CheckBox();
+                    CheckBox tdtCheck = new CheckBox();
+                    sdtCheck.Name = "table1_" + i.ToString();
+                    eitCheck.Name = "table2_" + i.ToString();
+                    tdtCheck.Name = "table3_" + i.ToString();
+                    sdtCheck.Text = "SDT";
+                    eitCheck.Text = "EIT";
+                    tdtCheck.Text = "TDT";
+                    sdtCheck.Width = 45;
+                    eitCheck.Width = 45;
+                    tdtCheck.Width = 45;
+                    sdtCheck.TabStop = false;
+                    eitCheck.TabStop = false;
+                    tdtCheck.TabStop = false;
                     // Lcn_table holds a bit mask here: bit 0 is SDT, bit 1 is EIT and bit 2 is
                     // TDT. A value of 5 checks SDT and TDT. Values above 255 make Convert.ToByte
                     // throw.
                     bool chkInfo = Convert.ToBoolean(Convert.ToByte(getList.ServiceCluster[i].Lcn_table) & 0x01);
-                    check1.Checked = chkInfo;
+                    sdtCheck.Checked = chkInfo;
                     chkInfo = Convert.ToBoolean(Convert.ToByte(getList.ServiceCluster[i].Lcn_table) & 0x02);
-                    check2.Checked = chkInfo;
+                    eitCheck.Checked = chkInfo;
                     chkInfo = Convert.ToBoolean(Convert.ToByte(getList.ServiceCluster[i].Lcn_table) & 0x04);
-                    check3.Checked = chkInfo;
-                    check1.Location = new Point(274 + xpos, 43 + (i * 30));
-                    check2.Location = new Point(334 + xpos, 43 + (i * 30));
-                    check3.Location = new Point(394 + xpos, 43 + (i * 30));
-                    listBox.Controls.AddRange(new Control[] { check1, check2, check3 });
+                    tdtCheck.Checked = chkInfo;
+                    sdtCheck.Location = new Point(274 + xpos, 43 + (i * 30));
+                    eitCheck.Location = new Point(334 + xpos, 43 + (i * 30));
+                    tdtCheck.Location = new Point(394 + xpos, 43 + (i * 30));
+                    listBox.Controls.AddRange(new Control[] { sdtCheck, eitCheck, tdtCheck });
                 }
 
                 Button pidButton = new Button();
@@ -782,15 +782,15 @@ namespace BeltaDex.Panels
                 for (byte i = 0; i < getList.ServiceNum; i++)
                 {
                     int checkIndex = listBox.Controls.IndexOfKey("table1_" + i.ToString());
-                    CheckBox check1 = (CheckBox)listBox.Controls[checkIndex];
+                    CheckBox sdtCheck = (CheckBox)listBox.Controls[checkIndex];
                     checkIndex = listBox.Controls.IndexOfKey("table2_" + i.ToString());
-                    CheckBox check2 = (CheckBox)listBox.Controls[checkIndex];
+                    CheckBox eitCheck = (CheckBox)listBox.Controls[checkIndex];
                     checkIndex = listBox.Controls.IndexOfKey("table3_" + i.ToString());
                     // Packs the boxes into the same bit layout they were read from. SDT and TDT
                     // checked gives 1 | 4 = 5.
                     byte lcn = (byte)((Convert.ToByte(((CheckBox)listBox.Controls[checkIndex]).Checked) << 2) |
-                                      (Convert.ToByte(check2.Checked) << 1) |
-                                      (Convert.ToByte(check1.Checked) << 0));
+                                      (Convert.ToByte(eitCheck.Checked) << 1) |
+                                      (Convert.ToByte(sdtCheck.Checked) << 0));
                     setTableList.Table_list[i] = lcn.ToString();
                 }
 

@@ -317,11 +317,11 @@ namespace MPPAdmin.Components.Files
             progPanel.Location = IsRecovery ? new Point(388, progPanel.Location.Y) : new Point(310, progPanel.Location.Y);
             progressBar.UpdateValues(0);
             transferInProgress = true;
-            FileTransfer ftp = new FileTransfer();
-            ftp.FileTransferStatusEvent += new FileTransfer.FileTransferUpdate(FileTransferStatusEventHandler);
+            FileTransfer transfer = new FileTransfer();
+            transfer.FileTransferStatusEvent += new FileTransfer.FileTransferUpdate(FileTransferStatusEventHandler);
             // Default content is always uploaded as type 5, while NewFileAddedEvent still reports
             // the picked type.
-            ftp.TransferStart(convertedFile, isDefaultFile ? 5 : fileTypeInUse, isRemoteConn, false, 0, false);
+            transfer.TransferStart(convertedFile, isDefaultFile ? 5 : fileTypeInUse, isRemoteConn, false, 0, false);
         }
 
         private void FileTransferStatusEventHandler(int value, bool status, bool start)
