@@ -233,21 +233,14 @@ namespace BeltaDex.Panels
 			if(!Command.ExecuteCommand(addCmd))
 			{
 				//put back the old service with its previous pids
-				SetServiceAdd restoreCmd=new SetServiceAdd();
-				restoreCmd.Ch=myServiceinOut.Ch;
-				restoreCmd.Ch_source=myServiceinOut.Ch_source;
-				restoreCmd.Pos=myServiceinOut.Pos;
-				restoreCmd.Service_id=myServiceinOut.Sid_orig;
-				restoreCmd.Lcn_table=myServiceinOut.Lcn_table;
-				restoreCmd.Service_decr=myServiceinOut.Ser_decr;
 				int oldCount=Convert.ToInt32(myServiceinOut.Pid_count);
-				restoreCmd.Pid_count=oldCount.ToString();
-				restoreCmd.Pid_value=new string[oldCount];
+				addCmd.Pid_count=oldCount.ToString();
+				addCmd.Pid_value=new string[oldCount];
 				for(int j=0; j<oldCount; j++)
 				{
-					restoreCmd.Pid_value[j]=myServiceinOut.Pid_cluster[j].Orig_pid;
+					addCmd.Pid_value[j]=myServiceinOut.Pid_cluster[j].Orig_pid;
 				}
-				Command.ExecuteCommand(restoreCmd);
+				Command.ExecuteCommand(addCmd);
 
 				PopupMessage msg=new PopupMessage(Properties.Resources.EditPidError);			
 				msg.ShowDialog();
