@@ -46,10 +46,6 @@ namespace BeltaDex.Panels
         private List<string> lcnGlobalList;
         private int length;
         /// <summary>
-        /// Value the LCN box held before its latest change.
-        /// </summary>
-        private string currLcn;
-        /// <summary>
         /// Row reselected after the grid is rebuilt.
         /// </summary>
         private int lastIndex;
@@ -431,7 +427,6 @@ namespace BeltaDex.Panels
                     // value for the new one in lcnList, then stores the new value in Tag. With "5"
                     // selected and "7" picked, "7" is added and one "5" is removed.
                     lcnBox.SelectedIndexChanged += new EventHandler(LcnValueChanged);
-                    lcnBox.DropDown += new EventHandler(LcnBoxOpen);
                     listBox.Controls.Add(lcnBox);
 
                     PictureBox icon = new PictureBox();
@@ -554,7 +549,8 @@ namespace BeltaDex.Panels
         private void LcnValueChanged(object sender, EventArgs e)
         {
             ComboBox selectedBox = (ComboBox)sender;
-            currLcn = selectedBox.Tag.ToString();
+            // The value before this change, kept in Tag.
+            string currLcn = selectedBox.Tag.ToString();
             if (!selectedBox.SelectedItem.Equals(Resources.lcnNotAssignedValue))
             {
                 lcnList.Add(selectedBox.SelectedItem.ToString());
@@ -567,12 +563,6 @@ namespace BeltaDex.Panels
 
             selectedBox.Tag = selectedBox.SelectedItem.ToString();
             DuplicateHighlight();
-        }
-
-        private void LcnBoxOpen(object sender, EventArgs e)
-        {
-            ComboBox selectedBox = (ComboBox)sender;
-            currLcn = selectedBox.SelectedItem.ToString();
         }
 
         /// <summary>
