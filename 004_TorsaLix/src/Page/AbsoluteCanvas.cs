@@ -245,11 +245,7 @@ namespace TorsaLix.Page
         public void ResetCanvas()
         {
             iuList.Clear();
-            this.selectedIu = -1;
-            zIndexBtn.Enabled = false;
-            frontBtn.Enabled = false;
-            backBtn.Enabled = false;
-            cancBtn.Enabled = false;
+            ClearSelection();
             // Clearing also removes the rulers and both bars. The titleArea and footerArea fields
             // keep their objects for the Add buttons.
             this.canvas.Controls.Clear();
@@ -279,6 +275,12 @@ namespace TorsaLix.Page
             // Taking focus here makes the focused widget lose focus, so its red border goes back
             // to black.
             canvas.Focus();
+            ClearSelection();
+        }
+
+        // No widget selected: the layer and delete buttons wait for one
+        private void ClearSelection()
+        {
             this.selectedIu = -1;
             zIndexBtn.Enabled = false;
             frontBtn.Enabled = false;
