@@ -305,11 +305,7 @@ namespace MPPAdmin.Components.Files
                 Common.Common.DeleteTempFiles();
                 stateLabel.Text = Resources.FileTransferFailString;
                 progressBar.Visible = false;
-                foreach (var btn in mainPanel.Controls.OfType<Button>())
-                {
-                    btn.BackColor = SystemColors.Control;
-                    btn.Enabled = true;
-                }
+                EnableButtons();
                 return;
             }
             stateLabel.Text = Resources.FileTransferInprogressString;
@@ -382,9 +378,12 @@ namespace MPPAdmin.Components.Files
             // Progress only: the file (kept for recovery on failure) and the buttons wait for the end.
             if (value < 100) return;
             File.Delete(convertedFile);
-            //Enable buttons
-            var buttons = mainPanel.Controls.OfType<Button>();
-            foreach (var btn in buttons)
+            EnableButtons();
+        }
+
+        private void EnableButtons()
+        {
+            foreach (var btn in mainPanel.Controls.OfType<Button>())
             {
                 btn.BackColor = SystemColors.Control;
                 btn.Enabled = true;
