@@ -77,6 +77,14 @@ namespace Suite.Tests.BeltaDex
             // 522 MHz is channel 27 of the plan: the channels are named after it.
             Assert.Equal(new[] { "27", "28", "29", "30" }, labels.Last());
 
+            // 506 MHz typed in the picker shows its channel, 25 (Cancel sends nothing)
+            Dialogs.On<OutChSelector>(f =>
+            {
+                Dialogs.Find<NumericUpDown>(f, "freqValue").Value = 506;
+                Assert.Equal("25", Dialogs.Find<ListView>(f, "channelList").SelectedItems[0].SubItems[1].Text);
+                Dialogs.Find<Button>(f, "cancButton").PerformClick();
+            });
+            Dialogs.Find<Button>(rf, "chButton").PerformClick();
             Dialogs.PickChannel("21", 2);
             Dialogs.Find<Button>(rf, "chButton").PerformClick();
             Assert.Equal(new[] { "0", "474000", "3" }, Output(0, 3));

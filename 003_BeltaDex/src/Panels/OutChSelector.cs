@@ -272,6 +272,7 @@ namespace BeltaDex.Panels
 			channelList.Items.Clear();
 			// Resetting oldSel forces the region reselection below to rebuild the channel list.
 			oldSel = -1;
+			currFreq = freqValue.Value;
 
             var band = bandCombo.SelectedItem.ToString();
 		    UpdateTableLabel((int)(currFreq * 1000), band);
@@ -308,7 +309,7 @@ namespace BeltaDex.Panels
 			Close();
 			// Subscribers read FreqSet, BandSet and ActiveChSet, so these must be set before the
 			// event is raised.
-			UpdatedChParams();
+			UpdatedChParams?.Invoke();
 		}
 
 		private void CancButtonPressed(object sender, EventArgs e)
