@@ -83,11 +83,12 @@ namespace MPPAdmin.Components
 
                // The type comes from the entry's directory part matched against
                // Config.fileTypeDirectory. cell.FileType keeps this value even when the file is
-               // missing, so saving rebuilds the same path.
+               // missing, so saving rebuilds the same path; an entry of no known type keeps its
+               // whole path as its name and is saved as it was.
                int fileType = Array.IndexOf(Common.Config.fileTypeDirectory, Path.GetDirectoryName(s));
                cell.FileType = fileType;
 
-               fileType = ((fList[fileType]).Contains(Path.GetFileName(s)) ? fileType : -1);
+               fileType = (fileType > -1 && fileType < fList.Count && fList[fileType].Contains(Path.GetFileName(s)) ? fileType : -1);
 
                if (fileType > -1 && Properties.Resources.ResourceManager.GetObject(FileList.iconName[fileType]) != null)
                {
@@ -99,7 +100,7 @@ namespace MPPAdmin.Components
                }
 
                cell.FileName = Path.GetFileNameWithoutExtension(s); 
-               cell.Name = Path.GetFileName(s);
+               cell.Name = cell.FileType < 0 ? s : Path.GetFileName(s);
                // Types 3 and 4 never carry a duration.
                if (fileType >= 0 && fileType != 4 && fileType != 3) 
                {
@@ -178,9 +179,10 @@ namespace MPPAdmin.Components
       private void DragOverHandler(Object sender, DragEventArgs e)
       {
          Point p = playlist.PointToClient(new Point(e.X, e.Y));
-         // The first data format is the dragged object's type name. A PlaylistCell may only be
-         // dropped onto another cell; anything else is accepted anywhere.
-         if (Type.GetType(e.Data.GetFormats()[0]).Name.Equals("PlaylistCell"))
+         // The first data format is the dragged object's type name (no type for data from outside
+         // the program). A PlaylistCell may only be dropped onto another cell; anything else is
+         // accepted anywhere.
+         if (Type.GetType(e.Data.GetFormats()[0])?.Name == "PlaylistCell")
          {
             if (playlist.GetChildAtPoint(p) != null)
             {
@@ -202,7 +204,7 @@ namespace MPPAdmin.Components
          Type objType = Type.GetType(e.Data.GetFormats()[0]);
 
          // A dropped file is appended at the end and its duration added to the running total.
-         if (objType.Name.Equals("FileIcon"))
+         if (objType?.Name == "FileIcon")
          {
             FileIcon fileIcon = e.Data.GetData(objType) as FileIcon;
 
@@ -232,7 +234,7 @@ namespace MPPAdmin.Components
 
             ChangeCells(() => playlist.Controls.Add(cell));
          }
-         else if (objType.Name.Equals("PlaylistCell"))
+         else if (objType?.Name == "PlaylistCell")
          {
             PlaylistCell cell = e.Data.GetData(objType) as PlaylistCell;
 
@@ -295,7 +297,7 @@ namespace MPPAdmin.Components
          foreach (PlaylistCell cell in this.playlist.Controls)
          {
             // Stored with forward slashes whatever separator Path.Combine used.
-            plist.source.Add(Path.Combine(Common.Config.fileTypeDirectory[cell.FileType], cell.Name).Replace("\\", "/"));
+            plist.source.Add(cell.FileType < 0 ? cell.Name : Path.Combine(Common.Config.fileTypeDirectory[cell.FileType], cell.Name).Replace("\\", "/"));
          }
 
          string plistPath = System.IO.Path.Combine(Common.Config.plistFolder, myPlistName);         
