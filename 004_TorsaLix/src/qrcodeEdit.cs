@@ -52,15 +52,17 @@ namespace TorsaLix
 
             using (QRCoder.QRCodeGenerator qrGenerator = new QRCoder.QRCodeGenerator())
             {
-                QRCoder.QRCodeData qrCodeData = qrGenerator.CreateQrCode(this.txtQRcode.Text, eccLevel);
-
-                QRCoder.QRCode qrCode = new QRCoder.QRCode(qrCodeData);
-
-                // Each module is drawn 20 pixels wide, and the next line scales the result to fit
-                // the picture box.
-                Bitmap bm = qrCode.GetGraphic(20, (Color)this.cmdColorDark.BackColor, (Color)this.cmdColorLight.BackColor, true);
-
-                this.picQRcode.BackgroundImage = new Bitmap(bm, new Size(this.picQRcode.Width, this.picQRcode.Height));
+                // Each module is drawn 20 pixels wide, and the result is scaled to fit the picture
+                // box. The preview it replaces is disposed.
+                using (QRCoder.QRCodeData qrCodeData = qrGenerator.CreateQrCode(this.txtQRcode.Text, eccLevel))
+                using (QRCoder.QRCode qrCode = new QRCoder.QRCode(qrCodeData))
+                using (Bitmap bm = qrCode.GetGraphic(20, (Color)this.cmdColorDark.BackColor, (Color)this.cmdColorLight.BackColor, true))
+                {
+                    Image old = this.picQRcode.BackgroundImage;
+                    this.picQRcode.BackgroundImage = new Bitmap(bm, new Size(this.picQRcode.Width, this.picQRcode.Height));
+                    if (old != null)
+                        old.Dispose();
+                }
             }
         }
 

@@ -176,7 +176,14 @@ namespace Suite.Tests.TorsaLix
                 },
                 ["iframe"] = d => { Find<TextBox>(d, "txtLink").Text = web + "page.html"; Find<NumericUpDown>(d, "numPixel").Value = 200; },
                 ["imageSlide"] = d => PickFile(d, "cmdNew", "poster.png"),
-                ["qrcode"] = d => Find<RichTextBox>(d, "txtQRcode").Text = "menu of the day",
+                ["qrcode"] = d =>
+                {
+                    // a key released in the text draws the code again and releases the preview it replaces
+                    Image before = Find<PictureBox>(d, "picQRcode").BackgroundImage;
+                    Find<RichTextBox>(d, "txtQRcode").Text = "menu of the day";
+                    InvokeOn(Find<RichTextBox>(d, "txtQRcode"), "OnKeyUp", new KeyEventArgs(Keys.Y));
+                    Assert.Throws<ArgumentException>(() => before.Width);
+                },
                 ["rssFeed"] = d => Find<TextBox>(d, "txtRssFeedLink").Text = web + "feed.xml",
                 ["vimeoPlayer"] = d => Find<TextBox>(d, "txtLink").Text = "https://vimeo.com/76979871",
                 ["weather"] = d => Find<ComboBox>(d, "cityBox").SelectedItem = Find<ComboBox>(d, "cityBox").Items.Cast<object>().First(c => c.ToString() == "Milan (IT)"),
