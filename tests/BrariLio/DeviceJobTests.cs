@@ -76,6 +76,8 @@ namespace Suite.Tests.BrariLio
                 unit.Stop();
                 Assert.False(Command.ExecuteCommand(new GetNetwork()));
                 Assert.Equal(1, raised);
+                // closed after the loss, as a program's lost-link handler closes it
+                TcpCom.CloseConnection();
             }
             finally
             {

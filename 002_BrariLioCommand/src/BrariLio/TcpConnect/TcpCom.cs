@@ -216,7 +216,9 @@ namespace BrariLio.TcpConnect
         [MethodImpl(MethodImplOptions.Synchronized)]
         public static void CloseConnection()
         {
-            myClient.Shutdown(SocketShutdown.Both);
+            // A failed connect or a lost link may have closed the socket already.
+            if (isConnected)
+                myClient.Shutdown(SocketShutdown.Both);
             myClient.Close();
             isConnected = false;
             Debugger.ManageEvent("Socket closed at " + DateTime.Now.TimeOfDay.ToString(), 2, "CloseConnection");
