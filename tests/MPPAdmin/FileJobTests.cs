@@ -377,7 +377,7 @@ namespace Suite.Tests.MPPAdmin
         public void APlaylistKeepsAnEntryOfNoKnownFolderAndTakesNothingDroppedFromOutside()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(OnUnit(4, "odd.json")));
-            File.WriteAllText(OnUnit(4, "odd.json"), "{\"source\":[\"/music/song.mp3\",\"/video/demo.ts\"]}");
+            File.WriteAllText(OnUnit(4, "odd.json"), "{\"source\":[\"/music/song.mp3\",\"/video/demo.ts\",\"/screen/default.ts\"]}");
             frame.Dispose();
             Start();
             Field<TabControl>(ui, "functionTab").SelectedIndex = 1;
@@ -386,16 +386,16 @@ namespace Suite.Tests.MPPAdmin
             ((Button)tab.Controls.Find("editBtn", true).Single()).PerformClick();
             PlaylistEdit editor = Field<PlaylistEdit>(tab, "editor");
             FlowLayoutPanel cells = Field<FlowLayoutPanel>(editor, "playlist");
-            Assert.Equal(new[] { "song", "demo" }, cells.Controls.Cast<PlaylistCell>().Select(c => c.FileName));
+            Assert.Equal(new[] { "song", "demo", "default" }, cells.Controls.Cast<PlaylistCell>().Select(c => c.FileName));
             // a file from the desktop dragged over the playlist and dropped adds nothing
             var outside = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { Path.Combine(media, "x.ts") }), 0, 0, 0, DragDropEffects.All, DragDropEffects.Move);
             foreach (string handler in new[] { "DragOverHandler", "DragDropHandler" })
                 typeof(PlaylistEdit).GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(editor, new object[] { null, outside });
-            Assert.Equal(2, cells.Controls.Count);
+            Assert.Equal(3, cells.Controls.Count);
             Field<Button>(editor, "saveBtn").PerformClick();
             Assert.True(Pump(() => editor.IsDisposed));
 
-            Assert.Equal(new[] { "/music/song.mp3", "/video/demo.ts" },
+            Assert.Equal(new[] { "/music/song.mp3", "/video/demo.ts", "/screen/default.ts" },
                 Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(OnUnit(4, "odd.json")))["source"].ToObject<string[]>());
             Assert.Empty(dialogs.Errors);
         }
